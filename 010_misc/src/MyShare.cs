@@ -36,6 +36,15 @@ namespace misc {
 		}
 		//--------------
 
+		// 値をmin以上max以下に収めて返す
+		public static T withinMaxMin<T>( T valArg, T maxArg, T minArg ) where T : IComparable<T>
+		{
+			if( valArg.CompareTo( maxArg ) > 0 ) return maxArg;
+			if( valArg.CompareTo( minArg ) < 0 ) return minArg;
+			return valArg;
+		}
+		//--------------
+
 
 
 
@@ -184,6 +193,9 @@ namespace misc {
 	// PATH文字列操作どの非OSライブラリ
 	public class MyPath
 	{
+		// パスの区切り文字。'\'とこのOSの区切り文字
+		private static readonly char[] sm_acSep = { '\\', Path.DirectorySeparatorChar };
+
 		// 末尾に\があったら取って返す
 		public static string formatPath(string strArg)
 		{
@@ -218,14 +230,14 @@ namespace misc {
 		// ファイルのパスファイル名から、パスの部分を返す。最後の\は含まない
 		public static string strPathDirFromFile(string strPathFileArg)
 		{
-			int nPos = strPathFileArg.LastIndexOf('\\');
+			int nPos = strPathFileArg.LastIndexOfAny(sm_acSep);
 			if (nPos < 0) return "";
 			return strPathFileArg.Substring(0, nPos);
 		}
 		// ファイルのパスファイル名から、ファイル名だけ返す
 		public static string strNameFileFromPath(string strPathFileArg)
 		{
-			int nPos = strPathFileArg.LastIndexOf('\\');
+			int nPos = strPathFileArg.LastIndexOfAny(sm_acSep);
 			if (nPos < 0) return "";
 			return strPathFileArg.Substring(nPos + 1);
 		}
@@ -234,7 +246,7 @@ namespace misc {
 		{
 			strPathDirOut = "";
 			strNameFileOut = strPathFileArg;
-			int nPos = strPathFileArg.LastIndexOf('\\');
+			int nPos = strPathFileArg.LastIndexOfAny(sm_acSep);
 			if (nPos < 0) return ;
 			strPathDirOut = strPathFileArg.Substring(0, nPos);
 			if( strPathFileArg.Length <= nPos + 1 ){
@@ -288,7 +300,7 @@ namespace misc {
 		{
 			strPathStemOut = strPathFileArg;
 			strExtOut = "";
-			int nDirSepPos = strPathFileArg.LastIndexOf('\\');
+			int nDirSepPos = strPathFileArg.LastIndexOfAny(sm_acSep);
 			int nExtSepPos = strPathFileArg.LastIndexOf('.');
 			// A dot inside a directory name (before the last "\\") is not treated as an extension.
 			if (nExtSepPos <= nDirSepPos) return;	// 拡張子がない場合
@@ -316,6 +328,8 @@ namespace misc {
 	// GUI系ではないWindows関係ライブラリ（win32 API関係)
 	public class Win
 	{
+		public const uint WM_SYSCOMMAND = 0x0112;
+
 		[System.Runtime.InteropServices.DllImport("user32.dll")]
 		public static extern IntPtr SendMessage(	//SendMessage()関数
 							IntPtr hWnd
