@@ -6,8 +6,42 @@ using CharLsW20;
 using IjgLessW20;
 
 namespace dcm_lib {
+    [Serializable]
     public partial class plane {
         #region fields
+        private int m_iHei;
+        private int m_iWid;
+        private int m_iStride;
+        private int m_iSmp;
+        private double m_dRS;
+        private double m_dRI;
+        private bool m_isRI0RS1;
+        private TypData m_typData;
+        private int[] m_aiOffByRgb;
+        private string m_strError;
+        /// <summary>the typed array below that holds the samples (only one is not null)</summary>
+        private Array m_arImg;
+        private sbyte[] m_ai8Img;
+        private byte[] m_aui8Img;
+        private short[] m_ai16Img;
+        private ushort[] m_aui16Img;
+        private int[] m_ai32Img;
+        private uint[] m_aui32Img;
+        private long[] m_ai64Img;
+        private ulong[] m_aui64Img;
+        private float[] m_af32Img;
+        private double[] m_ad64Img;
+
+        public static readonly int[] aiOffByRgb000 = { 0, 0, 0 };
+        public static readonly int[] aiOffByRgb012 = { 0, 1, 2 };
+        public static readonly int[] aiOffByRgb210 = { 2, 1, 0 };
+
+        /// <summary>true while the samples are saved to the cache file and not held in memory</summary>
+        public bool isCached { get; set; }
+        public string strError { get { return m_strError; } }
+
+        private plane() { }
+
         public enum TypData {
             undefined = 0,
             s8,
