@@ -520,7 +520,7 @@ namespace cmd_conv {
 						// folders map to the same output path.
 						for (int iStr = 0; iStr < lstStrInPath.Count; iStr++) {
 							String strFile = lstStrInPath[iStr];
-							String strNam = "\\" + strFile.Substring(strFile.LastIndexOf('\\') + 1);
+							String strNam = "\\" + strFile.Substring(strFile.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
 							lstStrOutPath.Add(strOutDir + strNam);
 						}
 						break;
