@@ -20,15 +20,13 @@ namespace CharLsW20
         //使用する関数を定義
         //DLLから関数を使うのでパラメータの設定が必要。
         [DllImport(strCharLs)]
-        unsafe private static extern int JpegLsReadHeader(void* compressedData, UInt32 uiLen, JlsParameters* para);
+        unsafe private static extern int JpegLsReadHeader(void* compressedData, UIntPtr uiLen, JlsParameters* para, byte* errorMessage);
         [DllImport(strCharLs)]
-        unsafe private static extern int JpegLsDecode(void* uncompressedData, UInt32 uiLenUnCmp, void* compressedData, UInt32 uiLenCmp, JlsParameters* para);
+        unsafe private static extern int JpegLsDecode(void* uncompressedData, UIntPtr uiLenUnCmp, void* compressedData, UIntPtr uiLenCmp, JlsParameters* para, byte* errorMessage);
         [DllImport(strCharLs)]
-        unsafe private static extern int JpegLsDecodeRect(void* uncompressedData, UInt32 uiLenUnCmp, void* compressedData, UInt32 uiLenCmp, JlsRect roi, JlsParameters* para);
+        unsafe private static extern int JpegLsDecodeRect(void* uncompressedData, UIntPtr uiLenUnCmp, void* compressedData, UIntPtr uiLenCmp, JlsRect roi, JlsParameters* para, byte* errorMessage);
         [DllImport(strCharLs)]
-        unsafe private static extern int JpegLsEncode(void* compressedData, UInt32 uiCmpLen, UInt32* ptrUiByteWritten, void* uncompressedData, UInt32 uiUnCmpLen, JlsParameters* para);
-        [DllImport(strCharLs)]
-        unsafe private static extern int JpegLsVerifyEncode(void* uncompressedData, UInt32 uiUnCmpLen, void* compressedData, UInt32 uiCmpLen);
+        unsafe private static extern int JpegLsEncode(void* compressedData, UIntPtr uiCmpLen, UIntPtr* ptrUiByteWritten, void* uncompressedData, UIntPtr uiUnCmpLen, JlsParameters* para, byte* errorMessage);
 
         //コンストラクタ
         public CharLsW()
@@ -99,6 +97,105 @@ namespace CharLsW20
             // above.
             return false;
         }
+
+        /// <summary>
+        /// 圧縮データのヘッダーをm_paraに読む。失敗したときはtrueを返す。
+        /// </summary>
+        public bool JpegLsReadHeader()
+        {
+            if (m_abyCmp == null)
+                return true;
+            unsafe
+            {
+                fixed (byte* pbyCmp = m_abyCmp)
+                fixed (JlsParameters* ppara = &m_para)
+                {
+                    return 0 != JpegLsReadHeader(pbyCmp, (UIntPtr)m_abyCmp.Length, ppara, null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// ヘッダーを読んだ後に解凍し、標本の幅に合わせてm_aui8UnCmpかm_aui16UnCmpに詰めて入れる。
+        /// 失敗したときはtrueを返す。
+        /// </summary>
+        public bool JpegLsDecode()
+        {
+            int iLen = m_para.width * m_para.height * m_para.components;
+            if (1 == iBytesPerSample)
+                m_aui8UnCmp = new byte[iLen];
+            else
+                m_aui16UnCmp = new ushort[iLen];
+            Array aUnCmp = aUnCmpOfDepth;
+            GCHandle hUnCmp = GCHandle.Alloc(aUnCmp, GCHandleType.Pinned);
+            try
+            {
+                unsafe
+                {
+                    fixed (byte* pbyCmp = m_abyCmp)
+                    fixed (JlsParameters* ppara = &m_para)
+                    {
+                        if (0 != JpegLsDecode((void*)hUnCmp.AddrOfPinnedObject(), (UIntPtr)Buffer.ByteLength(aUnCmp),
+                            pbyCmp, (UIntPtr)m_abyCmp.Length, ppara, null))
+                            return true;
+                    }
+                }
+            }
+            finally
+            {
+                hUnCmp.Free();
+            }
+            // ILV_NONEは色ごとの面で返るので、画素ごとの並びに直す
+            if (m_para.ilv == interleavemode.ILV_NONE && 1 < m_para.components)
+            {
+                Array aPlanar = (Array)aUnCmp.Clone();
+                int iPix = m_para.width * m_para.height;
+                for (int i = 0; i < iLen; i++)
+                    Buffer.BlockCopy(aPlanar, i * iBytesPerSample, aUnCmp, (i % iPix * m_para.components + i / iPix) * iBytesPerSample, iBytesPerSample);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// setParaの後、標本の幅に合った非圧縮配列を圧縮してm_abyCmpに入れる(偶数長)。失敗したときはtrueを返す。
+        /// </summary>
+        public bool JpegLsEncode()
+        {
+            Array aUnCmp = aUnCmpOfDepth;
+            if (aUnCmp == null)
+                return true;
+            int iLenUnCmp = Buffer.ByteLength(aUnCmp);
+            byte[] abyCmp = new byte[iLenUnCmp + iLenUnCmp / 2 + 1024];
+            GCHandle hUnCmp = GCHandle.Alloc(aUnCmp, GCHandleType.Pinned);
+            try
+            {
+                unsafe
+                {
+                    UIntPtr uiWritten;
+                    fixed (byte* pbyCmp = abyCmp)
+                    fixed (JlsParameters* ppara = &m_para)
+                    {
+                        if (0 != JpegLsEncode(pbyCmp, (UIntPtr)abyCmp.Length, &uiWritten,
+                            (void*)hUnCmp.AddrOfPinnedObject(), (UIntPtr)iLenUnCmp, ppara, null))
+                            return true;
+                    }
+                    int iLen = (int)uiWritten;
+                    m_abyCmp = new byte[iLen + iLen % 2];
+                    Array.Copy(abyCmp, m_abyCmp, iLen);
+                    return false;
+                }
+            }
+            finally
+            {
+                hUnCmp.Free();
+            }
+        }
+
+        //標本の幅(1, 2, 4バイト)に合った非圧縮配列
+        private Array aUnCmpOfDepth
+        {
+            get { return 1 == iBytesPerSample ? m_aui8UnCmp : 2 == iBytesPerSample ? (Array)m_aui16UnCmp : m_aui32UnCmp; }
+        }
     }
 
     /// <summary>
@@ -130,11 +227,11 @@ namespace CharLsW20
     public struct JfifParameters
     {
         public int Ver;
-        public sbyte units;
+        public int units;
         public int XDensity;
         public int YDensity;
-        public short Xthumb;
-        public short Ythumb;
+        public int Xthumb;
+        public int Ythumb;
         public unsafe void* pdataThumbnail;
     }
 
