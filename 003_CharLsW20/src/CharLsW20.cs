@@ -85,10 +85,10 @@ namespace CharLsW20
             // iDepArg is bytes per sample, so 2 gives 16 bits; iBytesPerSample turns this back
             // into 2.
             m_para.bitspersample = iDepArg * 8;
-            // iStrideArg counts samples per line, so the line length in bytes is depth times
-            // stride; for example, 2 × 512 gives 1024.
-            m_para.bytesperline = iDepArg * iStrideArg;
-            m_para.ilv = interleavemode.ILV_NONE;
+            // iStrideArg counts pixels per line and samples lie pixel by pixel, so the line length
+            // in bytes is depth times stride times samples; for example, 2 × 512 × 1 gives 1024.
+            m_para.bytesperline = iDepArg * iStrideArg * iSmpArg;
+            m_para.ilv = 1 == iSmpArg ? interleavemode.ILV_NONE : interleavemode.ILV_SAMPLE;
             m_para.components = iSmpArg;
             m_para.allowedlossyerror = iErrArg;
             m_para.colorTransform = 0;
