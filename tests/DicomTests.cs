@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Text;
+using dcm_lib;
+using Xunit;
+
+namespace tests
+{
+    /// <summary>dcmElement/bString through dcmFile: parse, values, resave, sequences, edits.</summary>
+    public class DicomTests : IDisposable
+    {
+        readonly string m_strDir = Path.Combine(Path.GetTempPath(), "dicom_" + Guid.NewGuid().ToString("N"));
+
+        public DicomTests() { Directory.CreateDirectory(m_strDir); }
+
+        public void Dispose() { Directory.Delete(m_strDir, true); }
+
+        string path(string strName) { return Path.Combine(m_strDir, strName); }
+
+        static dcmFile load(string strPath)
+        {
+            dcmFile df = new dcmFile();
+            df.loadFile(strPath);
+            return df;
+        }
+
+        static byte[] ex(int iGrp, int iEle, string strVr, byte[] abyVal)
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(ms);
+            bw.Write((ushort)iGrp); bw.Write((ushort)iEle); bw.Write(Encoding.ASCII.GetBytes(strVr));
+            if (strVr == "SQ" || strVr == "OB") { bw.Write((ushort)0); bw.Write(abyVal == null ? 0xffffffffu : (uint)abyVal.Length); }
+            else bw.Write((ushort)abyVal.Length);
+            if (abyVal != null) bw.Write(abyVal);
+            return ms.ToArray();
+        }
+
+        static byte[] item(byte[] abyVal, bool isUndef)
+        {
+            byte[] aby = { 0xfe, 0xff, 0x00, 0xe0 };
+            aby = cat(aby, BitConverter.GetBytes(isUndef ? 0xffffffffu : (uint)abyVal.Length), abyVal);
+            return isUndef ? cat(aby, new byte[] { 0xfe, 0xff, 0x0d, 0xe0, 0, 0, 0, 0 }) : aby;
+        }
+
+        static readonly byte[] SEQ_END = { 0xfe, 0xff, 0xdd, 0xe0, 0, 0, 0, 0 };
+
+        static byte[] cat(params byte[][] aaby)
+        {
+            MemoryStream ms = new MemoryStream();
+            foreach (byte[] aby in aaby) ms.Write(aby, 0, aby.Length);
+            return ms.ToArray();
+        }
+
+        [Theory]
+        [InlineData(TestDcm.EX_LIT)]
+        [InlineData(TestDcm.IM_LIT)]
+        [InlineData(TestDcm.EX_BIG)]
+        public void LoadsValuesAndResavesTheSameBytes(string strTs)
+        {
+            byte[] abyPix = { 1, 0, 2, 0, 0x10, 0x27, 0xff, 0xff };
+            string strIn = new TestDcm().Str(0x0008, 0x0018, "UI", "1.2.3").Str(0x0020, 0x0013, "IS", "7")
+                .Str(0x0028, 0x1050, "DS", "40\\400").Image(2, 2, 16, 1, true, abyPix).Save(path("a.dcm"), strTs);
+            dcmFile df = load(strIn);
+
+            Assert.Equal(dcmFile.state.goodDicom, df.status);
+            Assert.Equal(strTs, df.fmtDcm.strUid);
+            Assert.Equal("1.2.3", df.strInUid);
+            Assert.Equal(7, df.iInstance);
+            Assert.Equal(40, df.dWl);
+            Assert.Equal(2, df.iImgWidth);
+            Assert.Equal(10000, df.plImgNo(0).getI64Val(1, 0, 0));
+            Assert.Equal(-1, df.plImgNo(0).getI64Val(1, 1, 0));
+            Assert.False(df.saveFile(path("b.dcm")));
+            Assert.Equal(File.ReadAllBytes(strIn), File.ReadAllBytes(path("b.dcm")));
+        }
+
+        [Fact]
+        public void ReadsNestedSequencesAndEncapsulatedFragments()
+        {
+            byte[] abyInner = ex(0x0008, 0x1150, "UI", Encoding.ASCII.GetBytes("1.2\0"));
+            byte[] abyNested = cat(ex(0x0040, 0xa730, "SQ", null), item(ex(0x0010, 0x0010, "PN", Encoding.ASCII.GetBytes("IN")), true), SEQ_END);
+            byte[] aby = cat(new TestDcm().ToBytes("1.2.840.10008.1.2.4.50"),
+                ex(0x0008, 0x1140, "SQ", null), item(cat(abyInner, abyNested), true), item(abyInner, false), SEQ_END,
+                ex(0x0010, 0x0010, "PN", Encoding.ASCII.GetBytes("DOE ")),
+                ex(0x7fe0, 0x0010, "OB", null), item(new byte[0], false), item(new byte[20], false), item(new byte[8], false),
+                item(new byte[18], false), SEQ_END);
+            File.WriteAllBytes(path("s.dcm"), aby);
+            dcmFile df = load(path("s.dcm"));
+
+            Assert.Equal(dcmFile.state.goodDicom, df.status);
+            Assert.Equal(2, df.findOneEleOfTag(0x0008, 0x1140).iCount);
+            Assert.Equal("DOE", df.getStrDataOfTag(0x0010, 0x0010).Trim());
+            // item 0 (offset table) and the 8-byte fragment are not images
+            Assert.Equal(2, df.iImgNoCount);
+            Assert.Equal(18, df.bstrImgNo(1).lLen);
+            Assert.False(df.saveFile(path("s2.dcm")));
+            Assert.Equal(aby, File.ReadAllBytes(path("s2.dcm")));
+        }
+
+        [Fact]
+        public void TruncatedDataIsBadDicom()
+        {
+            byte[] aby = new TestDcm().Str(0x0010, 0x0010, "PN", "DOE").Image(2, 2, 8, 1, false, new byte[4]).ToBytes(TestDcm.EX_LIT);
+            Array.Resize(ref aby, aby.Length - 3);
+            File.WriteAllBytes(path("t.dcm"), aby);
+            dcmFile df = load(path("t.dcm"));
+
+            Assert.Equal(dcmFile.state.badDicom, df.status);
+            Assert.Equal("DOE ", df.getStrDataOfTag(0x0010, 0x0010));
+            Assert.Contains("(7fe0,0010)", df.strError);
+        }
+
+        [Fact]
+        public void EncryptTextIsHexAndDecryptsBack()
+        {
+            dcmFile df = load(new TestDcm().Str(0x0010, 0x0020, "LO", "ID12345").Save(path("e.dcm"), TestDcm.EX_LIT));
+
+            Assert.False(df.convEle("TAG 0010 0020", "encrypt_text k1"));
+            string strEnc = df.findOneEleOfTag(0x0010, 0x0020).bstrData.toStringAscii();
+            Assert.Matches("^[0-9A-F]{32}$", strEnc);
+            Assert.False(df.convEle("TAG 0010 0020", "decrypt_text k1"));
+            Assert.Equal("ID12345 ", df.findOneEleOfTag(0x0010, 0x0020).bstrData.toStringAscii());
+        }
+
+        [Fact]
+        public void ConvertsToBigEndianThenImplicitAndReadsBack()
+        {
+            byte[] abyPix = { 1, 0, 2, 0, 3, 0, 4, 1 };
+            dcmFile df = load(new TestDcm().Str(0x0020, 0x0013, "IS", "3").Image(2, 2, 16, 1, false, abyPix).Save(path("c.dcm"), TestDcm.EX_LIT));
+            foreach (string strTs in new[] { TestDcm.EX_BIG, TestDcm.IM_LIT }) {
+                Assert.False(df.setEndian(strTs == TestDcm.EX_BIG));
+                Assert.False(df.setExIm(strTs == TestDcm.EX_BIG));
+                df.overWriteTag(0x0002, 0x0010, new bString(20, strTs));
+                Assert.False(df.saveFile(path("c2.dcm")));
+                df = load(path("c2.dcm"));
+
+                Assert.Equal(strTs, df.fmtDcm.strUid);
+                Assert.Equal(3, df.iInstance);
+                Assert.Equal(0x104, df.plImgNo(0).getI64Val(1, 1, 0));
+            }
+        }
+    }
+}
