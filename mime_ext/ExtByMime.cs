@@ -8,7 +8,7 @@ namespace mime_ext {
 		public static string strExtByMime( string strMimeArg )
 		{
 			if( string.IsNullOrEmpty( strMimeArg ) ) return "";
-			string strExt = MimeTypesMap.GetExtension( strMimeArg );
+			string strExt = HeyRed.Mime.MimeTypesMap.GetExtension( strMimeArg );
 			if( strExt == "bin" && strMimeArg != "application/octet-stream" ) return "";
 			return strExt;
 		}

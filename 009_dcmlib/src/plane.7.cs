@@ -40,6 +40,14 @@ namespace dcm_lib {
         public bool isCached { get; set; }
         public string strError { get { return m_strError; } }
 
+        /// <summary>true when every plane has the same rescale intercept and slope</summary>
+        public static bool checkSameRiRs(plane[] aplArg) {
+            foreach (plane pl in aplArg) {
+                if (pl.m_dRI != aplArg[0].m_dRI || pl.m_dRS != aplArg[0].m_dRS) return false;
+            }
+            return true;
+        }
+
         private plane() { }
 
         public enum TypData {
