@@ -8,7 +8,8 @@ namespace tests
 {
     public class CmdConvTests : IDisposable
     {
-        readonly string m_strDir = Path.Combine(Path.GetTempPath(), "cmdconv_" + Guid.NewGuid().ToString("N"));
+        // Relative: cmd_conv takes every argument that starts with '/' for an option name.
+        readonly string m_strDir = "cmdconv_" + Guid.NewGuid().ToString("N");
         readonly string m_strIn, m_strOut;
 
         public CmdConvTests()
@@ -27,14 +28,14 @@ namespace tests
                 .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { astrArgs });
         }
 
-        /// <summary>2x2 16-bit image with values 0, 1000, 2000, 3000 and patient/study tags.</summary>
+        /// <summary>8x8 16-bit image whose quarters are 0, 1000 (top right), 2000, 3000 (bottom right).</summary>
         static TestDcm dcm16(int iFrames)
         {
-            byte[] aby = new byte[8 * iFrames];
-            for (int f = 0; f < iFrames; f++)
-                for (int i = 0; i < 4; i++) BitConverter.GetBytes((ushort)(i * 1000)).CopyTo(aby, f * 8 + i * 2);
+            byte[] aby = new byte[128 * iFrames];
+            for (int i = 0; i < 64 * iFrames; i++)
+                BitConverter.GetBytes((ushort)((i % 64 / 32 * 2 + i % 8 / 4) * 1000)).CopyTo(aby, i * 2);
             TestDcm t = new TestDcm().Str(0x0010, 0x0020, "LO", "ID7").Str(0x0008, 0x0020, "DA", "20200102")
-                .Str(0x0008, 0x0060, "CS", "CT").Image(2, 2, 16, 1, false, aby);
+                .Str(0x0008, 0x0060, "CS", "CT").Image(8, 8, 16, 1, false, aby);
             if (iFrames > 1) t.Str(0x0028, 0x0008, "IS", iFrames.ToString());
             return t;
         }
@@ -46,12 +47,13 @@ namespace tests
             dcm16(2).Save(Path.Combine(m_strIn, "sub", "m.dcm"), TestDcm.IM_LIT);
             File.WriteAllText(Path.Combine(m_strIn, "note.txt"), "not dicom");
             runMain("/mode", "dir_dir", "/indir", m_strIn, "/outdir", m_strOut, "/insubdir", "true",
-                "/fmt", "png", "/wl", "1000", "/ww", "1000", "/imgw", "4", "/imgh", "4");
+                "/fmt", "png", "/wl", "1000", "/ww", "1000", "/imgw", "16", "/imgh", "16");
 
             using (Bitmap bmp = new Bitmap(Path.Combine(m_strOut, "a.png"))) {
-                Assert.Equal(new Size(4, 4), bmp.Size);
-                Assert.Equal(0, bmp.GetPixel(0, 0).R);
-                Assert.Equal(255, bmp.GetPixel(3, 3).R);
+                Assert.Equal(new Size(16, 16), bmp.Size);
+                Assert.Equal(0, bmp.GetPixel(4, 4).R);
+                Assert.InRange(bmp.GetPixel(11, 4).R, 120, 135);
+                Assert.Equal(255, bmp.GetPixel(4, 11).R);
             }
             Assert.True(File.Exists(Path.Combine(m_strOut, "sub", "m.0.png")));
             Assert.True(File.Exists(Path.Combine(m_strOut, "sub", "m.1.png")));
@@ -68,7 +70,7 @@ namespace tests
 
             dcm_lib.dcmFile df = new dcm_lib.dcmFile();
             Assert.False(df.loadFile(Path.Combine(m_strOut, "ID7_20200102")));
-            Assert.Equal(2, df.iImgWidth);
+            Assert.Equal(8, df.iImgWidth);
             Assert.Contains("FILE: not found: ", File.ReadAllText(strLog));
         }
 

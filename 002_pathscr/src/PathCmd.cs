@@ -569,12 +569,13 @@ namespace path_scr
         }
       }
 
-      // ':' and '\\' are kept so that drive letters and folder separators from ODIR, RDIR or the
-      // script survive. Every other character that file names cannot hold becomes '_'.
+      // ':', '\\' and the platform's separator are kept so that drive letters and folder
+      // separators from ODIR, RDIR or the script survive. Every other character that file names
+      // cannot hold becomes '_'.
       if (isPathArg) {
         char[] achrTmp = Path.GetInvalidFileNameChars();
         foreach (char chrTmp in achrTmp) {
-          if (':' == chrTmp || '\\' == chrTmp) { continue; }
+          if (':' == chrTmp || '\\' == chrTmp || Path.DirectorySeparatorChar == chrTmp) { continue; }
           // CR and LF are kept only when isCrLfOk is set, for output that is not a path.
           if (isCrLfOk && ('\r' == chrTmp || '\n' == chrTmp)) { continue; }
           strRtn = strRtn.Replace(chrTmp, '_');

@@ -510,8 +510,8 @@ namespace cmd_conv {
 						// relative name is reused under /outdir.
 						for (int iStr = 0; iStr < lstStrInPath.Count; iStr++) {
 							String strRelFile = lstStrInPath[iStr];
-							lstStrInPath[iStr] = strInDir + "\\" + strRelFile;
-							lstStrOutPath.Add(strOutDir + "\\" + strRelFile);
+							lstStrInPath[iStr] = strInDir + Path.DirectorySeparatorChar + strRelFile;
+							lstStrOutPath.Add(strOutDir + Path.DirectorySeparatorChar + strRelFile);
 						}
 						break;
 					case ConvMode.file_dir:
@@ -520,7 +520,7 @@ namespace cmd_conv {
 						// folders map to the same output path.
 						for (int iStr = 0; iStr < lstStrInPath.Count; iStr++) {
 							String strFile = lstStrInPath[iStr];
-							String strNam = "\\" + strFile.Substring(strFile.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
+							String strNam = Path.DirectorySeparatorChar + strFile.Substring(strFile.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
 							lstStrOutPath.Add(strOutDir + strNam);
 						}
 						break;
