@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace tests
@@ -13,6 +14,7 @@ namespace tests
         static readonly string[] LONG_VR = { "OB", "OD", "OF", "OL", "OV", "OW", "SQ", "SV", "UC", "UN", "UR", "UT", "UV" };
 
         readonly SortedDictionary<uint, Tuple<string, byte[]>> m_dic = new SortedDictionary<uint, Tuple<string, byte[]>>();
+        bool m_isEncap;
 
         public TestDcm Str(int iGrp, int iEle, string strVr, string strVal)
         {
@@ -48,6 +50,17 @@ namespace tests
             return Raw(0x7FE0, 0x0010, iBits > 8 ? "OW" : "OB", abyPix);
         }
 
+        /// <summary>Encapsulated pixel data: an empty offset table, then one fragment per frame (explicit VR LE only).</summary>
+        public TestDcm Encap(params byte[][] aabyFrame)
+        {
+            MemoryStream ms = new MemoryStream();
+            foreach (byte[] aby in new[] { new byte[0] }.Concat(aabyFrame))
+                ms.Write(new byte[] { 0xfe, 0xff, 0x00, 0xe0 }.Concat(BitConverter.GetBytes(aby.Length)).Concat(aby).ToArray(), 0, aby.Length + 8);
+            ms.Write(new byte[] { 0xfe, 0xff, 0xdd, 0xe0, 0, 0, 0, 0 }, 0, 8);
+            m_isEncap = true;
+            return Raw(0x7FE0, 0x0010, "OB", ms.ToArray());
+        }
+
         public byte[] ToBytes(string strTs)
         {
             MemoryStream ms = new MemoryStream();
@@ -71,7 +84,7 @@ namespace tests
             return strPath;
         }
 
-        static void writeEle(Stream s, int iGrp, int iEle, string strVr, byte[] abyVal, bool isEx, bool isBig)
+        void writeEle(Stream s, int iGrp, int iEle, string strVr, byte[] abyVal, bool isEx, bool isBig)
         {
             int iBlock = strVr == "US" || strVr == "SS" || strVr == "OW" || strVr == "AT" ? 2 : strVr == "UL" || strVr == "SL" || strVr == "FL" ? 4 : strVr == "FD" ? 8 : 1;
             byte[] aby = (byte[])abyVal.Clone();
@@ -85,7 +98,7 @@ namespace tests
             put(iGrp, 2); put(iEle, 2);
             if (isEx) {
                 s.Write(Encoding.ASCII.GetBytes(strVr), 0, 2);
-                if (Array.IndexOf(LONG_VR, strVr) >= 0) { put(0, 2); put(aby.Length, 4); }
+                if (Array.IndexOf(LONG_VR, strVr) >= 0) { put(0, 2); put(iGrp == 0x7FE0 && m_isEncap ? -1 : aby.Length, 4); }
                 else put(aby.Length, 2);
             } else put(aby.Length, 4);
             s.Write(aby, 0, aby.Length);

@@ -3829,12 +3829,13 @@ namespace dcm_lib {
                 if (null == objInitPlane) {
                     bstrWritten = null;
                 } else if (fmtArg == FmtDcm.jp2kLess) {
+                    // FreeImage saves J2K lossless only for a flag outside its rate range 1..512.
                     bstrWritten = plane.calcBstrFromFiBmp(objInitPlane,
-                            FREE_IMAGE_FORMAT.FIF_J2K, FREE_IMAGE_SAVE_FLAGS.J2K_DEFAULT);
+                            FREE_IMAGE_FORMAT.FIF_J2K, FREE_IMAGE_SAVE_FLAGS.JPEG_QUALITYBAD);
                 } else if (fmtArg == FmtDcm.jp2kLossy) {
                     bstrWritten = plane.calcBstrFromFiBmp(objInitPlane,
                         FREE_IMAGE_FORMAT.FIF_J2K,
-                        FREE_IMAGE_SAVE_FLAGS.JPEG_QUALITYBAD);
+                        FREE_IMAGE_SAVE_FLAGS.J2K_DEFAULT);
                 } else if (fmtArg == FmtDcm.jpgEx) {
                     // JPEGはUINT16は無理で0から255
                     if (objInitPlane.ImageType == FREE_IMAGE_TYPE.FIT_UINT16) {
