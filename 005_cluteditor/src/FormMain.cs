@@ -189,7 +189,7 @@ namespace clut_editor
             // m_iLenCol, which convAcol2Dgv uses as the row count.
             this.iBit = iBit;
 
-            m_aCol = acolArg;
+            m_aCol = (Color[])acolArg.Clone ();
 
             convData2Bar   (); //
             convData2Icon  (); // pict for help/ico
