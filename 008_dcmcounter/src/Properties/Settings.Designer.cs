@@ -1,0 +1,79 @@
+namespace dcm_counter.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0001-01-01")]
+        public global::System.DateTime dtInstall {
+            get { return ((global::System.DateTime)(this["dtInstall"])); }
+            set { this["dtInstall"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int iLang {
+            get { return ((int)(this["iLang"])); }
+            set { this["iLang"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        public global::System.Drawing.Point ptFormMain {
+            get { return ((global::System.Drawing.Point)(this["ptFormMain"])); }
+            set { this["ptFormMain"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("578, 486")]
+        public global::System.Drawing.Size szFormMain {
+            get { return ((global::System.Drawing.Size)(this["szFormMain"])); }
+            set { this["szFormMain"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string strBaseDir {
+            get { return ((string)(this["strBaseDir"])); }
+            set { this["strBaseDir"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool isInsUidDup {
+            get { return ((bool)(this["isInsUidDup"])); }
+            set { this["isInsUidDup"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool isStUid {
+            get { return ((bool)(this["isStUid"])); }
+            set { this["isStUid"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool isIgnoreError {
+            get { return ((bool)(this["isIgnoreError"])); }
+            set { this["isIgnoreError"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("DejaVu Sans, 9pt")]
+        public global::System.Drawing.Font fontGridCell {
+            get { return ((global::System.Drawing.Font)(this["fontGridCell"])); }
+            set { this["fontGridCell"] = value; }
+        }
+    }
+}
