@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using path_scr;
 using System.Text;
 using dcm_lib;
 using Xunit;
@@ -138,6 +142,48 @@ namespace tests
                 Assert.Equal(3, df.iInstance);
                 Assert.Equal(0x104, df.plImgNo(0).getI64Val(1, 1, 0));
             }
+        }
+        [Fact]
+        public void LoadReportsMissingShortAndNonDicomFiles()
+        {
+            File.WriteAllBytes(path("short.dcm"), new byte[10]);
+            File.WriteAllText(path("text.dcm"), new string('x', 400));
+            dcmFile df = new dcmFile();
+            Assert.True(df.loadFile(path("none.dcm")));
+            Assert.Equal(dcmFile.state.nonexistent, df.status);
+            df = new dcmFile();
+            Assert.True(df.loadFile(path("short.dcm")));
+            Assert.Equal(dcmFile.state.unreadable, df.status);
+            df = new dcmFile();
+            Assert.True(df.loadFile(path("text.dcm")));
+            Assert.Equal(dcmFile.state.nonDicom, df.status);
+        }
+
+        [Fact]
+        public void PlanesTurnIntoBitmapsAtTheWindow()
+        {
+            // 8-bit signed: -100, 0, 50, 100 at window 0/200 give 0, 127, 191, 255
+            dcmFile df = load(new TestDcm().Image(2, 2, 8, 1, true, new byte[] { 156, 0, 50, 100 }).Save(path("s8.dcm"), TestDcm.IM_LIT));
+            string strErr;
+            Bitmap bmp = plane.calcBmpFromPlane(df.plImgNo(0), 0, false, false, new Wlww(0, 200), out strErr);
+            Assert.Equal(new[] { 0, 127, 191, 255 }, new[] { bmp.GetPixel(0, 0).R, bmp.GetPixel(1, 0).R, bmp.GetPixel(0, 1).R, bmp.GetPixel(1, 1).R }.Select(b => (int)b));
+            // 8-bit RGB at the full window keeps its colours
+            df = load(new TestDcm().Image(1, 2, 8, 3, false, new byte[] { 255, 0, 0, 0, 0, 255 }).Save(path("rgb.dcm"), TestDcm.EX_LIT));
+            bmp = plane.calcBmpFromPlane(df.plImgNo(0), 0, false, false, new Wlww(128, 256), out strErr);
+            Color col0 = bmp.GetPixel(0, 0), col1 = bmp.GetPixel(1, 0);
+            Assert.True(col0.R > 250 && col0.G < 5 && col0.B < 5 && col1.R < 5 && col1.B > 250, col0 + " " + col1);
+        }
+
+        [Fact]
+        public void PathScriptNamesAFileFromItsTags()
+        {
+            dcmFile df = load(new TestDcm().Str(0x0010, 0x0010, "PN", "YAMADA^TARO").Str(0x0008, 0x0020, "DA", "20200102")
+                .Save(path("p.dcm"), TestDcm.EX_LIT));
+            List<PathCmd> lstCmd = new List<PathCmd>();
+            Assert.Null(PathCmd.analizePathCmd(lstCmd, "{PTNAME|INITIAL}_{STDATE}"));
+            Assert.Equal("Y.T._20200102", PathCmd.calcPath(lstCmd, "out", "in", "p.dcm", df));
+            Assert.NotNull(PathCmd.analizePathCmd(null, "{PTNAME{STDATE}}"));
+            Assert.NotNull(PathCmd.analizePathCmd(null, "{PTNAME"));
         }
     }
 }
