@@ -26,9 +26,6 @@ using com.prinerix;
 using misc;
 using ui_prinerix;
 
-using amy = amy_dx.AmyMatrix;
-using dmy = dmy_dx.DmyArray;
-using my = my_dx.MyMat;
 using System.Runtime.Serialization.Formatters.Binary;
 using dcm_viewer.Properties;
 using common_config;

@@ -23,7 +23,6 @@ using path_scr;
 using misc;
 using common_config;
 using amy_dx;
-using amy_dx.PreDefBrush;
 using dcm_setting;
 using buf_prinerix;
 using rem_obj;
