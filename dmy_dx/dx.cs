@@ -70,10 +70,11 @@ namespace dmy_dx {
 			// 融合画像は fAlphaFusion の不透明度で重ねる
 			if( bmpFusion != null ) {
 				RectangleF rectf = rectfFusion;
-				ImageAttributes ia = new ImageAttributes();
-				ia.SetColorMatrix( new ColorMatrix { Matrix33 = fAlphaFusion } );
-				g.DrawImage( bmpFusion, new PointF[] { rectf.Location, new PointF( rectf.Right, rectf.Top ), new PointF( rectf.Left, rectf.Bottom ) },
-					new RectangleF( 0, 0, bmpFusion.Width, bmpFusion.Height ), GraphicsUnit.Pixel, ia );
+				using( ImageAttributes ia = new ImageAttributes() ) {
+					ia.SetColorMatrix( new ColorMatrix { Matrix33 = fAlphaFusion } );
+					g.DrawImage( bmpFusion, new PointF[] { rectf.Location, new PointF( rectf.Right, rectf.Top ), new PointF( rectf.Left, rectf.Bottom ) },
+						new RectangleF( 0, 0, bmpFusion.Width, bmpFusion.Height ), GraphicsUnit.Pixel, ia );
+				}
 			}
 			g.PixelOffsetMode = PixelOffsetMode.Default;
 			if( isCached ) g.FillPolygon( Brushes.Orange, new Point[] { new Point( 0, iH - 8 ), new Point( 8, iH ), new Point( 0, iH ) } );
