@@ -9,7 +9,7 @@ namespace coor {
 		public enum Kind { line, circle, polygon, point }
 		public delegate Pt2d delePt2dByPt2d( Pt2d pt2dArg );
 
-		public Kind kind { get; private set; }
+		public Kind kind { get; }
 		public List<Pt2d> lstPt2d { get; private set; }
 		public string strExp { get; set; }
 
