@@ -1,14 +1,12 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using dcm_lib;
 using Xunit;
 
 namespace tests
 {
-    /// <summary>Compressed pixel data: JPEG-LS and JPEG 2000 written and read back, lossless JPEG and
-    /// JPEG baseline read.</summary>
+    /// <summary>Compressed pixel data: every readable transfer syntax against its original, JPEG-LS and
+    /// JPEG 2000 written and read back.</summary>
     public class CodecTests : IDisposable
     {
         readonly string m_strDir = Path.Combine(Path.GetTempPath(), "codec_" + Guid.NewGuid().ToString("N"));
@@ -16,13 +14,6 @@ namespace tests
         public CodecTests() { Directory.CreateDirectory(m_strDir); }
 
         public void Dispose() { Directory.Delete(m_strDir, true); }
-
-        static byte[] hex(string str)
-        {
-            byte[] aby = new byte[str.Length / 2];
-            for (int i = 0; i < aby.Length; i++) aby[i] = Convert.ToByte(str.Substring(i * 2, 2), 16);
-            return aby;
-        }
 
         dcmFile load(TestDcm t, string strTs)
         {
@@ -57,38 +48,29 @@ namespace tests
                         Assert.Equal(pl.getI64Val(y, x, pl.aiOffbyRgb[s]), pl2.getI64Val(y, x, pl2.aiOffbyRgb[s]));
         }
 
-        [Fact]
-        public void LosslessJpegFramesDecode()
+        /// <summary>Files made once with dcmtk (dcmcjpeg, dcmcjpls) and gdcmconv from m8, m16 (12 bits
+        /// stored) and rgb; the name's suffix is the transfer syntax's last number.</summary>
+        [Theory]
+        [InlineData("m8_50", 2)] [InlineData("rgb_50", 2)] [InlineData("m8_51", 2)]
+        [InlineData("m8_57", 0)] [InlineData("m16_57", 0)] [InlineData("rgb_57", 0)]
+        [InlineData("m8_70", 0)] [InlineData("m16_70", 0)] [InlineData("rgb_70", 0)]
+        [InlineData("m8_80", 0)] [InlineData("m16_80", 0)] [InlineData("rgb_80", 0)]
+        [InlineData("m8_81", 2)] [InlineData("m16_81", 2)] [InlineData("rgb_81", 2)]
+        [InlineData("m8_90", 0)] [InlineData("m16_90", 0)] [InlineData("rgb_90", 0)]
+        [InlineData("m8_91", 2)] [InlineData("m16_91", 16)] [InlineData("rgb_91", 2)]
+        public void CompressedFilesDecodeLikeTheirOriginal(string strName, int iMaxDiff)
         {
-            // 4x2 grey 8-bit, predictor 1, a restart each row: 10, 20, ... 80
-            dcmFile df = load(new TestDcm().Image(2, 4, 8, 1, false, new byte[0])
-                .Encap(hex("ffd8ffc3000b080002000401011100ffc400240000000000110000000000000000000000000102030405060708090a0b0c0d0e0f10ffdd00040004ffda00080101000100003892512895ffd03b12512895ffd9")),
-                "1.2.840.10008.1.2.4.70");
-            plane pl = df.plImgNo(0);
-            Assert.Equal(10, pl.getI64Val(0, 0, 0));
-            Assert.Equal(80, pl.getI64Val(1, 3, 0));
-
-            // 2x1 RGB 16-bit, predictor 7
-            df = load(new TestDcm().Image(1, 2, 16, 3, false, new byte[0])
-                .Encap(hex("ffd8ffc30011100001000203011100021100031100ffc400240000000000110000000000000000000000000102030405060708090a0b0c0d0e0f10ffda000c03010002000300070000783e7787cf78bb7502cb05eb88ff00ffd9")),
-                "1.2.840.10008.1.2.4.57");
-            pl = df.plImgNo(0);
-            Assert.Equal(new long[] { 1000, 2000, 3000, 65535, 0, 4095 },
-                new[] { pl.getI64Val(0, 0, 0), pl.getI64Val(0, 0, 1), pl.getI64Val(0, 0, 2), pl.getI64Val(0, 1, 0), pl.getI64Val(0, 1, 1), pl.getI64Val(0, 1, 2) });
-        }
-
-        [Fact]
-        public void JpegBaselineDecodes()
-        {
-            MemoryStream ms = new MemoryStream();
-            using (Bitmap bmp = new Bitmap(16, 16, PixelFormat.Format24bppRgb)) {
-                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.FromArgb(200, 100, 50));
-                bmp.Save(ms, ImageFormat.Jpeg);
-            }
-            dcmFile df = load(new TestDcm().Image(16, 16, 8, 3, false, new byte[0]).Encap(ms.ToArray()), "1.2.840.10008.1.2.4.50");
-            plane pl = df.plImgNo(0);
-            Assert.InRange(pl.getI64Val(8, 8, pl.aiOffbyRgb[0]), 195, 205);
-            Assert.InRange(pl.getI64Val(8, 8, pl.aiOffbyRgb[2]), 45, 55);
+            string strDir = Path.Combine("data", "codec");
+            dcmFile dfOrg = new dcmFile(), df = new dcmFile();
+            Assert.False(dfOrg.loadFile(Path.Combine(strDir, strName.Split('_')[0] + ".dcm")));
+            Assert.False(df.loadFile(Path.Combine(strDir, strName + ".dcm")));
+            Assert.EndsWith("." + strName.Split('_')[1], df.fmtDcm.strUid);
+            plane plOrg = dfOrg.plImgNo(0), pl = df.plImgNo(0);
+            Assert.NotNull(pl);
+            for (int y = 0; y < 16; y++)
+                for (int x = 0; x < 16; x++)
+                    for (int s = 0; s < plOrg.iSmp; s++)
+                        Assert.InRange(pl.getI64Val(y, x, pl.aiOffbyRgb[s]) - plOrg.getI64Val(y, x, plOrg.aiOffbyRgb[s]), -iMaxDiff, iMaxDiff);
         }
 
         [Fact]
