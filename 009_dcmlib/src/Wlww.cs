@@ -145,6 +145,16 @@ namespace dcm_lib {
 			return wlww;
 		}
 
+		/// <summary>
+		/// 値の範囲 dMinArg..dMaxArg を覆う WL/WW. 設定子を通すので幅は 2 以上になる
+		/// </summary>
+		public static Wlww wlwwMaxMin(double dMaxArg, double dMinArg) {
+			Wlww wlww = new Wlww();
+			wlww.dWl = (dMaxArg + dMinArg) / 2.0;
+			wlww.dWw = dMaxArg - dMinArg;
+			return wlww;
+		}
+
 		public override string ToString() {
 			return m_dWl.ToString() + "," + m_dWw.ToString();
 		}

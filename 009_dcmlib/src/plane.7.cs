@@ -62,6 +62,7 @@ namespace dcm_lib {
             u64,
             f32,
             d64,
+            RGB,
         }
         #endregion
 
