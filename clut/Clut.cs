@@ -226,6 +226,11 @@ namespace clut
         // 記述子 (エントリ数 (65536 は 0), 先頭値 0, 16bit) の 16bit LE 3 語, 続いて R, G, B の表 (各 16bit LE, v*257)
         public static Boolean saveAcol2ClutSiemens (Color[] acolArg, String strPathArg, Form frmArg)
         {
+            return saveAby (getAbyClutSiemens (acolArg), strPathArg, frmArg);
+        } // func saveAcol2ClutSiemens
+
+        public static byte[] getAbyClutSiemens (Color[] acolArg)
+        {
             int n = acolArg.Length;
             byte[] aby = new byte [6+6*n];
             aby [0] = (byte)n;
@@ -237,8 +242,8 @@ namespace clut
                 aby [6+2*(n+i)] = aby [6+2*(n+i)+1] = acolArg [i].G;
                 aby [6+2*(2*n+i)] = aby [6+2*(2*n+i)+1] = acolArg [i].B;
             }
-            return saveAby (aby, strPathArg, frmArg);
-        } // func saveAcol2ClutSiemens
+            return aby;
+        } // func getAbyClutSiemens
 
         // 1 エントリ 4 バイト: B, G, R, A (256 エントリで 1024 バイト)
         public static Boolean saveAcol2ClutBGRAn (Color[] acolArg, String strPathArg, Form frmArg)
@@ -266,11 +271,16 @@ namespace clut
         // 1 行 1 エントリ: 0xRRGGBB
         public static Boolean saveAcolToHexTxt (Color[] acolArg, String strPathArg, Form frmArg)
         {
+            return saveAby (Encoding.ASCII.GetBytes (getStrHexTxt (acolArg)), strPathArg, frmArg);
+        } // func saveAcolToHexTxt
+
+        public static String getStrHexTxt (Color[] acolArg)
+        {
             StringBuilder sb = new StringBuilder ();
             foreach (Color c in acolArg)
                 sb.AppendFormat ("0x{0:X02}{1:X02}{2:X02}\r\n", c.R, c.G, c.B);
-            return saveAby (Encoding.ASCII.GetBytes (sb.ToString ()), strPathArg, frmArg);
-        } // func saveAcolToHexTxt
+            return sb.ToString ();
+        } // func getStrHexTxt
 
         private static Boolean saveAby (byte[] abyArg, String strPathArg, Form frmArg)
         {
