@@ -24,7 +24,7 @@ namespace dcm_viewer {
             try {
                 FolderBrowserDialog fbd = new FolderBrowserDialog();
                 fbd.Description = FormMdi_str.menuIniLogRecDirDlg_Click_Description;
-                fbd.SelectedPath = FileSysYdt.MyPath.strPathDirExistUp( this.appSetting.strIniLogRecDir, false );
+                fbd.SelectedPath = misc.MyPath.strPathDirExistUp( this.appSetting.strIniLogRecDir, false );
                 // The folder setting is only overwritten and saved on OK, so Cancel keeps the
                 // previous folder.
                 if( System.Windows.Forms.DialogResult.OK == fbd.ShowDialog( this ) ) {
@@ -95,7 +95,7 @@ namespace dcm_viewer {
             try {
                 FolderBrowserDialog fbd = new FolderBrowserDialog();
                 fbd.Description = FormMdi_str.menuIniLogPlayDirDlg_Click_Description;
-                fbd.SelectedPath = FileSysYdt.MyPath.strPathDirExistUp( this.appSetting.strIniLogPlayDir, false );
+                fbd.SelectedPath = misc.MyPath.strPathDirExistUp( this.appSetting.strIniLogPlayDir, false );
                 if( System.Windows.Forms.DialogResult.OK == fbd.ShowDialog( this ) ) {
                     this.appSetting.strIniLogPlayDir = fbd.SelectedPath;
                     this.appSetting.Save();

@@ -10,16 +10,14 @@ using System.Net.Sockets;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
-using FileSysYdt;
 using misc;
-using img_ydt;
-using rem_obj;
+using img_prinerix;
+using dcm_lib;
 using amy_dx;
 using dmy_dx;
 using coor;
 using dcm_setting;
 using path_scr;
-using ui_ydt;
 using System.Threading;
 using AForge.Video.VFW;
 

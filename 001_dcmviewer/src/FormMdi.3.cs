@@ -8,15 +8,12 @@ using Microsoft.VisualBasic.FileIO;
 using dcm_viewer.Properties;
 using dcm_lib;
 using dcm_setting;
-using dcm_setting.AmySetting;
 using dcm_setting.DragSetting;
 using dcm_setting.WheelSetting;
 using img_prinerix;
 using path_scr;
 using FileSysPrinerix;
-using buf_prinerix;
 using wlww_editor;
-using ui_prinerix;
 using misc;
 
 namespace dcm_viewer
@@ -286,7 +283,7 @@ namespace dcm_viewer
                 // An empty designated folder falls back to the last study folder. Either path is
                 // passed through MyPath.strPathDirExistUp before being used as the start folder.
                 if (strIniDir.Length < 1) { strIniDir = appSetting.strPrevReadStudyDir; }
-                fbd.SelectedPath = FileSysPrinerix.MyPath.strPathDirExistUp(strIniDir, false);
+                fbd.SelectedPath = misc.MyPath.strPathDirExistUp(strIniDir, false);
                 if (DialogResult.OK != fbd.ShowDialog()) {
                     fbd.Dispose();
                     return;
@@ -379,12 +376,12 @@ namespace dcm_viewer
             openImgViewer(strArg);
         }
         private void paramAndOpenRaw(string strArg) {
-            string strDirPath = FileSysPrinerix.MyPath.strPathDirFromFile(strArg);
+            string strDirPath = misc.MyPath.strPathDirFromFile(strArg);
 
             // The stem is used to find companion files. For example, choosing "a.mhd" reads the
             // data from "a.raw". "a.hdr" and "a.img" form a header/data pair whichever of them is
             // chosen. "a.nii" holds the header and the data in one file.
-            string head = FileSysPrinerix.MyPath.strPathStemFromFile(strArg);
+            string head = misc.MyPath.strPathStemFromFile(strArg);
             string mhdFn = head + ".mhd";
             string nifFn = head + ".hdr";//NiftiPair
             string imgFn = head + ".img";//NiftiPair
@@ -527,7 +524,7 @@ namespace dcm_viewer
                     return ;
                  }
                 string strLogRecFile=m_strLogRecFile;
-                string strBase = FileSysPrinerix.MyPath.strPathStemFromFile(m_strLogRecFile);
+                string strBase = misc.MyPath.strPathStemFromFile(m_strLogRecFile);
                 int i;
                 // Existing logs are never taken on the first free name. The plain name is tried
                 // first, then stem-2.dcmvl, stem-3.dcmvl and so on. For example, if "rec.dcmvl"

@@ -6,10 +6,7 @@ using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using gev = dcm_viewer.GlobalizedEvent;
-using gxu = dcm_viewer.GlobalizedExec;
 using FileSysPrinerix;
-using buf_prinerix;
 using img_prinerix;
 using dcm_lib;
 using amy_dx;
@@ -22,9 +19,7 @@ using System.Security;
 using System.Security.Permissions;
 using Microsoft.Win32.SafeHandles;
 using System.Security.AccessControl;
-using com.prinerix;
 using misc;
-using ui_prinerix;
 
 using System.Runtime.Serialization.Formatters.Binary;
 using dcm_viewer.Properties;

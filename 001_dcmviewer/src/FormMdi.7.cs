@@ -15,7 +15,7 @@ namespace dcm_viewer
         private Boolean openPFileViewer(String strDirArg, String[] astrFileArg)
         {
             // Returns true on error, after the message has already been shown to the user.
-            strDirArg = FileSysPrinerix.MyPath.formatPath(strDirArg);
+            strDirArg = misc.MyPath.formatPath(strDirArg);
             if (!Directory.Exists(strDirArg))
             {
                 MessageBox.Show(this, FormMdi_str._DIR_NOT_EXIST + "\n" +
@@ -46,7 +46,7 @@ namespace dcm_viewer
         /// <summary>ファイルやフォルダーをを開く準備を行います。</summary>
         private Boolean openDirViewer(String strDirArg, String strFileArg)
         {
-            strDirArg = FileSysPrinerix.MyPath.formatPath(strDirArg);
+            strDirArg = misc.MyPath.formatPath(strDirArg);
             if (!Directory.Exists(strDirArg))
             {
                 MessageBox.Show(this, FormMdi_str._DIR_NOT_EXIST + "\n" +

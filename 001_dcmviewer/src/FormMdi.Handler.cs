@@ -37,7 +37,7 @@ namespace dcm_viewer
 				foldBrowDlg.Description = FormMdi_str.menuIniViewSaveDlg_Click_Description;
 				// The dialog opens at the nearest existing folder on the stored path, so a deleted
 				// folder does not leave the dialog with no start point.
-				foldBrowDlg.SelectedPath = FileSysPrinerix.MyPath.strPathDirExistUp( appSetting.strIniViewSaveDir, false );
+				foldBrowDlg.SelectedPath = misc.MyPath.strPathDirExistUp( appSetting.strIniViewSaveDir, false );
 
 				if( DialogResult.OK == foldBrowDlg.ShowDialog(this) )
 				{
@@ -171,7 +171,7 @@ namespace dcm_viewer
 			FolderBrowserDialog foldBrowDlg = new FolderBrowserDialog();
 
 			foldBrowDlg.Description = FormMdi_str.menuIniViewCacheFolder_Click_Description;
-			foldBrowDlg.SelectedPath = FileSysPrinerix.MyPath.strPathDirExistUp( m_strIniViewCacheDir, false );
+			foldBrowDlg.SelectedPath = misc.MyPath.strPathDirExistUp( m_strIniViewCacheDir, false );
 
 			// Cancel turns the file-cache menu item off. The caller can therefore tell that no
 			// folder was chosen, and the stored folder is left unchanged.
@@ -186,7 +186,7 @@ namespace dcm_viewer
 			string strOldDir = m_strIniViewCacheDir;
 			// The path is normalized before comparison and storage, so that different spellings of
 			// one folder compare equal at the check below.
-			m_strIniViewCacheDir = FileSysPrinerix.MyPath.formatPath(foldBrowDlg.SelectedPath);
+			m_strIniViewCacheDir = misc.MyPath.formatPath(foldBrowDlg.SelectedPath);
 			appSetting.strIniViewCacheFolder = m_strIniViewCacheDir;
 			appSetting.Save();
 			
@@ -649,7 +649,7 @@ namespace dcm_viewer
 				FolderBrowserDialog foldBrowDlg = new FolderBrowserDialog();
 
 				foldBrowDlg.Description = FormMdi_str.menuIniReadDcmFileDlg_Click_Description;
-				foldBrowDlg.SelectedPath = FileSysPrinerix.MyPath.strPathDirExistUp( appSetting.strIniReadDcmFileDir, false );
+				foldBrowDlg.SelectedPath = misc.MyPath.strPathDirExistUp( appSetting.strIniReadDcmFileDir, false );
 
 				if( DialogResult.OK == foldBrowDlg.ShowDialog(this) )
 				{
@@ -684,7 +684,7 @@ namespace dcm_viewer
 				FolderBrowserDialog foldBrowDlg = new FolderBrowserDialog();
 
 				foldBrowDlg.Description = FormMdi_str.menuIniReadStudyDirDlg_Click_Description;
-				foldBrowDlg.SelectedPath = FileSysPrinerix.MyPath.strPathDirExistUp( appSetting.strIniReadStudyDir, false );
+				foldBrowDlg.SelectedPath = misc.MyPath.strPathDirExistUp( appSetting.strIniReadStudyDir, false );
 
 				if( DialogResult.OK == foldBrowDlg.ShowDialog(this) )
 				{

@@ -8,7 +8,6 @@ using System.Threading;
 using System.IO;
 
 using coor;
-using buf_prinerix;
 using path_scr;
 
 using img_prinerix;
@@ -214,7 +213,7 @@ namespace dcm_viewer
 
     private dcm_setting.DragSetting m_dragSetting;
     private dcm_setting.WheelSetting m_wheelSetting;
-    private img_prinerix.Wlww m_wlwwDefault;
+    private dcm_lib.Wlww m_wlwwDefault;
     private dcm_setting.WlwwSetting m_wlwwSetting;
     private img_prinerix.Clut m_clutDefault;
     private img_prinerix.Clut m_clutFuDefault;

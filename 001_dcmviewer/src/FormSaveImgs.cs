@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using FileSysYdt;
+using misc;
 using System.Collections.Generic;
 using path_scr;
 using System.Drawing.Imaging;

@@ -1,4 +1,3 @@
-using buf_prinerix;
 using dcm_lib;
 using dcm_setting;
 using img_prinerix;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using img_ydt;
+using img_prinerix;
 using common_config;
 using dcm_lib;
 using coor;
@@ -110,7 +110,7 @@ namespace dcm_viewer
 
                 // A null m_clut means the default display, so the stock icon is shown. When no
                 // icon can be built, the previous icon stays.
-                Bitmap bmpClut = (null==m_clut) ? Resources.col16 : img_ydt.Clut.getBmpIconFromClut(m_clut);
+                Bitmap bmpClut = (null==m_clut) ? Resources.col16 : img_prinerix.Clut.getBmpIconFromClut(m_clut);
                 if (bmpClut == null) { return; }
                 menuClutCur.Image = bmpClut;
             }

@@ -11,7 +11,6 @@ using dcm_lib;
 using clut_editor;
 using combi_editor;
 using FileSysPrinerix;
-using rem_obj;
 using img_prinerix;
 using my_dx;
 using path_scr;

@@ -7,7 +7,6 @@ using amy_dx;
 using dcm_lib;
 using coor;
 using dmy_dx;
-using ui_prinerix;
 
 namespace dcm_viewer
 {

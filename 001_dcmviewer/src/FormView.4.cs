@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using buf_prinerix;
 using coor;
-using dcm_ctrl;
 using dcm_lib;
 using dcm_setting;
 using dmy_dx;
-using FileSysPrinerix;
+using misc;
 using img_prinerix;
-using KeyClass;
 using my_dx;
 using path_scr;
-using ui_prinerix;
 using wlww_editor;
 
 namespace dcm_viewer

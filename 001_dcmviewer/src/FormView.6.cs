@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using dcm_lib;
-using img_ydt;
+using img_prinerix;
 
 namespace dcm_viewer
 {

@@ -17,15 +17,12 @@ using clut_editor;
 using gamma_editor;
 using combi_editor;
 using wlww_editor;
-using ui_prinerix;
 using img_prinerix;
 using path_scr;
 using misc;
 using common_config;
 using amy_dx;
 using dcm_setting;
-using buf_prinerix;
-using rem_obj;
 
 using FileSysPrinerix;
 

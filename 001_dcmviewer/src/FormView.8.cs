@@ -5,18 +5,14 @@ using System.Drawing.Imaging;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using buf_prinerix;
-using clut_prinerix;
 using coor;
 using dcm_lib;
 using dcm_setting;
 using dmy_dx;
-using gamma_prinerix;
 using img_prinerix;
 using misc;
 using my_dx;
 using path_scr;
-using rem_obj;
 
 namespace dcm_viewer
 {

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 
 using misc;
-using ui_prinerix;
 using img_prinerix;
 using coor;
 using dcm_setting;

@@ -3,16 +3,13 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using dcm_lib;
-using img_ydt;
+using img_prinerix;
 using coor;
 using path_scr;
 using amy_dx;
 using my_dx;
-using buf_ydt;
 using common_config;
-using ui_ydt;
 using Microsoft.VisualBasic;
-using rem_obj;
 using System.Drawing.Imaging;
 using System.Threading;
 using System.Runtime.Remoting;
@@ -322,19 +319,19 @@ namespace dcm_viewer
     private string m_strInfoPreset;
     private coor.Pt3d m_pt3dFollowSlicePostpone;
     private FormView m_fvFollowSlicePostpone;
-    private img_ydt.Wlww m_wlwwFollowWlwwPostpone;
+    private dcm_lib.Wlww m_wlwwFollowWlwwPostpone;
     private bool m_isFollowPtLnkPostpone;
     private FormView m_fvFollowPtLnkPostpone;
     private coor.Pt3d m_pt3dFollowPtLnkPostpone;
     private double m_dDpmXFollowPtLnkPostpone;
     private double m_dDpmYFollowPtLnkPostpone;
-    private img_ydt.Wlww m_wlwwFollowPtLnkPostpone;
+    private dcm_lib.Wlww m_wlwwFollowPtLnkPostpone;
     private bool m_isFollowCrossRefPostpone;
     /// <summary>
     /// The dictionary indexer throws KeyNotFoundException for a key that was never stored. Reading
     /// with TryGetValue covers indexes that have no entry yet.
     /// </summary>
-    private System.Collections.Generic.Dictionary<int, img_ydt.Wlww> m_dicWlwwByIidx;
+    private System.Collections.Generic.Dictionary<int, dcm_lib.Wlww> m_dicWlwwByIidx;
     private int m_iIdxColPrev;
     private bool m_isPlay;
     /// <summary>
@@ -378,10 +375,10 @@ namespace dcm_viewer
     private System.Drawing.Bitmap m_bmpFu4;
     private System.Drawing.Bitmap m_bmpFu16;
     private System.Drawing.Bitmap m_bmpFu64;
-    private img_ydt.Clut m_clut;
-    private img_ydt.Clut m_clutFu;
-    private img_ydt.Gamma m_gam;
-    private img_ydt.Gamma m_gamFu;
+    private img_prinerix.Clut m_clut;
+    private img_prinerix.Clut m_clutFu;
+    private img_prinerix.Gamma m_gam;
+    private img_prinerix.Gamma m_gamFu;
     private int m_iVerBmp;
     private int m_iVerBmpFu;
     private FormView m_fvFu;
@@ -488,7 +485,7 @@ namespace dcm_viewer
     private bool m_isToImg_Conv;
     private System.Drawing.Imaging.ImageFormat m_fmt_Conv;
     private bool m_isWlww_Conv;
-    private img_ydt.Wlww m_wlww_Conv;
+    private dcm_lib.Wlww m_wlww_Conv;
     private int m_iSpin_Conv;
     private bool m_isMirror_Conv;
     private bool m_isInv_Conv;
@@ -515,9 +512,9 @@ namespace dcm_viewer
     private int m_iWid_Movie;
     private int m_iHei_Movie;
     private System.Windows.Forms.ToolStripMenuItem[] m_aMenuItemWlww;
-    private System.Collections.Generic.List<img_ydt.WlwwItem> m_lstWlwwItem;
+    private System.Collections.Generic.List<img_prinerix.WlwwItem> m_lstWlwwItem;
     private System.Windows.Forms.ToolStripMenuItem[] m_aMenuItemWlwwFu;
-    private System.Collections.Generic.List<img_ydt.WlwwItem> m_lstWlwwItemFu;
+    private System.Collections.Generic.List<img_prinerix.WlwwItem> m_lstWlwwItemFu;
     private State m_statePrevAdj;
     private bool m_isMenuWlwwDirMenu_DropDownOpening;
     private bool m_isMenuGammaDirMenu_DropDownOpening;

@@ -7,7 +7,6 @@ using System.Threading;
 using coor;
 using dcm_lib;
 using img_prinerix;
-using ui_prinerix;
 using wlww_editor;
 
 namespace dcm_viewer

@@ -4,10 +4,9 @@ using System.Drawing.Imaging;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using my_dx;
-using img_ydt;
+using img_prinerix;
 using coor;
 using dcm_lib;
-using rem_obj;
 using dcm_setting;
 
 namespace dcm_viewer
