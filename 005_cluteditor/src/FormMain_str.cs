@@ -104,5 +104,11 @@ namespace clut_editor {
         internal static string updateAcol_acolArgNull { get { return ResourceManager.GetString("updateAcol_acolArgNull", Culture); } }
         
         internal static string updateAcol_acolLenNot2Pow { get { return ResourceManager.GetString("updateAcol_acolLenNot2Pow", Culture); } }
+        
+        internal static string dlg_OK { get { return ResourceManager.GetString("dlg_OK", Culture); } }
+        
+        internal static string dlg_Cancel { get { return ResourceManager.GetString("dlg_Cancel", Culture); } }
+        
+        internal static string dlg_Apply { get { return ResourceManager.GetString("dlg_Apply", Culture); } }
     }
 }
