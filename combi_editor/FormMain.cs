@@ -26,7 +26,7 @@ namespace combi_editor
         public FormMain(Wlww wlwwArg, bool isInvArg, Gamma gamArg, Clut clutArg)
         {
             m_clut = clutArg;
-            TableLayoutPanel tlp = DlgCtl.newTlp(2);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 2 };
             DlgCtl.addRow(tlp, "WL", m_numWl = DlgCtl.newNum(-int.MaxValue, wlwwArg.dWl, 1, apply));
             DlgCtl.addRow(tlp, "WW", m_numWw = DlgCtl.newNum(2, wlwwArg.dWw, 1, apply));
             DlgCtl.addRow(tlp, "Gamma", m_numGamma = DlgCtl.newNum(0.01m, gamArg.dGamma, 2, apply));
@@ -36,7 +36,9 @@ namespace combi_editor
             Button btnClut = new Button { Text = "Load..." };
             btnClut.Click += btnClut_Click;
             DlgCtl.addRow(tlp, "CLUT", btnClut);
-            m_lblMsg = DlgCtl.setDlg(this, "Combination", tlp, null);
+            DlgCtl.addRow(tlp, null, m_lblMsg = new Label { AutoSize = true });
+            tlp.SetColumnSpan(m_lblMsg, 2);
+            DlgCtl.setDlg(this, "Combination", tlp, null);
             StartPosition = FormStartPosition.Manual;
         }
 

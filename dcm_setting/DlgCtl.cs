@@ -12,8 +12,8 @@ namespace dcm_setting
         /// <summary>修飾キーの行の見出し (DragSetting, WheelSetting の Ctrl*2 + Shift の順)</summary>
         internal static readonly string[] ASTR_MOD = { "-", "Shift", "Ctrl", "Ctrl+Shift" };
 
-        /// <summary>frmArg に上の表と下の OK / キャンセル (と説明のラベル) を置いて大きさを合わせる. OK で actOkArg. ラベルを返す</summary>
-        internal static Label setDlg(Form frmArg, string strTitleArg, TableLayoutPanel tlpArg, Action actOkArg)
+        /// <summary>frmArg に上の表と下の OK / キャンセル を置いて大きさを合わせる. OK で actOkArg</summary>
+        internal static void setDlg(Form frmArg, string strTitleArg, TableLayoutPanel tlpArg, Action actOkArg)
         {
             FlowLayoutPanel flp = new FlowLayoutPanel();
             flp.FlowDirection = FlowDirection.RightToLeft;
@@ -23,9 +23,6 @@ namespace dcm_setting
             Button btnOk = newBtn(flp, "OK", DialogResult.OK);
             if (actOkArg != null) btnOk.Click += (s, e) => actOkArg();
             frmArg.AcceptButton = btnOk;
-            Label lbl = new Label();
-            lbl.AutoSize = true;
-            flp.Controls.Add(lbl);
             tlpArg.AutoSize = true;
             tlpArg.Dock = DockStyle.Top;
             frmArg.Controls.Add(tlpArg);
@@ -35,7 +32,6 @@ namespace dcm_setting
             frmArg.MaximizeBox = frmArg.MinimizeBox = frmArg.ShowInTaskbar = false;
             frmArg.StartPosition = FormStartPosition.CenterParent;
             fit(frmArg);
-            return lbl;
         }
 
         private static Button newBtn(Control ctlArg, string strTextArg, DialogResult drArg)
@@ -56,12 +52,12 @@ namespace dcm_setting
             frmArg.ClientSize = sz;
         }
 
-        /// <summary>数の入力 (小数 iDecArg 桁, decMinArg 以上). 値が変わると actArg</summary>
+        /// <summary>数の入力 (小数 iDecArg 桁, decMinArg 以上, 小数 2 桁なら 0.1 ずつ他は 1 ずつ). 値が変わると actArg</summary>
         internal static NumericUpDown newNum(decimal decMinArg, double dValArg, int iDecArg, Action actArg)
         {
             NumericUpDown num = new NumericUpDown();
             num.DecimalPlaces = iDecArg;
-            num.Increment = iDecArg == 0 ? 1m : 0.1m;
+            num.Increment = iDecArg < 2 ? 1m : 0.1m;
             num.Minimum = decMinArg;
             num.Maximum = int.MaxValue;
             num.Value = Math.Max(decMinArg, (decimal)dValArg);
@@ -69,22 +65,14 @@ namespace dcm_setting
             return num;
         }
 
-        /// <summary>tlpArg の次の行に見出しと actlArg を置く</summary>
+        /// <summary>tlpArg の次の行に見出し (null なら無し) と actlArg を左から置く</summary>
         internal static void addRow(TableLayoutPanel tlpArg, string strCaptionArg, params Control[] actlArg)
         {
-            Label lbl = new Label();
-            lbl.Text = strCaptionArg;
-            lbl.AutoSize = true;
-            lbl.Anchor = AnchorStyles.Left;
-            tlpArg.Controls.Add(lbl);
-            foreach (Control ctl in actlArg) tlpArg.Controls.Add(ctl);
-        }
-
-        internal static TableLayoutPanel newTlp(int iColCountArg)
-        {
-            TableLayoutPanel tlp = new TableLayoutPanel();
-            tlp.ColumnCount = iColCountArg;
-            return tlp;
+            int iRow = tlpArg.RowCount++;
+            int iCol = 0;
+            if (strCaptionArg != null)
+                tlpArg.Controls.Add(new Label { Text = strCaptionArg, AutoSize = true, Anchor = AnchorStyles.Left }, iCol++, iRow);
+            foreach (Control ctl in actlArg) tlpArg.Controls.Add(ctl, iCol++, iRow);
         }
 
         /// <summary>

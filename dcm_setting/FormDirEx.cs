@@ -14,10 +14,12 @@ namespace dcm_setting
 
         public FormDirEx()
         {
-            TableLayoutPanel tlp = DlgCtl.newTlp(1);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 1 };
             m_txtName = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Width = 300, Height = 150 };
             m_chkHidden = new CheckBox { Text = "Skip hidden folders", AutoSize = true };
-            DlgCtl.addRow(tlp, "Folder names to skip, one a line", m_txtName, m_chkHidden);
+            DlgCtl.addRow(tlp, "Folder names to skip, one a line");
+            DlgCtl.addRow(tlp, null, m_txtName);
+            DlgCtl.addRow(tlp, null, m_chkHidden);
             DlgCtl.setDlg(this, "Skipped folders", tlp, null);
         }
 

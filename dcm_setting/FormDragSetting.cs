@@ -8,7 +8,7 @@ namespace dcm_setting
     {
         public FormDragSetting(DragSetting dsArg)
         {
-            TableLayoutPanel tlp = DlgCtl.newTlp(4);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 4 };
             ComboBox[] acmb = DlgCtl.addCmbs(tlp, new string[] { "Left", "Middle", "Right" }, typeof(DragSetting.DragMode), Array.ConvertAll(dsArg.amod, m => (int)m));
             DlgCtl.setDlg(this, "Drag", tlp, () =>
             {

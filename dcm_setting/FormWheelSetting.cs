@@ -8,7 +8,7 @@ namespace dcm_setting
     {
         public FormWheelSetting(WheelSetting wsArg)
         {
-            TableLayoutPanel tlp = DlgCtl.newTlp(2);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 2 };
             ComboBox[] acmb = DlgCtl.addCmbs(tlp, new string[] { "Wheel" }, typeof(WheelSetting.WheelMode), Array.ConvertAll(wsArg.amod, m => (int)m));
             DlgCtl.setDlg(this, "Wheel", tlp, () =>
             {

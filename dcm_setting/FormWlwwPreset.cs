@@ -22,7 +22,7 @@ namespace dcm_setting
 
         public FormWlwwPreset(string strTitleArg)
         {
-            TableLayoutPanel tlp = DlgCtl.newTlp(4);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 4 };
             m_cmbMod = new ComboBox();
             DlgCtl.addRow(tlp, "Modality", m_cmbMod);
             tlp.SetColumnSpan(m_cmbMod, 3);

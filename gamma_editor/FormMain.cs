@@ -18,7 +18,7 @@ namespace gamma_editor
 
         public FormMain(Gamma gamArg)
         {
-            TableLayoutPanel tlp = DlgCtl.newTlp(2);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 2 };
             DlgCtl.addRow(tlp, "Gamma", m_numGamma = DlgCtl.newNum(0.01m, gamArg.dGamma, 2, () =>
             {
                 if (deVoidGammaApply != null) deVoidGammaApply(gamma);

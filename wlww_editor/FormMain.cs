@@ -16,7 +16,7 @@ namespace wlww_editor
 
         public FormMain(Wlww wlwwArg)
         {
-            TableLayoutPanel tlp = DlgCtl.newTlp(2);
+            TableLayoutPanel tlp = new TableLayoutPanel { ColumnCount = 2 };
             DlgCtl.addRow(tlp, "WL", m_numWl = DlgCtl.newNum(-int.MaxValue, wlwwArg.dWl, 1, apply));
             DlgCtl.addRow(tlp, "WW", m_numWw = DlgCtl.newNum(2, wlwwArg.dWw, 1, apply));
             DlgCtl.setDlg(this, "WL/WW", tlp, null);
