@@ -29,6 +29,9 @@ namespace dcm_lib {
 		public string   strStUid;
 		public string   strSeUid;
 		public string   strMod;
+		// Bytes of the data at the end of the file; any bytes before them are a header to skip
+		public long     lByLenFile;
+		public string   strFilePath;
 
 		public RawParam() {
 			isBigEndian = false;
@@ -57,6 +60,7 @@ namespace dcm_lib {
 		private long m_lFrameSize;
 		private int  m_iFrameCount;
 		private long m_lRemainder;
+		private long m_lOffset;
 		private string m_strPath;
 		private DateTime m_dtFile;
 
@@ -153,6 +157,7 @@ namespace dcm_lib {
 		public double dInterval { get { return m_rParam.dInterval; } }
 		public double[] adPtTopLeft { get { return m_rParam.adTopLeft; } }
 		public bool isSupInf { get { return m_rParam.isSupInf; } }
+		public string strModality { get { return m_rParam.strMod; } }
 
 		public string strPath { get { return m_strPath; } }
 		public string strFile { get { return misc.MyPath.strNameFileFromPath(m_strPath); } }
@@ -243,11 +248,12 @@ namespace dcm_lib {
 			// 1,200,000 bytes of 512x512 s16 (524,288 bytes per frame) gives ratio 2.29, 3 frames,
 			// remainder 1,200,000 - 1,572,864 = -372,864. The remainder is zero or negative, never
 			// positive.
-			dSize = m_bufAll.lLen / (double)m_lFrameSize;
+			m_lOffset = (0 < m_rParam.lByLenFile && m_rParam.lByLenFile < m_bufAll.lLen) ? m_bufAll.lLen - m_rParam.lByLenFile : 0;
+			dSize = (m_bufAll.lLen - m_lOffset) / (double)m_lFrameSize;
 			m_iFrameCount = (int)Math.Ceiling(dSize);
 			// A negative value is how many bytes the last frame lacks; decoding that frame reads
 			// past the buffer end.
-			m_lRemainder = m_bufAll.lLen - m_lFrameSize * m_iFrameCount;
+			m_lRemainder = m_bufAll.lLen - m_lOffset - m_lFrameSize * m_iFrameCount;
 			return false;
 		}
 		public bool reloadRaw() {
@@ -277,7 +283,7 @@ namespace dcm_lib {
 			plane pl = null;
 			// Byte offset of the frame start. Example: frame 2 of 512x512 s16 starts at 2 *
 			// 524,288 = 1,048,576.
-			long lBegin = m_lFrameSize * iFrameArg;
+			long lBegin = m_lOffset + m_lFrameSize * iFrameArg;
 
 			switch(m_rParam.numType) {
 				case NumType.u8:
