@@ -400,13 +400,13 @@ namespace dcm_lib {
 			return m_aplImgFrame[iFrameArg];
 		}
 		public bool isImgFrameCachedOnMem(int iFrameArg) {
-			if (m_aisImgFrameCachedOnFile == null) {
+			if (m_aplImgFrame == null) {
 				return false;
 			}
-			if (m_aisImgFrameCachedOnFile.Length<=iFrameArg) {
+			if (m_aplImgFrame.Length<=iFrameArg) {
 				return false;
 			}
-			return m_aisImgFrameCachedOnFile[iFrameArg];
+			return m_aplImgFrame[iFrameArg] != null;
 		}
 		/// <summary>
 		/// Returns a handle that releaseImgFrame needs. Handles for one frame are unique: a clash
@@ -633,8 +633,8 @@ namespace dcm_lib {
 			if ((m_aplImgFrame==null)||(m_aplImgFrame.Length <= iFrameArg)) {
 				return true;
 			}
-			// The file write runs only when the frame is already flagged as cached on file.
-			if (isImgOnFileArg&&isImgFrameCachedOnFile(iFrameArg)) {
+			// The file write runs only when the frame is not yet cached on file.
+			if (isImgOnFileArg&&!isImgFrameCachedOnFile(iFrameArg)) {
 				if (cacheImgInFile(iFrameArg)) {
 					return true;
 				}
