@@ -49,6 +49,11 @@ namespace dcm_lib {
 			strSeUid = null;
 			strMod = "";
 		}
+		// 3軸目 adVzArg が 行 x 列 (法線) と逆向きなら上から下 (isSupInf)
+		internal static bool isSupInfBy(double[] v, double[] adVzArg) {
+			return adVzArg[0] * (v[1] * v[5] - v[2] * v[4]) + adVzArg[1] * (v[2] * v[3] - v[0] * v[5])
+				+ adVzArg[2] * (v[0] * v[4] - v[1] * v[3]) < 0;
+		}
 	}
 
 	public class RawFile {

@@ -1738,6 +1738,51 @@ namespace dcm_lib {
             return strNew;
         }
 
+        // 制御文字とファイル名に使えない文字を %HH にした値
+        public string getStringAsciiPerOfTag(int tag1Arg, int tag2Arg) {
+            bString bstr = this.getBstrDataOfTag(tag1Arg, tag2Arg);
+            return (bstr == null) ? "" : EncDec.encStrToPerEsc(bstr.toStringAscii());
+        }
+
+        // 表示用の値 (US SS UL SL は数値, 他は前後の空白を除く)。元を開放しても読めるよう覚えておく
+        public string getStringFitOfTag(int tag1Arg, int tag2Arg) {
+            long lKey = (1L << 32) | (uint)((tag1Arg << 16) | tag2Arg);
+            if (this.m_dicStrByLTag == null) {
+                this.m_dicStrByLTag = new Dictionary<long, string>();
+            }
+            string str;
+            if (!this.m_dicStrByLTag.TryGetValue(lKey, out str)) {
+                dcmElement ele = this.findOneEleOfTag(tag1Arg, tag2Arg);
+                str = (ele == null) ? "" : (Array.IndexOf(new[] { dcmEleStd.VR.US, dcmEleStd.VR.SS, dcmEleStd.VR.UL, dcmEleStd.VR.SL },
+                    ele.vrAct) < 0) ? ele.bstrData.toStringAscii().Trim() : ele.readToInt(0).ToString();
+                this.m_dicStrByLTag[lKey] = str;
+            }
+            return str;
+        }
+
+        // PET: 画素値 (RS/RI 後, Bq/ml) から SUVbw への係数 = 体重[g] / (投与量[Bq] × 2^(-経過時間/半減期))。
+        // 経過時間は投与開始からシリーズ (なければ収集) の時刻まで。求まらなければ 0
+        public double dPx2Suv {
+            get {
+                dcmElement eleSq = this.findOneEleOfTag(0x0054, 0x0016);
+                string strErr = null;
+                bool isErr = false;
+                List<dcmElement> lst = (eleSq == null || eleSq.iCount < 1) ? new List<dcmElement>()
+                    : dcmElement.readEleFromBstr(eleSq.bstrNestData(0), this.m_isBigEndian, null, ref strErr, ref isErr);
+                Func<long, string> strOf = l => { dcmElement e = lst.Find(x => x.lTag == l); return (e == null) ? "" : e.bstrData.toStringAscii(); };
+                Func<string, double> d = s => { double dRet; return double.TryParse(s.Trim(' ', '\0'), System.Globalization.NumberStyles.Float,
+                    System.Globalization.CultureInfo.InvariantCulture, out dRet) ? dRet : double.NaN; };
+                Func<string, double> dSec = s => (s.Trim().Length < 6) ? double.NaN
+                    : d(s.Trim().Substring(0, 2)) * 3600 + d(s.Trim().Substring(2, 2)) * 60 + d(s.Trim().Substring(4));
+                string strScan = this.getStrDataOfTag(0x0008, 0x0031);
+                if (strScan.Trim().Length < 6) strScan = this.getStrDataOfTag(0x0008, 0x0032);
+                double dT = dSec(strScan) - dSec(strOf(0x00181072));
+                double dWeight = d(this.getStrDataOfTag(0x0010, 0x1030)), dDose = d(strOf(0x00181074)), dHalf = d(strOf(0x00181075));
+                if (!(0 < dWeight && 0 < dDose && 0 < dHalf) || double.IsNaN(dT)) return 0;
+                return dWeight * 1000 / (dDose * Math.Pow(2, -((dT < 0) ? dT + 86400 : dT) / dHalf));
+            }
+        }
+
         public bString getBstrDataOfTag(int tag1Arg, int tag2Arg) {
             if (this.reloadDcm()) {
                 return null;

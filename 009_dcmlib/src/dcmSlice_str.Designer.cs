@@ -50,6 +50,12 @@ namespace dcm_lib {
             }
         }
         
+        internal static string _ALL {
+            get {
+                return ResourceManager.GetString("_ALL", resourceCulture);
+            }
+        }
+        
         internal static string _EX_MSG {
             get {
                 return ResourceManager.GetString("_EX_MSG", resourceCulture);
