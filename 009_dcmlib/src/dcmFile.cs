@@ -1741,7 +1741,7 @@ namespace dcm_lib {
         // 制御文字とファイル名に使えない文字を %HH にした値
         public string getStringAsciiPerOfTag(int tag1Arg, int tag2Arg) {
             bString bstr = this.getBstrDataOfTag(tag1Arg, tag2Arg);
-            return (bstr == null) ? "" : EncDec.encStrToPerEsc(bstr.toStringAscii());
+            return (bstr == null) ? "" : EncDec.encStrToPerEsc(bstr.toStringAscii().Trim());
         }
 
         // 表示用の値 (US SS UL SL は数値, 他は前後の空白を除く)。元を開放しても読めるよう覚えておく
