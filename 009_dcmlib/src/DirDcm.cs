@@ -277,7 +277,7 @@ namespace dcm_lib
             return lstlstSliceAll[0].FindIndex(slice => slice.strFile == strNameArg && slice.iNo == iNoArg);
         }
 
-        /// <summary>列 iColArg で点を厚みの内に含むスライス (最も近いもの) の行, なければ -1</summary>
+        /// <summary>列 iColArg で点を厚みの内に含むスライス (最も近いもの, 厚みが分からなければ最も近いもの) の行, なければ -1</summary>
         public int getIIdxAllByIdxColAndPt3d(int iColArg, Pt3d pt3dArg)
         {
             if (pt3dArg == null || iColArg < 0 || lstlstSliceAll.Count <= iColArg) return -1;
@@ -292,7 +292,7 @@ namespace dcm_lib
                     iRet = i;
                 }
             }
-            if (0 <= iRet && lst[iRet].dSliceThick / 2 + 1e-3 < dMin) return -1;
+            if (0 <= iRet && 0 < lst[iRet].dSliceThick && lst[iRet].dSliceThick / 2 + 1e-3 < dMin) return -1;
             return iRet;
         }
 
