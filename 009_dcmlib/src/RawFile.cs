@@ -29,6 +29,9 @@ namespace dcm_lib {
 		public string   strStUid;
 		public string   strSeUid;
 		public string   strMod;
+		// Bytes of the data at the end of the file; any bytes before them are a header to skip
+		public long     lByLenFile;
+		public string   strFilePath;
 
 		public RawParam() {
 			isBigEndian = false;
@@ -46,6 +49,11 @@ namespace dcm_lib {
 			strSeUid = null;
 			strMod = "";
 		}
+		// 3軸目 adVzArg が 行 x 列 (法線) と逆向きなら上から下 (isSupInf)
+		internal static bool isSupInfBy(double[] v, double[] adVzArg) {
+			return adVzArg[0] * (v[1] * v[5] - v[2] * v[4]) + adVzArg[1] * (v[2] * v[3] - v[0] * v[5])
+				+ adVzArg[2] * (v[0] * v[4] - v[1] * v[3]) < 0;
+		}
 	}
 
 	public class RawFile {
@@ -57,6 +65,7 @@ namespace dcm_lib {
 		private long m_lFrameSize;
 		private int  m_iFrameCount;
 		private long m_lRemainder;
+		private long m_lOffset;
 		private string m_strPath;
 		private DateTime m_dtFile;
 
@@ -153,6 +162,7 @@ namespace dcm_lib {
 		public double dInterval { get { return m_rParam.dInterval; } }
 		public double[] adPtTopLeft { get { return m_rParam.adTopLeft; } }
 		public bool isSupInf { get { return m_rParam.isSupInf; } }
+		public string strModality { get { return m_rParam.strMod; } }
 
 		public string strPath { get { return m_strPath; } }
 		public string strFile { get { return misc.MyPath.strNameFileFromPath(m_strPath); } }
@@ -243,11 +253,12 @@ namespace dcm_lib {
 			// 1,200,000 bytes of 512x512 s16 (524,288 bytes per frame) gives ratio 2.29, 3 frames,
 			// remainder 1,200,000 - 1,572,864 = -372,864. The remainder is zero or negative, never
 			// positive.
-			dSize = m_bufAll.lLen / (double)m_lFrameSize;
+			m_lOffset = (0 < m_rParam.lByLenFile && m_rParam.lByLenFile < m_bufAll.lLen) ? m_bufAll.lLen - m_rParam.lByLenFile : 0;
+			dSize = (m_bufAll.lLen - m_lOffset) / (double)m_lFrameSize;
 			m_iFrameCount = (int)Math.Ceiling(dSize);
 			// A negative value is how many bytes the last frame lacks; decoding that frame reads
 			// past the buffer end.
-			m_lRemainder = m_bufAll.lLen - m_lFrameSize * m_iFrameCount;
+			m_lRemainder = m_bufAll.lLen - m_lOffset - m_lFrameSize * m_iFrameCount;
 			return false;
 		}
 		public bool reloadRaw() {
@@ -277,7 +288,7 @@ namespace dcm_lib {
 			plane pl = null;
 			// Byte offset of the frame start. Example: frame 2 of 512x512 s16 starts at 2 *
 			// 524,288 = 1,048,576.
-			long lBegin = m_lFrameSize * iFrameArg;
+			long lBegin = m_lOffset + m_lFrameSize * iFrameArg;
 
 			switch(m_rParam.numType) {
 				case NumType.u8:
@@ -394,13 +405,13 @@ namespace dcm_lib {
 			return m_aplImgFrame[iFrameArg];
 		}
 		public bool isImgFrameCachedOnMem(int iFrameArg) {
-			if (m_aisImgFrameCachedOnFile == null) {
+			if (m_aplImgFrame == null) {
 				return false;
 			}
-			if (m_aisImgFrameCachedOnFile.Length<=iFrameArg) {
+			if (m_aplImgFrame.Length<=iFrameArg) {
 				return false;
 			}
-			return m_aisImgFrameCachedOnFile[iFrameArg];
+			return m_aplImgFrame[iFrameArg] != null;
 		}
 		/// <summary>
 		/// Returns a handle that releaseImgFrame needs. Handles for one frame are unique: a clash
@@ -627,8 +638,8 @@ namespace dcm_lib {
 			if ((m_aplImgFrame==null)||(m_aplImgFrame.Length <= iFrameArg)) {
 				return true;
 			}
-			// The file write runs only when the frame is already flagged as cached on file.
-			if (isImgOnFileArg&&isImgFrameCachedOnFile(iFrameArg)) {
+			// The file write runs only when the frame is not yet cached on file.
+			if (isImgOnFileArg&&!isImgFrameCachedOnFile(iFrameArg)) {
 				if (cacheImgInFile(iFrameArg)) {
 					return true;
 				}
