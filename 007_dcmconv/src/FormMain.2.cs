@@ -221,7 +221,7 @@ namespace dcm_conv
 			// The inversion flag is XORed with isMono1, so a MONOCHROME1 image is inverted by
 			// default and the checkbox flips it back.
 			m_bmpView = dcm_lib.plane.calcBmpFromPlane(procPl(plImg), 0, false,
-				chkBInv.Checked ^ m_dfCur.isMono1, new dcm_lib.Wlww(iWl, iWw), ref strErr);
+				chkBInv.Checked ^ m_dfCur.isMono1, new dcm_lib.Wlww(iWl, iWw), out strErr);
 			m_dx.bmpImg = m_bmpView;
 			if (strErr != null) {
 				MessageBox.Show(this, FormMain_str._PROG_ERR + "\n" + strErr, FormMain_str._CONV_NAME);

@@ -656,7 +656,7 @@ namespace dcm_conv
                     if (m_FrmOpt.isStId)
                     {
                         int iOpeSt = m_FrmOpt.iStId;
-                        if (m_FrmOpt.typeStId != FormOption.IdType.rewrite)
+                        if (m_FrmOpt.typeStId != FormOption.IdType.overwrite)
                         {
                             // Reading the original number is bracketed by captureDcm and
                             // releaseDcm, with the stamp that captureDcm returns passed back to
@@ -726,7 +726,7 @@ namespace dcm_conv
                     if (m_FrmOpt.isSeNum)
                     {
                         int iOpeSe = m_FrmOpt.iSeNum;
-                        if (m_FrmOpt.typeSeNum != FormOption.IdType.rewrite)
+                        if (m_FrmOpt.typeSeNum != FormOption.IdType.overwrite)
                         {
                             DateTime dt = dcmIn.captureDcm();
                             bString bstr = dcmIn.getBstrDataOfTag(0x0020, 0x0011);
@@ -780,7 +780,7 @@ namespace dcm_conv
                     if (m_FrmOpt.isAcNum)
                     {
                         int iOpeAc = m_FrmOpt.iAcNum;
-                        if (m_FrmOpt.typeAcNum != FormOption.IdType.rewrite)
+                        if (m_FrmOpt.typeAcNum != FormOption.IdType.overwrite)
                         {
                             DateTime dt = dcmIn.captureDcm();
                             bString bstr = dcmIn.getBstrDataOfTag(0x0020, 0x0012);
@@ -796,7 +796,7 @@ namespace dcm_conv
                     if (m_FrmOpt.isInNum)
                     {
                         int iOpeIn = m_FrmOpt.iInNum;
-                        if (m_FrmOpt.typeInNum != FormOption.IdType.rewrite)
+                        if (m_FrmOpt.typeInNum != FormOption.IdType.overwrite)
                         {
                             DateTime dt = dcmIn.captureDcm();
                             bString bstr = dcmIn.getBstrDataOfTag(0x0020, 0x0013);
