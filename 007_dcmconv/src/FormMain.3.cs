@@ -215,6 +215,7 @@ namespace dcm_conv
                     if (isDir ? addFilesFromDir(strArg, true) : addFile(strArg, true)) return;
                 }
             }
+            if (0 < listBInputFiles.Items.Count && listBInputFiles.SelectedIndex < 0) listBInputFiles.SelectedIndex = 0;
             Activate();
         }
 
@@ -426,8 +427,10 @@ namespace dcm_conv
 
         private bool overwriteTag(dcmFile dcmArg, int iTag1Arg, int iTag2Arg, String strValArg, String strIPathArg, StreamWriter swArg, bool isGuiArg)
         {
-            // 奇数長は 0 を足して偶数長にする
-            if (!dcmArg.overWriteTag(iTag1Arg, iTag2Arg, new bString(strValArg.Length + strValArg.Length % 2, strValArg))) return false;
+            // 奇数長は UI なら 0、他は空白を足して偶数長にする
+            byte[] aby = System.Text.Encoding.Default.GetBytes(strValArg);
+            byte byPad = (dcmEleStd.VR.UI == dcmEleStd.getEleStdByIGrpITagAssured(iTag1Arg, iTag2Arg).vr1st) ? (byte)0 : (byte)0x20;
+            if (!dcmArg.overWriteTag(iTag1Arg, iTag2Arg, new bString(aby.Length + aby.Length % 2, aby, byPad))) return false;
             if (null != swArg)
             {
                 swArg.WriteLine("{0}\t{1}\t({2:X4},{3:X4})", strIPathArg, "Tag Write Error", iTag1Arg, iTag2Arg);

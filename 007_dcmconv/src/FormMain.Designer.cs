@@ -935,7 +935,7 @@ namespace dcm_conv
             // lblWl
             // 
             this.lblWl.AutoSize = true;
-            this.lblWl.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblWl.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.lblWl.Location = new System.Drawing.Point(764, 346);
             this.lblWl.Name = "lblWl";
             this.lblWl.TabIndex = 18;
@@ -943,7 +943,7 @@ namespace dcm_conv
             // 
             // numWl
             // 
-            this.numWl.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.numWl.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.numWl.Minimum = new decimal(new int[] { 1000000, 0, 0, -2147483648 });
             this.numWl.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.numWl.Location = new System.Drawing.Point(790, 344);
@@ -954,7 +954,7 @@ namespace dcm_conv
             // lblWw
             // 
             this.lblWw.AutoSize = true;
-            this.lblWw.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblWw.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.lblWw.Location = new System.Drawing.Point(866, 346);
             this.lblWw.Name = "lblWw";
             this.lblWw.TabIndex = 20;
@@ -962,7 +962,7 @@ namespace dcm_conv
             // 
             // numWw
             // 
-            this.numWw.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.numWw.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.numWw.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
             this.numWw.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.numWw.Location = new System.Drawing.Point(894, 344);
@@ -973,7 +973,7 @@ namespace dcm_conv
             // lblMag
             // 
             this.lblMag.AutoSize = true;
-            this.lblMag.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblMag.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.lblMag.Location = new System.Drawing.Point(970, 346);
             this.lblMag.Name = "lblMag";
             this.lblMag.TabIndex = 22;
@@ -981,7 +981,7 @@ namespace dcm_conv
             // 
             // numMag
             // 
-            this.numMag.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.numMag.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.numMag.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numMag.Maximum = new decimal(new int[] { 1000, 0, 0, 0 });
             this.numMag.Value = new decimal(new int[] { 100, 0, 0, 0 });
@@ -993,7 +993,7 @@ namespace dcm_conv
             // chkBStudy
             // 
             this.chkBStudy.AutoSize = true;
-            this.chkBStudy.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBStudy.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBStudy.Location = new System.Drawing.Point(764, 372);
             this.chkBStudy.Name = "chkBStudy";
             this.chkBStudy.TabIndex = 24;
@@ -1003,7 +1003,7 @@ namespace dcm_conv
             // chkBPtName
             // 
             this.chkBPtName.AutoSize = true;
-            this.chkBPtName.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBPtName.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBPtName.Location = new System.Drawing.Point(830, 372);
             this.chkBPtName.Name = "chkBPtName";
             this.chkBPtName.TabIndex = 25;
@@ -1013,7 +1013,7 @@ namespace dcm_conv
             // chkBPtID
             // 
             this.chkBPtID.AutoSize = true;
-            this.chkBPtID.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBPtID.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBPtID.Location = new System.Drawing.Point(896, 372);
             this.chkBPtID.Name = "chkBPtID";
             this.chkBPtID.TabIndex = 26;
@@ -1023,7 +1023,7 @@ namespace dcm_conv
             // chkBPtBirth
             // 
             this.chkBPtBirth.AutoSize = true;
-            this.chkBPtBirth.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBPtBirth.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBPtBirth.Location = new System.Drawing.Point(950, 372);
             this.chkBPtBirth.Name = "chkBPtBirth";
             this.chkBPtBirth.TabIndex = 27;
@@ -1033,7 +1033,7 @@ namespace dcm_conv
             // chkBPtSex
             // 
             this.chkBPtSex.AutoSize = true;
-            this.chkBPtSex.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBPtSex.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBPtSex.Location = new System.Drawing.Point(764, 396);
             this.chkBPtSex.Name = "chkBPtSex";
             this.chkBPtSex.TabIndex = 28;
@@ -1043,7 +1043,7 @@ namespace dcm_conv
             // chkBPtAge
             // 
             this.chkBPtAge.AutoSize = true;
-            this.chkBPtAge.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBPtAge.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBPtAge.Location = new System.Drawing.Point(830, 396);
             this.chkBPtAge.Name = "chkBPtAge";
             this.chkBPtAge.TabIndex = 29;
@@ -1053,7 +1053,7 @@ namespace dcm_conv
             // chkBPtWeight
             // 
             this.chkBPtWeight.AutoSize = true;
-            this.chkBPtWeight.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBPtWeight.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBPtWeight.Location = new System.Drawing.Point(896, 396);
             this.chkBPtWeight.Name = "chkBPtWeight";
             this.chkBPtWeight.TabIndex = 30;
@@ -1063,7 +1063,7 @@ namespace dcm_conv
             // chkBTrial
             // 
             this.chkBTrial.AutoSize = true;
-            this.chkBTrial.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.chkBTrial.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.chkBTrial.Location = new System.Drawing.Point(970, 396);
             this.chkBTrial.Name = "chkBTrial";
             this.chkBTrial.TabIndex = 31;
@@ -1072,7 +1072,7 @@ namespace dcm_conv
             // 
             // btnShowHeader
             // 
-            this.btnShowHeader.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.btnShowHeader.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnShowHeader.Location = new System.Drawing.Point(764, 424);
             this.btnShowHeader.Name = "btnShowHeader";
             this.btnShowHeader.Size = new System.Drawing.Size(110, 23);
@@ -1083,7 +1083,7 @@ namespace dcm_conv
             // 
             // btnShowImg
             // 
-            this.btnShowImg.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.btnShowImg.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnShowImg.Location = new System.Drawing.Point(878, 424);
             this.btnShowImg.Name = "btnShowImg";
             this.btnShowImg.Size = new System.Drawing.Size(110, 23);
