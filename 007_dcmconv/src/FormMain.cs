@@ -1173,7 +1173,7 @@ namespace dcm_conv
                     }
 
                     Bitmap bmp =
-                        plane.calcBmpFromPlane(procPl(pl), 0, false, chkBInv.Checked ^ dcmIn.isMono1, bwl, out strError);
+                        plane.calcBmpFromPlane(pl, cmbSpin.SelectedIndex, chkBMirror.Checked, chkBInv.Checked ^ dcmIn.isMono1, bwl, out strError);
                     if (null == bmp)
                     {
                         String strM = "";
