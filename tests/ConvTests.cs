@@ -41,11 +41,15 @@ namespace tests
                     } else if (m_strDlgPath != null) {
                         all(frm).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = m_strDlgPath;
                         m_strDlgPath = null;
-                        abtn.First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        // after the tick: a message box the dialog opens then gets the next tick
+                        Button btn = abtn.First(b => b.Text == "Save" || b.Text == "Open");
+                        frm.BeginInvoke((Action)btn.PerformClick);
                     }
                 }
             };
             m_tm.Start();
+            // Mono's file dialogs start in the desktop folder and refuse to work without it
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             // 前のテストが閉じる時に保存した前回値を消す
             ((System.Configuration.ApplicationSettingsBase)typeof(FormMain).Assembly.GetType("dcm_conv.Properties.Settings").GetProperty("Default").GetValue(null)).Reset();
             m_form = new FormMain();
