@@ -3736,6 +3736,7 @@ namespace dcm_lib {
             // Every element with this tag gets bstrArg, duplicates included, all sharing the same
             // object. When none exists, a new element is inserted in tag order.
             this.m_lSearch = (tag1Arg << 16) | tag2Arg;
+            this.m_dicStrByLTag = null;
             try {
                 List<dcmElement> lstFoundElmnt = this.m_lstElement.FindAll(
                     this.IsSameWithSearchKey);
