@@ -67,12 +67,13 @@ namespace dcm_conv
 		}
 
 		// ---------------------------------
-		// Save & Exit: the button's DialogResult closes the dialog afterwards
+		// Save & Exit: closes the dialog once saved (so closing finds nothing unsaved)
 		// ---------------------------------
 		private void btnSaveExit_Click(object sender, EventArgs e)
 		{
 			try{
 				saveValFromForm();
+				DialogResult		= DialogResult.OK;
 			}catch( Exception exc ){
 				FormMain.errMsgBox(this, exc);
 			}

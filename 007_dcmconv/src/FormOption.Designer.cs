@@ -568,6 +568,7 @@ namespace dcm_conv
 			this.pnlStId.Enabled = false;
 			resources.ApplyResources(this.rBtnStIdOver, "rBtnStIdOver");
 			this.rBtnStIdOver.Name = "rBtnStIdOver";
+			this.rBtnStIdOver.Checked = true;
 			resources.ApplyResources(this.rBtnStIdAdd, "rBtnStIdAdd");
 			this.rBtnStIdAdd.Name = "rBtnStIdAdd";
 			resources.ApplyResources(this.rBtnStIdSubtr, "rBtnStIdSubtr");
@@ -577,6 +578,7 @@ namespace dcm_conv
 			this.numStId.Enabled = false;
 			this.numStId.Minimum = new decimal(new int[] {0, 0, 0, 0});
 			this.numStId.Maximum = new decimal(new int[] {999999999, 0, 0, 0});
+			this.numStId.Value = new decimal(new int[] {1000, 0, 0, 0});
 			resources.ApplyResources(this.txtBStIdCur, "txtBStIdCur");
 			this.txtBStIdCur.Name = "txtBStIdCur";
 			this.txtBStIdCur.ReadOnly = true;
@@ -590,6 +592,7 @@ namespace dcm_conv
 			this.pnlStUid.Enabled = false;
 			resources.ApplyResources(this.rBtnStUidCreate, "rBtnStUidCreate");
 			this.rBtnStUidCreate.Name = "rBtnStUidCreate";
+			this.rBtnStUidCreate.Checked = true;
 			resources.ApplyResources(this.rBtnStUidAdd, "rBtnStUidAdd");
 			this.rBtnStUidAdd.Name = "rBtnStUidAdd";
 			resources.ApplyResources(this.rBtnStUidReplace, "rBtnStUidReplace");
@@ -610,6 +613,7 @@ namespace dcm_conv
 			this.pnlSeNum.Enabled = false;
 			resources.ApplyResources(this.rBtnSeNumOver, "rBtnSeNumOver");
 			this.rBtnSeNumOver.Name = "rBtnSeNumOver";
+			this.rBtnSeNumOver.Checked = true;
 			resources.ApplyResources(this.rBtnSeNumAdd, "rBtnSeNumAdd");
 			this.rBtnSeNumAdd.Name = "rBtnSeNumAdd";
 			resources.ApplyResources(this.rBtnSeNumSubtr, "rBtnSeNumSubtr");
@@ -619,6 +623,7 @@ namespace dcm_conv
 			this.numSeNum.Enabled = false;
 			this.numSeNum.Minimum = new decimal(new int[] {0, 0, 0, 0});
 			this.numSeNum.Maximum = new decimal(new int[] {999999999, 0, 0, 0});
+			this.numSeNum.Value = new decimal(new int[] {1000, 0, 0, 0});
 			resources.ApplyResources(this.txtBSeNumCur, "txtBSeNumCur");
 			this.txtBSeNumCur.Name = "txtBSeNumCur";
 			this.txtBSeNumCur.ReadOnly = true;
@@ -632,6 +637,7 @@ namespace dcm_conv
 			this.pnlSeUid.Enabled = false;
 			resources.ApplyResources(this.rBtnSeUidCreate, "rBtnSeUidCreate");
 			this.rBtnSeUidCreate.Name = "rBtnSeUidCreate";
+			this.rBtnSeUidCreate.Checked = true;
 			resources.ApplyResources(this.rBtnSeUidAdd, "rBtnSeUidAdd");
 			this.rBtnSeUidAdd.Name = "rBtnSeUidAdd";
 			resources.ApplyResources(this.rBtnSeUidReplace, "rBtnSeUidReplace");
@@ -652,6 +658,7 @@ namespace dcm_conv
 			this.pnlAcNum.Enabled = false;
 			resources.ApplyResources(this.rBtnAcNumOver, "rBtnAcNumOver");
 			this.rBtnAcNumOver.Name = "rBtnAcNumOver";
+			this.rBtnAcNumOver.Checked = true;
 			resources.ApplyResources(this.rBtnAcNumAdd, "rBtnAcNumAdd");
 			this.rBtnAcNumAdd.Name = "rBtnAcNumAdd";
 			resources.ApplyResources(this.rBtnAcNumSubtr, "rBtnAcNumSubtr");
@@ -661,6 +668,7 @@ namespace dcm_conv
 			this.numAcNum.Enabled = false;
 			this.numAcNum.Minimum = new decimal(new int[] {0, 0, 0, 0});
 			this.numAcNum.Maximum = new decimal(new int[] {999999999, 0, 0, 0});
+			this.numAcNum.Value = new decimal(new int[] {1000, 0, 0, 0});
 			resources.ApplyResources(this.txtBAcNumCur, "txtBAcNumCur");
 			this.txtBAcNumCur.Name = "txtBAcNumCur";
 			this.txtBAcNumCur.ReadOnly = true;
@@ -674,6 +682,7 @@ namespace dcm_conv
 			this.pnlInNum.Enabled = false;
 			resources.ApplyResources(this.rBtnInNumOver, "rBtnInNumOver");
 			this.rBtnInNumOver.Name = "rBtnInNumOver";
+			this.rBtnInNumOver.Checked = true;
 			resources.ApplyResources(this.rBtnInNumAdd, "rBtnInNumAdd");
 			this.rBtnInNumAdd.Name = "rBtnInNumAdd";
 			resources.ApplyResources(this.rBtnInNumSubtr, "rBtnInNumSubtr");
@@ -683,6 +692,7 @@ namespace dcm_conv
 			this.numInNum.Enabled = false;
 			this.numInNum.Minimum = new decimal(new int[] {0, 0, 0, 0});
 			this.numInNum.Maximum = new decimal(new int[] {999999999, 0, 0, 0});
+			this.numInNum.Value = new decimal(new int[] {1000, 0, 0, 0});
 			resources.ApplyResources(this.txtBInNumCur, "txtBInNumCur");
 			this.txtBInNumCur.Name = "txtBInNumCur";
 			this.txtBInNumCur.ReadOnly = true;
@@ -696,6 +706,7 @@ namespace dcm_conv
 			this.pnlInUid.Enabled = false;
 			resources.ApplyResources(this.rBtnInUidCreate, "rBtnInUidCreate");
 			this.rBtnInUidCreate.Name = "rBtnInUidCreate";
+			this.rBtnInUidCreate.Checked = true;
 			resources.ApplyResources(this.rBtnInUidAdd, "rBtnInUidAdd");
 			this.rBtnInUidAdd.Name = "rBtnInUidAdd";
 			resources.ApplyResources(this.rBtnInUidReplace, "rBtnInUidReplace");
@@ -717,6 +728,7 @@ namespace dcm_conv
 			this.pnlInUidS.Enabled = false;
 			resources.ApplyResources(this.rBtnInUidSSame, "rBtnInUidSSame");
 			this.rBtnInUidSSame.Name = "rBtnInUidSSame";
+			this.rBtnInUidSSame.Checked = true;
 			resources.ApplyResources(this.rBtnInUidSCreate, "rBtnInUidSCreate");
 			this.rBtnInUidSCreate.Name = "rBtnInUidSCreate";
 			resources.ApplyResources(this.rBtnInUidSAdd, "rBtnInUidSAdd");
@@ -1051,7 +1063,6 @@ namespace dcm_conv
 			this.btnSave.Name = "btnSave";
 			resources.ApplyResources(this.btnSaveExit, "btnSaveExit");
 			this.btnSaveExit.Name = "btnSaveExit";
-			this.btnSaveExit.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.chkBVrPn.CheckedChanged += new System.EventHandler(this.val_Changed);
 			this.chkBPrivate.CheckedChanged += new System.EventHandler(this.val_Changed);
 			this.chkBUseDbFile.CheckedChanged += new System.EventHandler(this.chkBUseDbFile_CheckedChanged);
