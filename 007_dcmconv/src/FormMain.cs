@@ -1173,7 +1173,7 @@ namespace dcm_conv
                     }
 
                     Bitmap bmp =
-                        plane.calcBmpFromPlane(pl, cmbSpin.SelectedIndex, chkBMirror.Checked, chkBInv.Checked ^ dcmIn.isMono1, bwl, out strError);
+                        plane.calcBmpFromPlane(procPl(pl), 0, false, chkBInv.Checked ^ dcmIn.isMono1, bwl, out strError);
                     if (null == bmp)
                     {
                         String strM = "";
@@ -1244,7 +1244,7 @@ namespace dcm_conv
 
                     // The image export does not use the overwrite questions. The later log line
                     // still reports it as "DICOM" converted.
-                    bmp.Save(strOPath, imgf);
+                    bmp.Save(strOPath.Replace('\\', Path.DirectorySeparatorChar), imgf);
                 }
                 else if (dcmIn.saveFile(strOPath))
                 {
