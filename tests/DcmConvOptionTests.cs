@@ -16,7 +16,8 @@ namespace tests
     public class DcmConvOptionTests : IDisposable
     {
         const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-        static readonly string[] SETTINGS = { "iInputSetting", "strInputDirSetting", "iOptSetting", "strOptFileSetting", "strHassedPwd" };
+        static readonly string[] SETTINGS = { "iInputSetting", "strInputDirSetting", "iOutputSetting", "strOutputDirSetting", "iOptSetting",
+            "strOptFileSetting", "iLogSetting", "strLogFileSetting", "isReqLog", "strHassedPwd" };
         readonly string m_strDir = Path.Combine(Path.GetTempPath(), "opt" + Guid.NewGuid().ToString("N"));
         readonly List<string> m_lstMsg = new List<string>();
         readonly Timer m_tm = new Timer { Interval = 20 };
@@ -26,11 +27,15 @@ namespace tests
         Action m_actDlg;
         Exception m_excDlg;
 
-        /// <summary>Two series of one study (s1: two images, s2: one), each with a private group and a
+        /// <summary>The administrator settings start from their defaults and are put back afterwards.
+        /// Two series of one study (s1: two images, s2: one), each with a private group and a
         /// trial sponsor. A timer notes and answers message boxes and runs m_actDlg once in a modal dialog.</summary>
         public DcmConvOptionTests()
         {
-            foreach (string str in SETTINGS) m_dicSet[str] = m_set[str];
+            foreach (string str in SETTINGS) {
+                m_dicSet[str] = m_set[str];
+                m_set[str] = str.StartsWith("is") ? false : str.StartsWith("i") ? (object)0 : "";
+            }
             mk("in/s1/a.dcm", "1.2.3.1", "1.2.3.1.1", "1");
             mk("in/s1/b.dcm", "1.2.3.1", "1.2.3.1.2", "2");
             mk("in/s2/c.dcm", "1.2.3.2", "1.2.3.2.1", "1");
@@ -229,7 +234,6 @@ namespace tests
         [Fact]
         public void Setting_PasswordLocksAndRefusesAWrongOne()
         {
-            m_set["strHassedPwd"] = "";
             FormSetting fs = new FormSetting();
             fs.Show();
             ctl<TextBox>(fs, "txtBPass").Text = "s3cret";
@@ -258,7 +262,6 @@ namespace tests
             string strIn = Path.Combine(m_strDir, "in"), strScript = Path.Combine(m_strDir, "fixed.txt"), strOther = Path.Combine(m_strDir, "other.txt");
             File.WriteAllText(strScript, "TAG 0010 0010=emptify\n");
             File.WriteAllText(strOther, "TAG 0010 0020=emptify\n");
-            m_set["strHassedPwd"] = "";
             FormSetting fs = new FormSetting();
             fs.Show();
             ctl<RadioButton>(fs, "rBtnInBelowFixed").Checked = true;
