@@ -123,8 +123,8 @@ namespace tests
             string strCur = null;
             m_actDlg = () => {
                 strCur = ctl<TextBox>(fo, "txtBNameCur").Text + "|" + ctl<TextBox>(fo, "txtBStIdCur").Text.Trim();
-                foreach (string str in new[] { "chkBVrPn", "chkBPrivate", "chkBDate", "rBtnDateAll", "chkBStId", "rBtnStIdAdd", "chkBSeNum", "chkBInNum", "rBtnInNumSubtr" })
-                    ctl<ButtonBase>(fo, str).GetType().GetProperty("Checked").SetValue(ctl<ButtonBase>(fo, str), true);
+                foreach (string strChk in new[] { "chkBVrPn", "chkBPrivate", "chkBDate", "rBtnDateAll", "chkBStId", "rBtnStIdAdd", "chkBSeNum", "chkBInNum", "rBtnInNumSubtr" })
+                    ctl<ButtonBase>(fo, strChk).GetType().GetProperty("Checked").SetValue(ctl<ButtonBase>(fo, strChk), true);
                 Assert.True(ctl<NumericUpDown>(fo, "numStId").Enabled);
                 ctl<NumericUpDown>(fo, "numDateShiftAll").Value = -20;
                 ctl<NumericUpDown>(fo, "numStId").Value = 100;
