@@ -530,5 +530,19 @@ namespace dcm_conv
             }
         }
         #endregion
+
+        /// <summary>管理者設定を開く。変えたなら画面に当てる</summary>
+        private void btnSetting_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                using (FormSetting frm = new FormSetting())
+                {
+                    frm.ShowDialog(this);
+                    if (frm.isChanged) prepairForm();
+                }
+            }
+            catch (Exception exc) { errMsgBox(this, exc); }
+        }
     }
 }

@@ -107,6 +107,7 @@ namespace dcm_conv
             this.btnCSave = new System.Windows.Forms.Button();
             this.cmBLang = new System.Windows.Forms.ComboBox();
             this.btnRun = new System.Windows.Forms.Button();
+            this.btnSetting = new System.Windows.Forms.Button();
             this.pnlPrev = new System.Windows.Forms.Panel();
             this.lblWl = new System.Windows.Forms.Label();
             this.numWl = new System.Windows.Forms.NumericUpDown();
@@ -922,6 +923,15 @@ namespace dcm_conv
             this.btnRun.Text = "Run";
             this.btnRun.UseVisualStyleBackColor = true;
             this.btnRun.Click += new System.EventHandler(this.btnRun_Click);
+            //
+            // btnSetting
+            //
+            this.btnSetting.Location = new System.Drawing.Point(992, 424);
+            this.btnSetting.Name = "btnSetting";
+            this.btnSetting.Size = new System.Drawing.Size(100, 23);
+            this.btnSetting.Text = "Administrator...";
+            this.btnSetting.UseVisualStyleBackColor = true;
+            this.btnSetting.Click += new System.EventHandler(this.btnSetting_Click);
             // 
             // pnlPrev
             // 
@@ -1116,6 +1126,7 @@ namespace dcm_conv
             this.Controls.Add(this.lblWl);
             this.Controls.Add(this.pnlPrev);
             this.Controls.Add(this.btnRun);
+            this.Controls.Add(this.btnSetting);
             this.Controls.Add(this.cmBLang);
             this.Controls.Add(this.btnCSave);
             this.Controls.Add(this.btnCLoad);
@@ -1247,6 +1258,7 @@ namespace dcm_conv
         private System.Windows.Forms.Button btnCSave;
         private System.Windows.Forms.ComboBox cmBLang;
         private System.Windows.Forms.Button btnRun;
+        private System.Windows.Forms.Button btnSetting;
         private System.Windows.Forms.Panel pnlPrev;
         private System.Windows.Forms.Label lblWl;
         private System.Windows.Forms.NumericUpDown numWl;
