@@ -459,7 +459,7 @@ namespace dcm_viewer
             m_isSkipped = false;
             m_iIdxColPrev = m_dv.iIdxCol;
             m_isPlay = false;
-            m_dv.setFileByIdx(iIdxAllTmp, iIdxColTmp);
+            m_dv.setFileByIdx(iIdxColTmp, iIdxAllTmp);
             // With drag linking off, other views are not led or flushed while dragging. This
             // avoids their cost on every mouse move. The flags record what still needs updating.
             if (isDragArg && !m_dv.frmMdi.isSliceLinkDrag)
