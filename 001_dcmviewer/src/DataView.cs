@@ -242,7 +242,12 @@ namespace dcm_viewer
 
         private static string strPt(Point ptArg) { return ptArg.X + "," + ptArg.Y; }
 
-        public void logOpen(string strDirArg, string strFileArg, Wlww wlwwArg) { log(Cmd.open, strDirArg, strFileArg, wlwwArg); }
+        /// <summary>開いた最初のスライスと WL/WW (これがビューの WL/WW になります)</summary>
+        public void logOpen(string strDirArg, string strFileArg, Wlww wlwwArg)
+        {
+            updateWlww(wlwwArg);
+            log(Cmd.open, strDirArg, strFileArg, wlwwArg);
+        }
         public void logClose() { log(Cmd.close); }
 
         /// <summary>setAll で再現できる全状態</summary>
