@@ -190,13 +190,13 @@ namespace dcm_viewer
             iSpin = int.Parse(astr[4]);
             isMirror = bool.Parse(astr[5]);
             if (open(false, astr)) return true;
-            double dMag = int.Parse(astr[7]) / 256.0;
-            frmView.changeImgPtMag(new Pt2d(ptParse(astr[6])), dMag, dMag, false, false);
             if (17 <= astr.Length)
             {
                 iIdxCol = int.Parse(astr[15]);
                 frmView.changeSliceIdxByStrNameAndINo(false, astr[1], int.Parse(astr[16]));
             }
+            double dMag = int.Parse(astr[7]) / 256.0;
+            frmView.changeImgPtMag(new Pt2d(ptParse(astr[6])), dMag, dMag, false, false);
             if (bool.Parse(astr[11])) frmView.Activate();
             return false;
         }
