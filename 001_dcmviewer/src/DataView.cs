@@ -29,8 +29,7 @@ namespace dcm_viewer
 
         public static Cmd getCmdByString(string strArg)
         {
-            Cmd cmd;
-            return (Enum.TryParse(strArg, out cmd) && Enum.IsDefined(typeof(Cmd), cmd)) ? cmd : Cmd.invalid;
+            return Enum.IsDefined(typeof(Cmd), strArg) ? (Cmd)Enum.Parse(typeof(Cmd), strArg) : Cmd.invalid;
         }
 
         #region 状態
