@@ -41,7 +41,6 @@ namespace dcm_viewer
 				{ FormDlg.label("Quality (-1: default)"), numQuality },
 				{ FormDlg.label("Width"), numWid },
 				{ FormDlg.label("Height"), numHei } });
-			FormClosing += FormSaveMovie_FormClosing;
 		}
 
 		private void btnRef_Click(object sender, System.EventArgs e)
@@ -51,15 +50,6 @@ namespace dcm_viewer
 			sfd.FileName = txtBFile.Text;
 			if (DialogResult.OK == sfd.ShowDialog(this)) txtBFile.Text = sfd.FileName;
 			sfd.Dispose();
-		}
-
-		/// <summary>OKは保存先が無ければ閉じない</summary>
-		private void FormSaveMovie_FormClosing(object sender, FormClosingEventArgs e)
-		{
-			if (DialogResult == DialogResult.OK && txtBFile.Text.Trim().Length == 0) {
-				MessageBox.Show(this, "Choose the file to save.", Text);
-				e.Cancel = true;
-			}
 		}
 
 		public string strFilePath
