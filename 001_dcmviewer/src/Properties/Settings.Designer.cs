@@ -1582,7 +1582,7 @@ namespace dcm_viewer.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("{PTNAME} {STMODAL} {SEID}")]
         public string strInfMini {
             get { return ((string)(this["strInfMini"])); }
             set { this["strInfMini"] = value; }
@@ -1638,7 +1638,7 @@ namespace dcm_viewer.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("{PTID},{PTNAME},{STDATE},{STMODAL},{SEID},{INID}")]
         public string strIniViewCapContents {
             get { return ((string)(this["strIniViewCapContents"])); }
             set { this["strIniViewCapContents"] = value; }
