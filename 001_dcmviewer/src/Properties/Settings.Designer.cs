@@ -1743,7 +1743,7 @@ namespace dcm_viewer.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("420, 360")]
+        [global::System.Configuration.DefaultSettingValueAttribute("420, 440")]
         public global::System.Drawing.Size szDrawCommentCfg {
             get { return ((global::System.Drawing.Size)(this["szDrawCommentCfg"])); }
             set { this["szDrawCommentCfg"] = value; }
