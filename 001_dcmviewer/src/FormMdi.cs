@@ -304,43 +304,6 @@ namespace dcm_viewer
 
     #region loupe.
 
-    /// <summary>
-    /// Loupe magnification. The named steps match the menu items 100, 150, 200, 300 and 400. Max,
-    /// Min and D reuse step values, so a lookup by value such as ToString or Enum.GetName may
-    /// return either name for 400 or 100. D is the default and equals Min.
-    /// </summary>
-    private enum LoupeMag
-    {
-      /// <summary>
-      /// Range limit; any magnification set must stay between Min and Max.
-      /// </summary>
-      Max = 400,
-      Min = 100,
-      M400 = 400,
-      M300 = 300,
-      M200 = 200,
-      M150 = 150,
-      M100 = 100,
-      D = 100,
-    }
-
-    /// <summary>
-    /// Loupe size. The named steps match the menu items 64, 128, 256 and 512. Max and Min reuse the
-    /// end values and D (default) equals S128, so lookup by value may return either name.
-    /// </summary>
-    private enum LoupeSize
-    {
-      /// <summary>
-      /// Range limit; any size set must stay between Min and Max.
-      /// </summary>
-      Max = 512,
-      Min = 64,
-      S512 = 512,
-      S256 = 256,
-      S128 = 128,
-      S64 = 64,
-      D = 128,
-    }
 
     #endregion loupe.
 

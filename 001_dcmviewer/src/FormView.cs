@@ -524,7 +524,6 @@ namespace dcm_viewer
     private bool m_isMenuFusionClut_DropDownOpening;
     private bool m_isMenuFusionClutDir_DropDownOpening;
     private bool m_isMenuFusionCombiDirMenu_DropDownOpening;
-    private bool m_isMenuFusionGammaDir_DropDownOpening;
     private bool m_isArea1Px;
     private int m_iArea1Wid;
 
