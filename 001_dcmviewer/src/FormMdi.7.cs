@@ -205,7 +205,7 @@ namespace dcm_viewer
                 if (1 <= strLine.Length && '#' != strLine[0])
                 {
                     LogLine logLine = new LogLine(strLine, i);
-                    if (logLine.cmd != LogLine.CMD.NONE)
+                    if (logLine.cmd != DataView.Cmd.invalid)
                     {
                         m_lstLine.Add(logLine);
                     }

@@ -281,7 +281,7 @@ namespace dcm_viewer
           // Anonymizing empties every element of person-name VR as well as the patient name and
           // patient ID. The elements stay in the list.
           for (int i=0; i<df.lstElement.Count; i++) {
-            if (df.lstElement[i].vrAct == dcmEleStd.VR.pn        // patient's name.
+            if (df.lstElement[i].vrAct == dcmEleStd.VR.PN        // patient's name.
               || df.lstElement[i].lTag == 0x00100010L       // patient's name.
               || df.lstElement[i].lTag == 0x00100020L       // patient's id.
            ) {

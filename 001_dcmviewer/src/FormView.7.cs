@@ -6,8 +6,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
-using Prinerix.AForge.Video;
-using Prinerix.AForge.Video.VFW;
 
 using coor;
 using dcm_lib;

@@ -73,10 +73,10 @@ namespace dcm_viewer
             try
             {
                 switch (MessageBox.Show(this,
-                    misc.FormView_str.ask_all_or_local1 + "\n" +
-                    misc.FormView_str.ask_all_or_local2 + "\n" +
-                    misc.FormView_str.ask_all_or_local3,
-                    misc.FormMdi_str._VIEWER_NAME,
+                    FormView_str.ask_all_or_local1 + "\n" +
+                    FormView_str.ask_all_or_local2 + "\n" +
+                    FormView_str.ask_all_or_local3,
+                    FormMdi_str._VIEWER_NAME,
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1))
@@ -111,10 +111,10 @@ namespace dcm_viewer
             try
             {
                 switch (MessageBox.Show(this,
-                    misc.FormView_str.ask_all_or_local1 + "\n" +
-                    misc.FormView_str.ask_all_or_local2 + "\n" +
-                    misc.FormView_str.ask_all_or_local3,
-                    misc.FormMdi_str._VIEWER_NAME,
+                    FormView_str.ask_all_or_local1 + "\n" +
+                    FormView_str.ask_all_or_local2 + "\n" +
+                    FormView_str.ask_all_or_local3,
+                    FormMdi_str._VIEWER_NAME,
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1))
@@ -154,10 +154,10 @@ namespace dcm_viewer
             {
                 // Yes applies to all windows through the MDI parent, No to this window only.
                 switch (MessageBox.Show(this,
-                    misc.FormView_str.ask_all_or_local1 + "\n" +
-                    misc.FormView_str.ask_all_or_local2 + "\n" +
-                    misc.FormView_str.ask_all_or_local3,
-                    misc.FormMdi_str._VIEWER_NAME,
+                    FormView_str.ask_all_or_local1 + "\n" +
+                    FormView_str.ask_all_or_local2 + "\n" +
+                    FormView_str.ask_all_or_local3,
+                    FormMdi_str._VIEWER_NAME,
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1))
@@ -188,10 +188,10 @@ namespace dcm_viewer
             try
             {
                 switch (MessageBox.Show(this,
-                    misc.FormView_str.ask_all_or_local1 + "\n" +
-                    misc.FormView_str.ask_all_or_local2 + "\n" +
-                    misc.FormView_str.ask_all_or_local3,
-                    misc.FormMdi_str._VIEWER_NAME,
+                    FormView_str.ask_all_or_local1 + "\n" +
+                    FormView_str.ask_all_or_local2 + "\n" +
+                    FormView_str.ask_all_or_local3,
+                    FormMdi_str._VIEWER_NAME,
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1))

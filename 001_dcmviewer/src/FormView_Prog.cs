@@ -64,10 +64,10 @@ namespace dcm_viewer
             {
                 // Yes applies the font to all windows, No to this one only, Cancel does nothing.
                 switch (MessageBox.Show(this,
-                    misc.FormView_str.ask_all_or_local1 + "\n" +
-                    misc.FormView_str.ask_all_or_local2 + "\n" +
-                    misc.FormView_str.ask_all_or_local3,
-                    misc.FormMdi_str._VIEWER_NAME,
+                    FormView_str.ask_all_or_local1 + "\n" +
+                    FormView_str.ask_all_or_local2 + "\n" +
+                    FormView_str.ask_all_or_local3,
+                    FormMdi_str._VIEWER_NAME,
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1))
@@ -107,10 +107,10 @@ namespace dcm_viewer
             {
                 // Yes applies the colour to all windows, No to this one only, Cancel does nothing.
                 switch (MessageBox.Show(this,
-                    misc.FormView_str.ask_all_or_local1 + "\n" +
-                    misc.FormView_str.ask_all_or_local2 + "\n" +
-                    misc.FormView_str.ask_all_or_local3,
-                    misc.FormMdi_str._VIEWER_NAME,
+                    FormView_str.ask_all_or_local1 + "\n" +
+                    FormView_str.ask_all_or_local2 + "\n" +
+                    FormView_str.ask_all_or_local3,
+                    FormMdi_str._VIEWER_NAME,
                     MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button1))
