@@ -18,7 +18,7 @@ namespace dcm_viewer
             string strTitle = m_iViewNo.ToString() + ": " + m_strProgTitle;
             // The folder is added only for views loaded from a directory, and only while the title
             // menu item is checked.
-            if (DcmViewer.SrcType.Directory == m_dv.src &&
+            if (DataView.Source.folder == m_dv.src &&
                 menuTitle.Checked)
             {
                 strTitle += (appSetting.isTitleShort) ? m_dv.strDirShort
