@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Windows.Forms;
+using misc;
+
+namespace dcm_viewer {
+    static class Program {
+        /// <summary>
+        /// Held in a static field for the life of the process.
+        /// </summary>
+        private static System.Threading.Mutex m_mutex;
+
+        [STAThread]
+        static void Main() {
+            string[] astrCmds = Environment.GetCommandLineArgs();
+            string strCmd = "";
+            for (int i = 1; i < astrCmds.Length; i++) {
+                if (1 < i) strCmd += " ";
+                strCmd += "\"" + astrCmds[i] + "\"";
+            }
+            // Check for duplicate: a second launch hands its command line to the first through
+            // RemObjViewer (FormMdi.setCmd) and exits.
+            m_mutex = new System.Threading.Mutex(false, "DICOM Viewer | KESTREL DICOM Tools");
+            if (!m_mutex.WaitOne(0, false)) {
+                try {
+                    RemObjViewer rem = (RemObjViewer)Activator.GetObject(typeof(RemObjViewer), RemObjViewer.strIpcUrl);
+                    rem.strByStr(strCmd);
+                } catch (Exception e) {
+                    MessageBox.Show("Failed to send a command.\nError: " + e.Message, "DICOM Viewer");
+                }
+                return;
+            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            FormSplash.ShowSplash();
+            FormMdi frm = new FormMdi();
+            ChannelServices.RegisterChannel(new IpcServerChannel(RemObjViewer.strIpcPort), false);
+            RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemObjViewer), RemObjViewer.strIpcObj, WellKnownObjectMode.Singleton);
+            // Remoting calls arrive on a pool thread, so the command is handed to the form's thread.
+            RemObjViewer.sm_deleStrByStrCmd = s => (string)frm.Invoke(new Func<string, string>(frm.setCmd), s);
+            Application.Run(frm);
+        }
+    }
+}
