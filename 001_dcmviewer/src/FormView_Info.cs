@@ -27,7 +27,7 @@ namespace dcm_viewer
 
         public void setInfoShow(bool isShowArg)
         {
-            menuInfoShowHide.Checked = isShowArg;
+            menuInfShowHide.Checked = isShowArg;
             m_isInfoShow = isShowArg;
             m_isNewStrInf = true;
         }
