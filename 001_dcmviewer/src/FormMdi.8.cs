@@ -191,23 +191,27 @@ namespace dcm_viewer
         #region 左ドラッグ
         public DragSetting.DragMode ltDrag { get { return m_modeDragLtCur; } }
 
+        /// <summary>左ドラッグの動作のメニュー項目。</summary>
+        private Dictionary<ToolStripMenuItem, DragSetting.DragMode> dicModeByMenuLDrag
+        {
+            get
+            {
+                return new Dictionary<ToolStripMenuItem, DragSetting.DragMode> {
+                    { menuLDragImgPos, DragSetting.DragMode.Move }, { menuLDragImgSlice, DragSetting.DragMode.Slice },
+                    { menuLDragImgSliceNS, DragSetting.DragMode.SliceNonSkip }, { menuLDragImgWlww, DragSetting.DragMode.Wlww },
+                    { menuLDragImgFusion, DragSetting.DragMode.Fusion }, { menuLDragImgFusionWlww, DragSetting.DragMode.WlwwFu },
+                    { menuLDragImgMag, DragSetting.DragMode.Mag }, { menuLDragLoupe, DragSetting.DragMode.Loupe },
+                    { menuLDragDrawLine, DragSetting.DragMode.Line }, { menuLDragDrawCircle, DragSetting.DragMode.Circle },
+                    { menuLDragDel, DragSetting.DragMode.DelDrawings }, { menuLDragLnkPt, DragSetting.DragMode.PtLnk } };
+            }
+        }
+
         /// <summary>修飾キーなしの左ドラッグの動作を選び、メニューのチェックと表示を合わせます。</summary>
         private void setLDrag(DragSetting.DragMode modeArg)
         {
             m_modeDragLtPrev = m_modeDragLtCur;
             m_modeDragLtCur = modeArg;
-            menuLDragImgPos.Checked = DragSetting.DragMode.Move == modeArg;
-            menuLDragImgSlice.Checked = DragSetting.DragMode.Slice == modeArg;
-            menuLDragImgSliceNS.Checked = DragSetting.DragMode.SliceNonSkip == modeArg;
-            menuLDragImgWlww.Checked = DragSetting.DragMode.Wlww == modeArg;
-            menuLDragImgFusion.Checked = DragSetting.DragMode.Fusion == modeArg;
-            menuLDragImgFusionWlww.Checked = DragSetting.DragMode.WlwwFu == modeArg;
-            menuLDragImgMag.Checked = DragSetting.DragMode.Mag == modeArg;
-            menuLDragLoupe.Checked = DragSetting.DragMode.Loupe == modeArg;
-            menuLDragDrawLine.Checked = DragSetting.DragMode.Line == modeArg;
-            menuLDragDrawCircle.Checked = DragSetting.DragMode.Circle == modeArg;
-            menuLDragDel.Checked = DragSetting.DragMode.DelDrawings == modeArg;
-            menuLDragLnkPt.Checked = DragSetting.DragMode.PtLnk == modeArg;
+            foreach (KeyValuePair<ToolStripMenuItem, DragSetting.DragMode> kv in dicModeByMenuLDrag) kv.Key.Checked = kv.Value == modeArg;
             setLblDrag();
         }
 
