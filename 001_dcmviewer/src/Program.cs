@@ -40,6 +40,8 @@ namespace dcm_viewer {
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemObjViewer), RemObjViewer.strIpcObj, WellKnownObjectMode.Singleton);
             // Remoting calls arrive on a pool thread, so the command is handed to the form's thread.
             RemObjViewer.sm_deleStrByStrCmd = s => (string)frm.Invoke(new Func<string, string>(frm.setCmd), s);
+            // FormMdi.onIdle runs the deferred start (the command line, the timer) and the views' idle work.
+            Application.Idle += frm.onIdle;
             Application.Run(frm);
         }
     }
