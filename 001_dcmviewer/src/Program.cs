@@ -21,9 +21,18 @@ namespace dcm_viewer {
                 strCmd += "\"" + astrCmds[i] + "\"";
             }
             // Check for duplicate: a second launch hands its command line to the first through
-            // RemObjViewer (FormMdi.setCmd) and exits.
+            // RemObjViewer (FormMdi.setCmd) and exits. Mono's named mutex is per process, so the
+            // IPC port, which only one process can hold, also tells.
             m_mutex = new System.Threading.Mutex(false, "DICOM Viewer | KESTREL DICOM Tools");
-            if (!m_mutex.WaitOne(0, false)) {
+            bool isFirst = m_mutex.WaitOne(0, false);
+            if (isFirst) {
+                try {
+                    ChannelServices.RegisterChannel(new IpcServerChannel(RemObjViewer.strIpcPort), false);
+                } catch (Exception) {
+                    isFirst = false;
+                }
+            }
+            if (!isFirst) {
                 try {
                     RemObjViewer rem = (RemObjViewer)Activator.GetObject(typeof(RemObjViewer), RemObjViewer.strIpcUrl);
                     rem.strByStr(strCmd);
@@ -36,7 +45,6 @@ namespace dcm_viewer {
             Application.SetCompatibleTextRenderingDefault(false);
             FormSplash.ShowSplash();
             FormMdi frm = new FormMdi();
-            ChannelServices.RegisterChannel(new IpcServerChannel(RemObjViewer.strIpcPort), false);
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemObjViewer), RemObjViewer.strIpcObj, WellKnownObjectMode.Singleton);
             // Remoting calls arrive on a pool thread, so the command is handed to the form's thread.
             RemObjViewer.sm_deleStrByStrCmd = s => (string)frm.Invoke(new Func<string, string>(frm.setCmd), s);
