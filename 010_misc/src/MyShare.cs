@@ -104,7 +104,7 @@ namespace misc {
 		public const string strIpcPort = "TELSAVEX_DCM_VIEWER";
     	public const string strIpcObj = "RemoteObject";
 		public static string strIpcUrl {
-			get{ return "Ipc://" + strIpcPort + "/" + strIpcObj; }
+			get{ return "ipc://" + strIpcPort + "/" + strIpcObj; }
 		}
 
 		public delegate string DeleStrByStr( string strArg );
