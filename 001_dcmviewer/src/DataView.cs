@@ -174,6 +174,25 @@ namespace dcm_viewer
             return open(true);
         }
 
+        /// <summary>RAW ボリュームを開きます．</summary>
+        public bool setOpenRaw(string strDirArg, string strFileArg, RawParam rawParamArg)
+        {
+            src = Source.raw;
+            strDirPath = strDirArg;
+            strRawPath = strFileArg;
+            rawParam = rawParamArg;
+            return open(true);
+        }
+
+        /// <summary>画像ファイル (BMP, PNG ...) を開きます．</summary>
+        public bool setOpenImg(string strFileArg)
+        {
+            src = Source.img;
+            strDirPath = misc.MyPath.strPathDirFromFile(strFileArg);
+            strImgPath = strFileArg;
+            return open(true);
+        }
+
         /// <summary>
         /// logAll (キャプチャ) の１行の状態でフォルダーを開きます: フォルダー, ファイル, WL/WW, 反転, 回転, 鏡像,
         /// 画像位置, 倍率×256, ウィンドウ位置, 大きさ, 状態, アクティブ, [フィルタ, 種類, 長さ, 列, フレーム番号]
