@@ -97,7 +97,7 @@ namespace dcm_viewer
 
         /// <summary>名前の部分の読替え ("部分=表示")。</summary>
         private const string STR_WORDS =
-            "Read=File;LDrag=Left drag;Wnd=Window;Log=Log;Ini=Settings;Img=Image;Pos=Position;Opt=options;LOpt=Link options;OOpt=Display options;NS=non-skip;Wlww=WL/WW;Mag=Magnify;" +
+            "Read=File;LDrag=Left drag;Wnd=Window;Log=Log;Ini=Settings;Img=Image;Pos=Position;Opt=options;menuLDragImgSliceLOpt=Slice link options;menuLDragImgSliceOOpt=Slice display options;NS=non-skip;Wlww=WL/WW;Mag=Magnify;" +
             "Lnk=Link;Pt=point;Col=Color;Del=Delete;Dcm=DICOM;Dir=Folder;Desig=Use at start;Mode=On;OnOff=On;Dlg=Choose...;Hist=History;Num=Count;Rec=Record;Lay=Layout;Bg=Background;" +
             "Pict=Picture;Lang=Language;En=English;Ja=Japanese;Resi=Stay in notification area;Prog=Progress;FuInf=Fusion info;Ori=Orientation;Cap=Capture;Pfmc=Performance;" +
             "IpUp=Interpolation (enlarge);IpDn=Interpolation (drag);Nn=Nearest neighbour;Lq=Low quality;Hq=High quality;Bl=Bilinear;Bc=Bicubic;Hbl=High quality bilinear;" +
@@ -153,10 +153,14 @@ namespace dcm_viewer
                     if (dicWord.TryGetValue(strChild, out strWord)) tsi.Text = strWord;
                     else
                     {
-                        // 親の名前を除いた残り (無ければ "menu" の後) を語に分けて読み替える
-                        string strRest = strChild.StartsWith(astr[0]) && strChild != astr[0] ? strChild.Substring(astr[0].Length) : strChild.Substring(4);
+                        // 親の名前 (conMenuX なら menuX) と共通の頭を語の切れ目まで除いた残りを、語に分けて読み替える
+                        string strParent = astr[0].Replace("conMenu", "menu");
+                        int i = 0;
+                        while (i < strParent.Length && i < strChild.Length && strParent[i] == strChild[i]) ++i;
+                        while (4 < i && (i == strChild.Length || !char.IsUpper(strChild[i]))) --i;
+                        string strRest = strChild.Substring(Math.Max(4, i));
                         List<string> lstWord = new List<string>();
-                        foreach (Match m in Regex.Matches(strRest, "[A-Z][a-z]*|[0-9]+")) lstWord.Add(dicWord.TryGetValue(m.Value, out strWord) ? strWord : m.Value);
+                        foreach (Match m in Regex.Matches(strRest, "[A-Z]+(?![a-z])|[A-Z][a-z]*|[0-9]+")) lstWord.Add(dicWord.TryGetValue(m.Value, out strWord) ? strWord : m.Value);
                         tsi.Text = dicWord.TryGetValue(strRest, out strWord) ? strWord : string.Join(" ", lstWord);
                     }
                     if (tsi is ToolStripMenuItem) ((ToolStripMenuItem)tsi).CheckOnClick = 0 <= STR_CHECK_ON_CLICK.IndexOf(" " + strChild + " ")
