@@ -114,6 +114,13 @@ namespace dcm_viewer
         /// <summary>名前と違うハンドラの項目 ("項目の頭=ハンドラの頭")。</summary>
         private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag";
 
+        /// <summary>左ドラッグの選択肢と、それを覚える設定。</summary>
+        private const string STR_OPT_SETTING = "menuLDragImgPosOptLink=isPosLink;menuLDragImgSliceOptLink=isSliceLink;menuLDragImgSliceOptLinkDrag=isSliceLinkDrag;" +
+            "menuLDragImgSliceOptInfDrag=isSliceInfDrag;menuLDragImgSliceOptDrawDrag=isSliceDrawDrag;menuLDragImgSliceOptProgDrag=isSliceProgDrag;" +
+            "menuLDragImgSliceOptFuInfDrag=isSliceFuInfDrag;menuLDragImgWlwwOptLink=isWlwwLink;menuLDragImgWlwwOptKernel=isWlwwKernel;menuLDragImgWlwwOptStudy=isWlwwStudy;" +
+            "menuLDragImgMagOptLink=isMagLink;menuLDragImgMagOptDirec=isMagDirec;menuLDragImgMagOptCenter=isMagCenter;" +
+            "menuLDragLnkOptShift=isLnkShift;menuLDragLnkOptScale=isLnkScale;menuLDragLnkOptWlww=isLnkWlww";
+
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
@@ -194,7 +201,12 @@ namespace dcm_viewer
                 LoupeSize sizeTmp = size;
                 ((ToolStripMenuItem)dicCtrl["menuLDragLoupeSize" + size.ToString().Substring(1)]).Click += delegate { setLoupeSize(sizeTmp); };
             }
-            menuLDragImgPosOptLink.CheckedChanged += delegate { appSetting.isPosLink = menuLDragImgPosOptLink.Checked; };
+            foreach (string str in STR_OPT_SETTING.Split(';'))
+            {
+                ToolStripMenuItem tsmi = (ToolStripMenuItem)dicCtrl[str.Split('=')[0]];
+                string strSetting = str.Split('=')[1];
+                tsmi.CheckedChanged += delegate { appSetting[strSetting] = tsmi.Checked; };
+            }
             menuLDragDrawOptFont.Click += delegate { showDrawFontDlg(); };
             menuLDragDrawOptCol.Click += delegate { showDrawColDlg(); };
             menuLDragDrawOptBold.Click += delegate { setDrawBold(!menuLDragDrawOptBold.Checked); };
