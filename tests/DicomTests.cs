@@ -143,6 +143,27 @@ namespace tests
                 Assert.Equal(0x104, df.plImgNo(0).getI64Val(1, 1, 0));
             }
         }
+        /// <summary>Number of Frames (0028,0008) and (0002,0012) are new to the file: they take the target's
+        /// form, group 2 stays explicit, and the loaded data set takes a compressed target's explicit form.</summary>
+        [Theory]
+        [InlineData(TestDcm.IM_LIT, TestDcm.EX_LIT)]
+        [InlineData(TestDcm.EX_LIT, TestDcm.IM_LIT)]
+        [InlineData(TestDcm.IM_LIT, "1.2.840.10008.1.2.4.80")]
+        public void ChangedSyntaxWritesEveryElementInItsForm(string strTsIn, string strTsOut)
+        {
+            dcmFile df = load(new TestDcm().Str(0x0020, 0x0013, "IS", "3").Image(2, 2, 8, 1, false, new byte[] { 1, 2, 3, 4 }).Save(path("x.dcm"), strTsIn));
+            plane pl = df.plImgNo(0);
+            Assert.False(df.writeAplToImgAll(new[] { pl }, pl.typData, FmtDcm.calcFmtFromUid(strTsOut)));
+            Assert.False(df.overWriteTag(0x0002, 0x0012, new bString(4, "1.2")));
+            Assert.False(df.saveFile(path("x2.dcm")));
+            df = load(path("x2.dcm"));
+
+            Assert.Equal(dcmFile.state.goodDicom, df.status);
+            Assert.Equal(strTsOut, df.fmtDcm.strUid);
+            Assert.Equal(3, df.iInstance);
+            Assert.All(df.lstElement, ele => Assert.Equal(2 < ele.iTag1 && strTsOut == TestDcm.IM_LIT, ele.iType == 3 || 7 <= ele.iType));
+        }
+
         [Fact]
         public void LoadReportsMissingShortAndNonDicomFiles()
         {

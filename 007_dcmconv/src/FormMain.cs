@@ -296,7 +296,7 @@ namespace dcm_conv
                     }
 
                     // exBig and exLit force explicit form, imLit forces implicit form, and any
-                    // other format leaves the form as loaded.
+                    // other format leaves the form to writeAplToImgAll, which sets the target's.
                     if (FmtDcm.exBig == fmtOut || FmtDcm.exLit == fmtOut)
                     {
                         if (dcmIn.setExIm(true))

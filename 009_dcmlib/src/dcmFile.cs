@@ -3795,16 +3795,17 @@ namespace dcm_lib {
                     int iInsertPosition = this.m_lstElement.FindIndex(
                         this.IsGreaterThanSearchKey);
                     this.m_lSearch = ((8) << 16) | (0);
-                    // Group 2 elements are always created little-endian, whatever the data set's
-                    // byte order is.
+                    // Group 2 elements are always created explicit little-endian, whatever the
+                    // data set's form and byte order are.
                     bool isBig = (2 != tag1Arg) ? this.m_isBigEndian : false;
                     dcmEleStd es = dcmEleStd.getEleStdByIGrpITagAssured(
                         tag1Arg, tag2Arg);
                     dcmEleStd.VR vr = es.vr1st;
                     int iType;
-                    // Implicit little-endian files get element type 3. Otherwise a VR that
-                    // dcmEleStd.isInvalidVrType1 flags gets type 2, and any other VR gets 1.
-                    if (FmtDcm.imLit == this.m_fmtDcm) {
+                    // Data set elements of implicit little-endian files get element type 3.
+                    // Otherwise a VR that dcmEleStd.isInvalidVrType1 flags gets type 2, and any
+                    // other VR gets 1.
+                    if (FmtDcm.imLit == this.m_fmtDcm && 2 != tag1Arg) {
                         iType = 3;
                     } else if (dcmEleStd.isInvalidVrType1(vr)) {
                         iType = 2;
@@ -4310,6 +4311,12 @@ namespace dcm_lib {
                 } else {
                     this.m_dicPlByINo.Add(i, pl);
                 }
+            }
+
+            // Every data set element, those added above included, takes fmtArg's explicit or
+            // implicit form.
+            if (this.setExIm(FmtDcm.imLit != fmtArg)) {
+                return true;
             }
 
             // The Transfer Syntax UID in (0002,0010) is rewritten to match fmtArg. m_fmtDcm is
