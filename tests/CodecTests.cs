@@ -74,6 +74,23 @@ namespace tests
         }
 
         [Fact]
+        public void ChangedFrameGoesIntoItsOwnFragment()
+        {
+            dcmFile df = new dcmFile();
+            Assert.False(df.loadFile(Path.Combine("data", "codec", "m8_80.dcm")));
+            plane pl = df.plImgNo(0);
+            pl.setVal((byte)200, 1, 2, 0);
+            string strErr;
+            Assert.False(df.writePlToImgNo(0, pl, out strErr));
+            string strOut = Path.Combine(m_strDir, "out.dcm");
+            Assert.False(df.saveFile(strOut));
+            df = new dcmFile();
+            Assert.False(df.loadFile(strOut));
+
+            Assert.Equal(200, df.plImgNo(0).getI64Val(1, 2, 0));
+        }
+
+        [Fact]
         public void BrokenCompressedFrameGivesNoPlane()
         {
             dcmFile df = load(new TestDcm().Image(2, 4, 8, 1, false, new byte[0]).Encap(new byte[] { 0xff, 0xd8, 1, 2 }), "1.2.840.10008.1.2.4.80");

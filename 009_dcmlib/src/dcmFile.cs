@@ -4001,8 +4001,9 @@ namespace dcm_lib {
 
             bool isSucceeded = false;
 
-            // Nested images are re-encoded with the file's own format and swapped into the item at
-            // iNoArg. The plane is cached when overBstrNestAt returns false.
+            // Nested images are re-encoded with the file's own format and swapped into image
+            // iNoArg's own item (m_lstINestIdx, item 0 being the offset table). The plane is
+            // cached when overBstrNestAt returns false.
             if (this.isNest) {
                 //DICOM初期化定時表示はないと思われる
                 bString bstrImgNo = bstrImgFromPl(plArg, this.m_fmtDcm);
@@ -4010,7 +4011,7 @@ namespace dcm_lib {
                     strErrOut = "This type of comversion is not supported.";
                     return true;
                 }
-                isSucceeded = this.m_eleImg.overBstrNestAt(bstrImgNo, iNoArg);
+                isSucceeded = this.m_eleImg.overBstrNestAt(bstrImgNo, this.m_lstINestIdx[iNoArg]);
                 if (!isSucceeded) {
                     // 次回、reflect時反映させる
                     this.m_dicPlByINo[iNoArg] = plArg;
