@@ -442,14 +442,14 @@ namespace dcm_conv
             return true;
         }
 
-        private bool emptifyGrp0010(dcmFile dcmArg, String strIPathArg, StreamWriter swArg)
+        private bool emptifyGrp(dcmFile dcmArg, int iGrpArg, String strIPathArg, StreamWriter swArg)
         {
-            List<dcmElement> lstEle = dcmArg.findAllEleOfGrp(0x0010);
+            List<dcmElement> lstEle = dcmArg.findAllEleOfGrp(iGrpArg);
             if (null == lstEle)
             {
                 if (null != swArg)
                 {
-                    swArg.WriteLine("{0}\t{1}\t{2}", strIPathArg, "Group 0010 Error", dcmArg.strError);
+                    swArg.WriteLine("{0}\tGroup {1:X4} Error\t{2}", strIPathArg, iGrpArg, dcmArg.strError);
                     swArg.WriteLine("# Aborted");
                     swArg.Flush();
                 }

@@ -1026,10 +1026,10 @@ namespace dcm_conv
                             return true;
                     }
                     // Group 0010 is emptied after the individual patient overwrites and reports
-                    // only through the log. Any GUI message is left to emptifyGrp0010 itself.
+                    // only through the log. Any GUI message is left to emptifyGrp itself.
                     if (m_FrmOpt.is0010)
                     {
-                        if (emptifyGrp0010(dcmIn, strIPathArg, swArg))
+                        if (emptifyGrp(dcmIn, 0x0010, strIPathArg, swArg))
                             return true;
                     }
 
@@ -1083,6 +1083,12 @@ namespace dcm_conv
                     if (m_FrmOpt.isTrialCenterName)
                     {
                         if (overwriteTag(dcmIn, 0x0012, 0x0060, m_FrmOpt.strTrialCenterName, strIPathArg, swArg, isGuiArg))
+                            return true;
+                    }
+                    // Group 0012 is emptied after the trial overwrites, as group 0010 above.
+                    if (m_FrmOpt.is0012)
+                    {
+                        if (emptifyGrp(dcmIn, 0x0012, strIPathArg, swArg))
                             return true;
                     }
 
