@@ -503,7 +503,6 @@ namespace dcm_conv
             this.btnSaveExit.AccessibleName = null;
             resources.ApplyResources(this.btnSaveExit, "btnSaveExit");
             this.btnSaveExit.BackgroundImage = null;
-            this.btnSaveExit.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnSaveExit.Font = null;
             this.btnSaveExit.Name = "btnSaveExit";
             this.btnSaveExit.UseVisualStyleBackColor = true;

@@ -247,9 +247,8 @@ namespace dcm_conv
         }
 
         /// <summary>
-        /// btnSaveExit has DialogResult.OK, so the dialog closes after this handler. dirty is
-        /// cleared first so the close runs without the discard prompt. If any save throws, dirty
-        /// stays true and the prompt appears.
+        /// Closes the dialog with DialogResult.OK once saved. dirty is cleared first so the close
+        /// runs without the discard prompt. If any save throws, the dialog stays open.
         /// </summary>
         private void btnSaveExit_Click(object sender, EventArgs e)
         {
@@ -263,6 +262,7 @@ namespace dcm_conv
                 this.dirty = false;
                 // Lets the caller see, after the dialog closes, that settings were written.
                 this.isChanged = true;
+                this.DialogResult = DialogResult.OK;
             }
             #endregion
             #region catch(Exception ee)
