@@ -18,6 +18,20 @@ namespace img_prinerix
         }
 
         /// <summary>
+        /// fmtArg で保存する. インデックス形式の TIFF は 24bpp の複写で保存する (libgdiplus は 8bpp インデックスの TIFF を書けない)
+        /// </summary>
+        public static void saveBmp(Bitmap bmpArg, string strPathArg, ImageFormat fmtArg)
+        {
+            if (ImageFormat.Tiff.Equals(fmtArg) && (bmpArg.PixelFormat & PixelFormat.Indexed) != 0)
+            {
+                using (Bitmap bmp = convBmpFmt(bmpArg, PixelFormat.Format24bppRgb))
+                    bmp.Save(strPathArg, fmtArg);
+            }
+            else
+                bmpArg.Save(strPathArg, fmtArg);
+        }
+
+        /// <summary>
         /// dAArg*A + dBArg*B を画素毎に (24bpp). 大きさは A のもの. B の外は黒とする
         /// </summary>
         public static Bitmap calcBmpMix(Bitmap bmpAArg, double dAArg, Bitmap bmpBArg, double dBArg)

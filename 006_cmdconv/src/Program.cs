@@ -760,7 +760,7 @@ namespace cmd_conv {
 								}
 
 								// 画像出力
-								bmpOut.Save(strOutPath2, imgFmtOf(fmt));
+								img_prinerix.ConvBmp.saveBmp(bmpOut, strOutPath2, imgFmtOf(fmt));
 							}
 							dcmfl.saveMemDcm(false);
 							continue;

@@ -1250,7 +1250,7 @@ namespace dcm_conv
 
                     // The image export does not use the overwrite questions. The later log line
                     // still reports it as "DICOM" converted.
-                    bmp.Save(strOPath.Replace('\\', Path.DirectorySeparatorChar), imgf);
+                    img_prinerix.ConvBmp.saveBmp(bmp, strOPath.Replace('\\', Path.DirectorySeparatorChar), imgf);
                 }
                 else if (dcmIn.saveFile(strOPath))
                 {
