@@ -711,7 +711,7 @@ namespace cmd_conv {
 									continue;
 								}
 								String strMsgErr = null;
-								Bitmap bmpOut = plane.calcBmpFromPlane(pl, 0, false, false, wlww, out strMsgErr);
+								Bitmap bmpOut = plane.calcBmpFromPlane(pl, 0, false, dcmfl.isMono1, wlww, out strMsgErr);
 								// A message may come back together with a usable bitmap, so it is
 								// logged without skipping the frame.
 								if (strMsgErr != null) {
