@@ -21,8 +21,12 @@ namespace clut
             bool isIndexed = (pfArg & PixelFormat.Indexed) != 0;
             Bitmap bmpRet = new Bitmap(szArg.Width, szArg.Height, isIndexed ? PixelFormat.Format24bppRgb : pfArg);
             using (Graphics g = Graphics.FromImage(bmpRet)) {
-                g.InterpolationMode = ipArg;
+                g.InterpolationMode = InterpolationMode.NearestNeighbor;
                 g.PixelOffsetMode = PixelOffsetMode.Half;
+                // 最近傍の下地に補間で重ねる: 補間が縁の外から拾う分は縁の色になり, 縁が暗くならない
+                // (libgdiplus は ImageAttributes.SetWrapMode を描画に使わない)
+                g.DrawImage(bmpArg, rectfArg);
+                g.InterpolationMode = ipArg;
                 g.DrawImage(bmpArg, rectfArg);
             }
             if (!isIndexed) return bmpRet;
