@@ -571,7 +571,7 @@ namespace path_scr
 
       // ':', '\\' and the platform's separator are kept so that drive letters and folder
       // separators from ODIR, RDIR or the script survive. Every other character that file names
-      // cannot hold becomes '_'.
+      // cannot hold becomes '_'. '\\' then becomes the platform's separator.
       if (isPathArg) {
         char[] achrTmp = Path.GetInvalidFileNameChars();
         foreach (char chrTmp in achrTmp) {
@@ -580,6 +580,7 @@ namespace path_scr
           if (isCrLfOk && ('\r' == chrTmp || '\n' == chrTmp)) { continue; }
           strRtn = strRtn.Replace(chrTmp, '_');
         }
+        strRtn = strRtn.Replace('\\', Path.DirectorySeparatorChar);
       }
       return strRtn;
     }
