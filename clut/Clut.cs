@@ -156,7 +156,8 @@ namespace clut
 
             if (isText)
                 acol = getAcolFromTxt (Encoding.ASCII.GetString (abyArg));
-            else if (iLen % 6 == 0 && isLenClut (iLen/6-1) && BitConverter.ToUInt16 (abyArg, 0) == ((iLen/6-1) & 0xFFFF)
+            // テキストとして表にならなければ (全バイトが文字の simple 表など) バイナリとして見分ける
+            if (acol == null && iLen % 6 == 0 && isLenClut (iLen/6-1) && BitConverter.ToUInt16 (abyArg, 0) == ((iLen/6-1) & 0xFFFF)
                      && BitConverter.ToUInt16 (abyArg, 2) == 0 && BitConverter.ToUInt16 (abyArg, 4) == 16)
             {
                 int n = iLen/6-1;
@@ -165,13 +166,13 @@ namespace clut
                 for (int i=0; i<n; i++)
                     acol [i] = Color.FromArgb (abyArg [6+2*i+1], abyArg [6+2*(n+i)+1], abyArg [6+2*(2*n+i)+1]);
             }
-            else if (iLen % 4 == 0 && isLenClut (iLen/4))
+            else if (acol == null && iLen % 4 == 0 && isLenClut (iLen/4))
             {
                 acol = new Color [iLen/4];
                 for (int i=0; i<acol.Length; i++)
                     acol [i] = Color.FromArgb (abyArg [4*i+3], abyArg [4*i+2], abyArg [4*i+1], abyArg [4*i]);
             }
-            else if (iLen % 3 == 0 && isLenClut (iLen/3))
+            else if (acol == null && iLen % 3 == 0 && isLenClut (iLen/3))
             {
                 int n = iLen/3;
                 acol = new Color [n];
