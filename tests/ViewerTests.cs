@@ -21,6 +21,21 @@ namespace tests
         [Fact]
         public void OpensAFolderIntoAViewWithItsSlicesInOrder()
         {
+            openSeries(frm => Assert.False((bool)typeof(FormMdi).GetMethod("openDirViewer", NP, null, new[] { typeof(string) }, null).Invoke(frm, new object[] { m_strDir })));
+        }
+
+        [Fact]
+        public void OpensAFolderDroppedByItsAbsolutePath()
+        {
+            // the drop hands the path to the command line's reader, where a leading '/' marks an option
+            Assert.StartsWith("/", m_strDir);
+            openSeries(frm => typeof(FormMdi).GetMethod("FormMdi_DragDrop", NP).Invoke(frm, new object[] { frm,
+                new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { m_strDir }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) }));
+        }
+
+        // writes two slices into m_strDir, opens it in a new viewer by open and checks the one view it gets
+        void openSeries(Action<FormMdi> open)
+        {
             foreach (int i in new[] { 2, 1 })
                 new TestDcm().Str(0x0010, 0x0010, "PN", "DOE^JOHN").Str(0x0020, 0x000d, "UI", "1.2.3").Str(0x0020, 0x000e, "UI", "1.2.3.4")
                     .Str(0x0008, 0x0018, "UI", "1.2.3.4." + i).Str(0x0020, 0x0013, "IS", i.ToString())
@@ -38,7 +53,7 @@ namespace tests
             try {
                 frm.Show();
                 pump();
-                Assert.False((bool)typeof(FormMdi).GetMethod("openDirViewer", NP, null, new[] { typeof(string) }, null).Invoke(frm, new object[] { m_strDir }));
+                open(frm);
                 Stopwatch sw = Stopwatch.StartNew();
                 while (frm.aFv.Length < 1 && sw.ElapsedMilliseconds < 20000) pump();
                 FormView fv = Assert.Single(frm.aFv);

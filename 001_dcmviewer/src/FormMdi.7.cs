@@ -482,7 +482,7 @@ namespace dcm_viewer
 
                 if (1 <= strParamTrim.Length)
                 {
-                    if (strParamTrim.StartsWith("/"))
+                    if (strParamTrim.StartsWith("/") && !File.Exists(strParamTrim) && !Directory.Exists(strParamTrim))
                     {
                         switch (strParamTrim)
                         {
