@@ -548,9 +548,9 @@ namespace dcm_viewer
                 frmSaveDcm.isPrivate = m_isPrivate_Conv;
                 if (DialogResult.OK != frmSaveDcm.ShowDialog(this)) return;
                 m_strODir_Conv = frmSaveDcm.strDir;
-                // The directory is kept with a trailing backslash, so file names can be appended
+                // The directory is kept with a trailing separator, so file names can be appended
                 // to it directly.
-                if (!(m_strODir_Conv.EndsWith(@"\"))) m_strODir_Conv += @"\";
+                if (!(m_strODir_Conv.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))) m_strODir_Conv += System.IO.Path.DirectorySeparatorChar;
                 appSetting.strSaveDir = m_strODir_Conv;
                 appSetting.Save();
                 m_isOpenAfter_Conv = frmSaveDcm.isOpenAfter;
@@ -657,7 +657,7 @@ namespace dcm_viewer
                 frmSaveDcm.isPrivate = m_isPrivate_Conv;
                 if (DialogResult.OK != frmSaveDcm.ShowDialog(this)) return;
                 m_strODir_Conv = frmSaveDcm.strDir;
-                if (!(m_strODir_Conv.EndsWith(@"\"))) m_strODir_Conv += @"\";
+                if (!(m_strODir_Conv.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))) m_strODir_Conv += System.IO.Path.DirectorySeparatorChar;
                 appSetting.strSaveDir = m_strODir_Conv;
                 appSetting.Save();
                 m_isOpenAfter_Conv = frmSaveDcm.isOpenAfter;

@@ -208,8 +208,8 @@ namespace dcm_viewer
                 // the slice's dataset. Otherwise it is the file stem without its extension, and
                 // the extension is added from the format below.
                 string filePathNon = (m_isChFilename_Conv) ? 
-                    strDirArg + PathCmd.calcPath(m_lstPCmd, strDirArg, "", strFileNameArg, sliceArg.df) : 
-                    strDirArg + MyPath.strPathStemFromFile(strFileNameArg);
+                    System.IO.Path.Combine(strDirArg, PathCmd.calcPath(m_lstPCmd, strDirArg, "", strFileNameArg, sliceArg.df)) : 
+                    System.IO.Path.Combine(strDirArg, MyPath.strPathStemFromFile(strFileNameArg));
                 string filePath = "";
                 if (ImageFormat.Jpeg == m_fmt_Conv) filePath = filePathNon + ".jpg";
                 else if (ImageFormat.Png == m_fmt_Conv) filePath = filePathNon + ".png";
@@ -381,8 +381,8 @@ namespace dcm_viewer
                             // the same file would write to the same path, and the last one wins.
                             string strPath = slice.strFile;
                             string filePathNon = (m_isChFilename_Conv) ? 
-                                m_strODir_Conv + "\\" + PathCmd.calcPath(m_lstPCmd, "", "", strPath, slice.df) : 
-                                m_strODir_Conv + "\\" + MyPath.strPathStemFromFile(strPath);
+                                System.IO.Path.Combine(m_strODir_Conv, PathCmd.calcPath(m_lstPCmd, "", "", strPath, slice.df)) : 
+                                System.IO.Path.Combine(m_strODir_Conv, MyPath.strPathStemFromFile(strPath));
                             string filePath = "";
                             if (ImageFormat.Jpeg == m_fmt_Conv) filePath = filePathNon + ".jpg";
                             else if (ImageFormat.Png == m_fmt_Conv) filePath = filePathNon + ".png";

@@ -826,7 +826,7 @@ namespace dcm_viewer
             }
             try
             {
-               bmp.Save(strCaptureDir + "\\" + strBitmapSaveFile, cBitmapSaveFormat);
+               bmp.Save(Path.Combine(strCaptureDir, strBitmapSaveFile), cBitmapSaveFormat);
             }
             catch (Exception ex)
             {
