@@ -188,7 +188,7 @@ namespace dcm_viewer
         public bool setOpenImg(string strFileArg)
         {
             src = Source.img;
-            strDirPath = misc.MyPath.strPathDirFromFile(strFileArg);
+            strDirPath = misc.MyPath.strPathDirFromFile(Path.GetFullPath(strFileArg));
             strImgPath = strFileArg;
             return open(true);
         }
@@ -223,7 +223,8 @@ namespace dcm_viewer
         {
             foreach (FormView fv in frmMdi.aFv)
             {
-                if (fv != null && fv.strDirPath == strDirPath) return true;
+                if (fv != null && fv.strDirPath == strDirPath && (src == Source.folder || src == Source.files ||
+                    (fv.dv.strImgPath == strImgPath && fv.dv.strRawPath == strRawPath))) return true;
             }
             FormView fvNew = new FormView(this);
             if (astrAllArg != null)
