@@ -121,8 +121,9 @@ namespace dcm_viewer
 				case DragSetting.DragMode.WlwwFu:
 				case DragSetting.DragMode.SliceNonSkip:
 					// An empty point means no button press has been seen in this view yet, so
-					// there is no place to return to.
-					if (!m_ptScrOnMouseDown.IsEmpty)
+					// there is no place to return to. A pointer already there is not set again, as
+					// each set queues another move (Mono), which would keep the button release away.
+					if (!m_ptScrOnMouseDown.IsEmpty && System.Windows.Forms.Cursor.Position != m_ptScrOnMouseDown)
 					{
 						System.Windows.Forms.Cursor.Position	= m_ptScrOnMouseDown;
 					}
