@@ -50,7 +50,6 @@ namespace dcm_viewer
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			resources.ApplyResources(this.btnOk, "btnOk");
 			this.btnOk.Name = "btnOk";
 			this.btnOk.UseVisualStyleBackColor = true;

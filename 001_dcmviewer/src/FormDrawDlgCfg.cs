@@ -241,9 +241,10 @@ namespace dcm_viewer
 			try
 			{
 				saveConfFromForm();
-				// Cleared before btnOk's DialogResult closes the form, so FormClosing does not ask
-				// about changes that were just saved.
+				// Cleared before the form is closed, so FormClosing does not ask about changes
+				// that were just saved.
 				m_isTainted=false;
+				DialogResult=DialogResult.OK;
 			}
 			catch(Exception ex)
 			{

@@ -71,6 +71,9 @@ namespace dcm_viewer
     public FormSaveDcm()
     {
       InitializeComponent();
+      // btnCan_Click closes the dialog: a DialogResult on the button (CancelButton gives it one)
+      // closes it before Click under Mono, and the checks in FormClosing would run on Cancel.
+      btnCan.DialogResult = DialogResult.None;
 
       // The designer's resource items are replaced with FmtDcm.arW in the same order, so combo
       // index i matches arW[i] in the fmtDcm property. arW must not be empty, or setting
@@ -632,12 +635,12 @@ namespace dcm_viewer
 
 
     /// <summary>
-    /// Click fires before the close caused by DialogResult.Cancel, so the flag is already set when
-    /// FormClosing runs.
+    /// Sets the flag before it closes the dialog, so FormClosing skips its checks.
     /// </summary>
     private void btnCan_Click( object sender, EventArgs e )
     {
       m_isCancel = true;
+      DialogResult = DialogResult.Cancel;
     }
 
 

@@ -134,6 +134,9 @@ namespace dcm_viewer
         public FormSaveImgs()
         {
             InitializeComponent();
+            // btnCan_Click closes the dialog: a DialogResult on the button (CancelButton gives it
+            // one) closes it before Click under Mono, and FormClosing would run its checks on Cancel.
+            btnCan.DialogResult = DialogResult.None;
         }
         #endregion コンストラクタ デストラクタ
 
@@ -265,6 +268,7 @@ namespace dcm_viewer
         private void btnCan_Click(object sender, EventArgs e)
         {
             m_isCancel = true;
+            DialogResult = DialogResult.Cancel;
         }
 
     }// FormSaveImgs
