@@ -20,12 +20,16 @@ namespace dcm_viewer
 			tlp.AutoSize = true;
 			tlp.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			tlp.Padding = new Padding(6);
+			// 列の幅はそこに置くコントロールが入る幅（2列に広げた行は1列目に数える）。
+			// Mono の TableLayoutPanel は広げたコントロールを列幅に数えず，全行が広げた行なら両列とも幅0にする。
+			int[] aiWid = new int[2];
 			for (int i = 0; i < actlArg.GetLength(0); i++) {
 				for (int j = 0; j < 2; j++) {
 					Control ctl = actlArg[i, j];
 					if (ctl == null) continue;
 					if (!(ctl is Label)) ctl.Width = Math.Max(ctl.Width, 160);
 					tlp.Controls.Add(ctl, j, i);
+					aiWid[j] = Math.Max(aiWid[j], Math.Max(ctl.Width, ctl.PreferredSize.Width) + ctl.Margin.Horizontal);
 					if (j == 0 && actlArg[i, 1] == null) tlp.SetColumnSpan(ctl, 2);
 				}
 			}
@@ -37,11 +41,16 @@ namespace dcm_viewer
 			btnCan.DialogResult = DialogResult.Cancel;
 			FlowLayoutPanel flp = new FlowLayoutPanel();
 			flp.AutoSize = true;
+			// OK とキャンセルは1行（Mono は幅ちょうどの列で折り返す）
+			flp.WrapContents = false;
 			flp.Anchor = AnchorStyles.Right;
 			flp.Controls.Add(btnOk);
 			flp.Controls.Add(btnCan);
 			tlp.Controls.Add(flp, 0, actlArg.GetLength(0));
 			tlp.SetColumnSpan(flp, 2);
+			aiWid[0] = Math.Max(aiWid[0], flp.PreferredSize.Width + flp.Margin.Horizontal);
+			tlp.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, aiWid[0]));
+			tlp.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, aiWid[1]));
 			frmArg.Controls.Add(tlp);
 			frmArg.AcceptButton = btnOk;
 			frmArg.CancelButton = btnCan;
