@@ -49,10 +49,11 @@ namespace dcm_lib {
 			int iOfsYOrg = rectOrgArg.Y;
 			int iOverYOrg = rectOrgArg.Y + rectOrgArg.Height;
 
-			// The window runs from level minus half the width to level plus half the width. For
-			// level 40 and width 400 this gives l64Min -160 and l64Max 240.
-			Int64 l64Min = (Int64)( ( 2.0 * wlwwArg.dWl - wlwwArg.dWw ) / 2 );
-			Int64 l64Max = (Int64)( ( 2.0 * wlwwArg.dWl + wlwwArg.dWw ) / 2 );
+			// The window runs from level minus half the width to level plus half the width, turned
+			// back into stored values: (edge - RI) / RS. For level 40, width 400, RI -1024 and RS 1
+			// this gives l64Min 864 and l64Max 1264.
+			Int64 l64Min = (Int64)( ( ( 2.0 * wlwwArg.dWl - wlwwArg.dWw ) / 2 - plArg.dRI ) / plArg.dRS );
+			Int64 l64Max = (Int64)( ( ( 2.0 * wlwwArg.dWl + wlwwArg.dWw ) / 2 - plArg.dRI ) / plArg.dRS );
 			// This is the fixed-point slope that maps the window onto 0..0xffff, with 8 fraction
 			// bits. For width 400 and dRS 1 it is 65535*256/400 = 41942.
 			Int64 l64Rp = (Int64)( 0xffff * 0x100 * plArg.dRS / wlwwArg.dWw );
