@@ -39,11 +39,11 @@ namespace dcm_viewer
         public bool isMoving { get { return m_fvMoving != null; } }
         public bool isHideViewBar { get { return menuWndBarCustom.Checked; } }
 
-        /// <summary>格子の外のビュー (アイコン) の数から大きさを求めます。</summary>
+        /// <summary>格子の外のアイコンの位置の数 (getRectByIPos と同じく空きも数え、最後のアイコンまで) から大きさを求めます。</summary>
         private void calcSz()
         {
             int iIcon = 0;
-            for (int i = iXLayout * iYLayout; i < m_lstFv.Count; ++i) if (m_lstFv[i] != null) ++iIcon;
+            for (int i = iXLayout * iYLayout; i < m_lstFv.Count; ++i) if (m_lstFv[i] != null) iIcon = i - iXLayout * iYLayout + 1;
             calcSz(iIcon);
         }
 
