@@ -425,6 +425,7 @@ namespace dcm_viewer
             try
             {
                 m_fvFu = null;
+                m_isNewStrFusion = true;
                 redraw();
             }
             catch (Exception ex) { Share.errMsgBox(this, ex); }
