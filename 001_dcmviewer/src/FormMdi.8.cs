@@ -212,6 +212,7 @@ namespace dcm_viewer
             m_modeDragLtPrev = m_modeDragLtCur;
             m_modeDragLtCur = modeArg;
             foreach (KeyValuePair<ToolStripMenuItem, DragSetting.DragMode> kv in dicModeByMenuLDrag) kv.Key.Checked = kv.Value == modeArg;
+            menuLDragDrawPolygon.Checked &= DragSetting.DragMode.None == modeArg;
             setLblDrag();
         }
 
@@ -274,9 +275,22 @@ namespace dcm_viewer
 
         /// <summary>多角形を描くモード (メニューのチェック) と、描いているビュー。</summary>
         public bool isDrawingPolygon { get { return menuLDragDrawPolygon.Checked; } }
-        public void endModeDrawingPolygon() { menuLDragDrawPolygon.Checked = false; }
+        public void endModeDrawingPolygon() { menuLDragDrawPolygon.Checked = false; setLDrag(m_modeDragLtPrev); }
         public FormView getFvDrawingPolygon() { return m_fvDrawingPolygon; }
         public void setFvDrawingPolygon(FormView fvArg) { m_fvDrawingPolygon = fvArg; }
+
+        /// <summary>多角形を描く間の左ドラッグは None (DragMode に多角形はありません)。やめると前の動作に戻ります。</summary>
+        private void menuLDragDrawPolygon_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                setLDrag(menuLDragDrawPolygon.Checked ? DragSetting.DragMode.None : m_modeDragLtPrev);
+            }
+            catch (Exception ex)
+            {
+                misc.Share.errMsgBox(this, ex);
+            }
+        }
         #endregion
 
         #region 全ビューの線・文字
