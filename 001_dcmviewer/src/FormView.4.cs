@@ -258,7 +258,7 @@ namespace dcm_viewer
         string strNewSeNo = (df.iSeries + m_iSeAdd_Conv).ToString();
         int iNewSe = strNewSeNo.Length;
         bString bsNewSe = new bString(iNewSe + (iNewSe % 2), strNewSeNo);
-        df.overWriteTag(0x0020, 0x0012, bsNewSe);
+        df.overWriteTag(0x0020, 0x0011, bsNewSe);
 
         // study id.
         if (m_isChStId_Conv) {
