@@ -18,13 +18,15 @@ namespace tests
 
         public void Dispose() { Directory.Delete(m_strDir, true); }
 
-        [Fact]
-        public void OpensAFolderIntoAViewWithItsSlicesInOrder()
+        /// <summary>A series of two slices (files 2, 1) in m_strDir/in, opened in a FormMdi as the start does; deleAct gets the form, its view and the pump.</summary>
+        void withView(Action<FormMdi, FormView, Action> deleAct)
         {
+            string strIn = Path.Combine(m_strDir, "in");
+            Directory.CreateDirectory(strIn);
             foreach (int i in new[] { 2, 1 })
                 new TestDcm().Str(0x0010, 0x0010, "PN", "DOE^JOHN").Str(0x0020, 0x000d, "UI", "1.2.3").Str(0x0020, 0x000e, "UI", "1.2.3.4")
                     .Str(0x0008, 0x0018, "UI", "1.2.3.4." + i).Str(0x0020, 0x0013, "IS", i.ToString())
-                    .Image(2, 2, 16, 1, false, new byte[8]).Save(Path.Combine(m_strDir, i + ".dcm"), TestDcm.EX_LIT);
+                    .Image(2, 2, 16, 1, false, new byte[8]).Save(Path.Combine(strIn, i + ".dcm"), TestDcm.EX_LIT);
             // the start reads the test host's command line, which names no file: its message boxes are closed
             Timer tm = new Timer { Interval = 50 };
             tm.Tick += (s, e) => {
@@ -38,19 +40,46 @@ namespace tests
             try {
                 frm.Show();
                 pump();
-                Assert.False((bool)typeof(FormMdi).GetMethod("openDirViewer", NP, null, new[] { typeof(string) }, null).Invoke(frm, new object[] { m_strDir }));
+                Assert.False((bool)typeof(FormMdi).GetMethod("openDirViewer", NP, null, new[] { typeof(string) }, null).Invoke(frm, new object[] { strIn }));
                 Stopwatch sw = Stopwatch.StartNew();
                 while (frm.aFv.Length < 1 && sw.ElapsedMilliseconds < 20000) pump();
                 FormView fv = Assert.Single(frm.aFv);
                 DirDcm dd = (DirDcm)typeof(FormView).GetField("m_dd", NP).GetValue(fv);
                 while (!dd.isAllLoaded && sw.ElapsedMilliseconds < 20000) pump();
                 Assert.True(dd.isAllLoaded);
-                Assert.Equal(new[] { 1, 2 }, dd.lstlstSliceAll[0].ConvertAll(sl => sl.df.iInstance));
+                deleAct(frm, fv, pump);
             } finally {
                 tm.Dispose();
                 frm.Close();
                 frm.Dispose();
             }
+        }
+
+        [Fact]
+        public void OpensAFolderIntoAViewWithItsSlicesInOrder()
+        {
+            withView((frm, fv, pump) => {
+                DirDcm dd = (DirDcm)typeof(FormView).GetField("m_dd", NP).GetValue(fv);
+                Assert.Equal(new[] { 1, 2 }, dd.lstlstSliceAll[0].ConvertAll(sl => sl.df.iInstance));
+            });
+        }
+
+        [Fact]
+        public void SaveAsDicomInAnotherSyntaxWritesThatSyntax()
+        {
+            withView((frm, fv, pump) => {
+                // as menuSaveDcm_Click leaves the dialog's choice: big endian into the folder out
+                string strOut = Path.Combine(m_strDir, "out");
+                Directory.CreateDirectory(strOut);
+                typeof(FormView).GetField("m_strODir_Conv", NP).SetValue(fv, strOut + Path.DirectorySeparatorChar);
+                typeof(FormView).GetField("m_isConvFmtDcm_Conv", NP).SetValue(fv, true);
+                typeof(FormView).GetField("m_fmtDcm_Conv", NP).SetValue(fv, FmtDcm.calcFmtFromUid(TestDcm.EX_BIG));
+                object slice = typeof(FormView).GetField("m_slice", NP).GetValue(fv);
+                Assert.False((bool)typeof(FormView).GetMethod("saveSliceIntoDf", NP).Invoke(fv, new[] { slice }));
+                dcmFile df = new dcmFile();
+                Assert.False(df.loadFile(Assert.Single(Directory.GetFiles(strOut))));
+                Assert.Equal(TestDcm.EX_BIG, df.fmtDcm.strUid);
+            });
         }
     }
 }

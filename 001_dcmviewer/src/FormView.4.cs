@@ -103,9 +103,9 @@ namespace dcm_viewer
         DateTime dtm = df.captureDcm();
         
         // check forced byte-order or forced ex/im VR.
+        FmtDcm fmt = m_isConvFmtDcm_Conv ? m_fmtDcm_Conv : df.fmtDcm;
         if (m_isConvFmtDcm_Conv || m_iSpin_Conv != 0 || m_isMirror_Conv || m_isSc_Conv)
         {
-          FmtDcm fmt = m_isConvFmtDcm_Conv ? m_fmtDcm_Conv : df.fmtDcm;
           if (df.setEndian(fmt.isBig)) {
             MessageBox.Show(
               this,
@@ -176,11 +176,11 @@ namespace dcm_viewer
             bString bsWind2 = new bString(strWind2.Length + (strWind2.Length % 2), strWind2);
             df.overWriteTag(0x0028, 0x1051, bsWind2);
 
-            df.writeAplToImgAll(new Plane [] {pl}, Plane.TypData.RGB, df.fmtDcm );
+            df.writeAplToImgAll(new Plane [] {pl}, Plane.TypData.RGB, fmt );
           }
         }
         else {
-          df.writeAplToImgAll(new Plane [] {pl}, pl.typData, df.fmtDcm );
+          df.writeAplToImgAll(new Plane [] {pl}, pl.typData, fmt );
         }
 
         // A window chosen by the user wins over the SUV-scaled one, and it also overwrites the
