@@ -34,8 +34,21 @@ namespace dcm_viewer
 			foreach (Control ctl in m_frmMdi.Controls) {
 				MenuStrip ms = ctl as MenuStrip;
 				if (ms == null) continue;
-				ToolStripItem[] atsi = ms.Items.Find(strNameArg, true);
-				if (0 < atsi.Length) return atsi[0] as ToolStripMenuItem;
+				ToolStripMenuItem tsi = findMenu(ms.Items, strNameArg);
+				if (tsi != null) return tsi;
+			}
+			return null;
+		}
+
+		/// <summary>サブメニューまで探す（Mono の Items.Find(name, true) はサブメニューを探さない）</summary>
+		private static ToolStripMenuItem findMenu(ToolStripItemCollection itemsArg, string strNameArg)
+		{
+			foreach (ToolStripItem tsi in itemsArg) {
+				ToolStripMenuItem tsmi = tsi as ToolStripMenuItem;
+				if (tsmi == null) continue;
+				if (tsmi.Name == strNameArg) return tsmi;
+				ToolStripMenuItem tsmiSub = findMenu(tsmi.DropDownItems, strNameArg);
+				if (tsmiSub != null) return tsmiSub;
 			}
 			return null;
 		}
