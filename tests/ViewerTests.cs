@@ -81,5 +81,21 @@ namespace tests
                 Assert.Equal(TestDcm.EX_BIG, df.fmtDcm.strUid);
             });
         }
+
+        [Fact]
+        public void PlayingALogAgainAppliesItsLinesToTheViewStillOpen()
+        {
+            withView((frm, fv, pump) => {
+                // a second Play: the log's view 7 opened this folder at slice 2 turned once, then changed its window
+                string strDir = fv.strDirPath, strTs = "2024-01-01 10:00:00.000\t7\t";
+                foreach (string strLine in new[] { strTs + "all\t" + strDir + "\t2.dcm\t40,400\tFalse\t1\tFalse\t0,0\t256\t0,0\t100,100\tNormal\tFalse\tFalse\tSlabAve\t0\t0\t-1",
+                        strTs + "wlww\t30,300" })
+                    typeof(FormMdi).GetMethod("runLogLine", NP).Invoke(frm, new object[] { new LogLine(strLine, 1) });
+                pump();
+                Assert.Equal("2.dcm", fv.dv.strFileName);
+                Assert.Equal(1, fv.dv.iSpin);
+                Assert.Equal("30,300", fv.dv.wlww.ToString());
+            });
+        }
     }
 }

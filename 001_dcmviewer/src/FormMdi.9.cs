@@ -139,7 +139,21 @@ namespace dcm_viewer
                 case DataView.Cmd.oldLogAll:
                 case DataView.Cmd.oldShown:
                     DataView dv = new DataView(this);
-                    if (DataView.Cmd.open == lineArg.cmd ? dv.setOpen(astr[0], astr[1]) : dv.setAll(lineArg.strParams)) return;
+                    if (DataView.Cmd.open == lineArg.cmd ? dv.setOpen(astr[0], astr[1]) : dv.setAll(lineArg.strParams))
+                    {
+                        // フォルダーが開いたまま (二度目の再生など) なら、そのビューをこの番号に当てて記録の状態にします
+                        fv = getFvByDirPath(astr[0]);
+                        if (fv == null) return;
+                        m_dicFvByLogNo[lineArg.iViewNo] = fv;
+                        fv.changeSliceIdxByStrNameAndINo(false, astr[1], 17 <= astr.Length ? int.Parse(astr[16]) : -1);
+                        fv.changeWlww(new Wlww(astr[2]), false, false);
+                        if (DataView.Cmd.open == lineArg.cmd) return;
+                        fv.changeInv(bool.Parse(astr[3]), false);
+                        fv.changeSpin(int.Parse(astr[4]), false);
+                        fv.changeMirror(bool.Parse(astr[5]), false, true);
+                        fv.changeImgPtMag(new Pt2d(ptParse(astr[6])), int.Parse(astr[7]) / 256.0, int.Parse(astr[7]) / 256.0, false, false);
+                        return;
+                    }
                     m_dicFvByLogNo[lineArg.iViewNo] = dv.frmView;
                     return;
             }
