@@ -314,6 +314,7 @@ namespace dcm_viewer
 
                 // Every line after the header is applied as a separate view state. A failing line
                 // reports its own error and does not stop the rest.
+                m_isRunDcmva = true;
                 while ((strLine = sr.ReadLine()) != null)
                 {
                     setAllOneLine(strLine);
@@ -325,6 +326,10 @@ namespace dcm_viewer
                     String.Format(FormMdi_str._FILE, strPathArg) + "\n" +
                     String.Format(FormMdi_str._EX_MSG, ex.Message) + "\n" + ex.StackTrace, FormMdi_str._VIEWER_NAME);
                 return true;
+            }
+            finally
+            {
+                m_isRunDcmva = false;
             }
             return false;
         }

@@ -130,6 +130,9 @@ namespace dcm_viewer
         public Dictionary<string, Pt3d> dicPt3dRefByStrSeUid { get { return m_dicPt3dRefByStrSeUid; } }
         public bool isNumPadCine { get { return menuIniViewCine.Checked; } }
         public bool isPlaying { get { return m_isPlaying; } }
+        /// <summary>.dcmva のビューを開き直している間 true (後のビューを開く配置換えで前のビューの倍率を変えないため)。</summary>
+        public bool isRunDcmva { get { return m_isRunDcmva; } }
+        private bool m_isRunDcmva;
         public StreamWriter swLogRec { get { return m_swLogRec; } }
 
         /// <summary>新しい UID の部品: インストール毎、起動毎、UID 毎 (読む度に増える)。</summary>

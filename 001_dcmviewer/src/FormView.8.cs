@@ -894,7 +894,7 @@ namespace dcm_viewer
 
         private void adjPosMag(Size szWndPrevArg, Size szWndNewArg)
         {
-            if (m_dv.frmMdi.isPlaying) return;
+            if (m_dv.frmMdi.isPlaying || m_dv.frmMdi.isRunDcmva) return;
             // これ以上の再帰を防止するために
             if (0 == szWndPrevArg.Width || 0 == szWndPrevArg.Height ||
                 0 == szWndNewArg.Width || 0 == szWndNewArg.Height)
