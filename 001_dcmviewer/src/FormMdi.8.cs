@@ -39,11 +39,11 @@ namespace dcm_viewer
         public bool isMoving { get { return m_fvMoving != null; } }
         public bool isHideViewBar { get { return menuWndBarCustom.Checked; } }
 
-        /// <summary>格子の外のビュー (アイコン) の数から大きさを求めます。</summary>
+        /// <summary>格子の外のアイコンの位置の数 (getRectByIPos と同じく空きも数え、最後のアイコンまで) から大きさを求めます。</summary>
         private void calcSz()
         {
             int iIcon = 0;
-            for (int i = iXLayout * iYLayout; i < m_lstFv.Count; ++i) if (m_lstFv[i] != null) ++iIcon;
+            for (int i = iXLayout * iYLayout; i < m_lstFv.Count; ++i) if (m_lstFv[i] != null) iIcon = i - iXLayout * iYLayout + 1;
             calcSz(iIcon);
         }
 
@@ -130,6 +130,9 @@ namespace dcm_viewer
         public Dictionary<string, Pt3d> dicPt3dRefByStrSeUid { get { return m_dicPt3dRefByStrSeUid; } }
         public bool isNumPadCine { get { return menuIniViewCine.Checked; } }
         public bool isPlaying { get { return m_isPlaying; } }
+        /// <summary>.dcmva のビューを開き直している間 true (後のビューを開く配置換えで前のビューの倍率を変えないため)。</summary>
+        public bool isRunDcmva { get { return m_isRunDcmva; } }
+        private bool m_isRunDcmva;
         public StreamWriter swLogRec { get { return m_swLogRec; } }
 
         /// <summary>新しい UID の部品: インストール毎、起動毎、UID 毎 (読む度に増える)。</summary>
@@ -212,6 +215,7 @@ namespace dcm_viewer
             m_modeDragLtPrev = m_modeDragLtCur;
             m_modeDragLtCur = modeArg;
             foreach (KeyValuePair<ToolStripMenuItem, DragSetting.DragMode> kv in dicModeByMenuLDrag) kv.Key.Checked = kv.Value == modeArg;
+            menuLDragDrawPolygon.Checked &= DragSetting.DragMode.None == modeArg;
             setLblDrag();
         }
 
@@ -274,9 +278,22 @@ namespace dcm_viewer
 
         /// <summary>多角形を描くモード (メニューのチェック) と、描いているビュー。</summary>
         public bool isDrawingPolygon { get { return menuLDragDrawPolygon.Checked; } }
-        public void endModeDrawingPolygon() { menuLDragDrawPolygon.Checked = false; }
+        public void endModeDrawingPolygon() { menuLDragDrawPolygon.Checked = false; setLDrag(m_modeDragLtPrev); }
         public FormView getFvDrawingPolygon() { return m_fvDrawingPolygon; }
         public void setFvDrawingPolygon(FormView fvArg) { m_fvDrawingPolygon = fvArg; }
+
+        /// <summary>多角形を描く間の左ドラッグは None (DragMode に多角形はありません)。やめると前の動作に戻ります。</summary>
+        private void menuLDragDrawPolygon_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                setLDrag(menuLDragDrawPolygon.Checked ? DragSetting.DragMode.None : m_modeDragLtPrev);
+            }
+            catch (Exception ex)
+            {
+                misc.Share.errMsgBox(this, ex);
+            }
+        }
         #endregion
 
         #region 全ビューの線・文字
