@@ -193,6 +193,14 @@ namespace tests
             bmp = plane.calcBmpFromPlane(df.plImgNo(0), 0, false, false, new Wlww(128, 256), out strErr);
             Color col0 = bmp.GetPixel(0, 0), col1 = bmp.GetPixel(1, 0);
             Assert.True(col0.R > 250 && col0.G < 5 && col0.B < 5 && col1.R < 5 && col1.B > 250, col0 + " " + col1);
+            // a picture file's 32-bit ARGB bitmap (as libgdiplus loads every PNG) keeps its colours too
+            using (Bitmap bmpArgb = new Bitmap(2, 1, System.Drawing.Imaging.PixelFormat.Format32bppArgb)) {
+                bmpArgb.SetPixel(0, 0, Color.FromArgb(255, 200, 100, 0));
+                bmpArgb.SetPixel(1, 0, Color.FromArgb(255, 60, 60, 60));
+                bmp = plane.calcBmpFromPlane(new plane(bmpArgb), 0, false, false, new Wlww(128, 256), out strErr);
+            }
+            Color colA = bmp.GetPixel(0, 0), colB = bmp.GetPixel(1, 0);
+            Assert.True(Math.Abs(colA.R - 200) < 3 && Math.Abs(colA.G - 100) < 3 && colA.B < 3 && Math.Abs(colB.B - 60) < 3, colA + " " + colB);
         }
 
         [Fact]

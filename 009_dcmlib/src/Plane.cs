@@ -187,7 +187,8 @@ namespace dcm_lib
                         m_aui8Img = a;
                         m_arImg = m_aui8Img;
                         m_typData = TypData.u8;
-                        m_aiOffByRgb = new int[] { 1, 2, 3 };
+                        // GDI+ stores these as blue, green, red, alpha in memory, as 24-bit ones.
+                        m_aiOffByRgb = aiOffByRgb210;
                     }
                     isCached = false;
                     break;
