@@ -57,6 +57,20 @@ namespace dcm_viewer
             " - menuIniLDragWlwwLink menuIniLDragWlwwKernel menuIniLDragWlwwStudy - menuIniLDragMagLink menuIniLDragMagDirec menuIniLDragMagCenter - menuIniLDragLoupeMag menuIniLDragLoupeSize" +
             " - menuIniLDragLnkShift menuIniLDragLnkScale menuIniLDragLnkWlww menuIniLDragLnkColor menuIniLDragLnkBold menuIniLDragLnkDash" +
             " - menuIniLDragDrawingFont menuIniLDragDrawingColor menuIniLDragDrawingBold menuIniLDragDrawingDash;" +
+            "menuIniLDragPosLink:menuIniLDragPosLinkDesig menuIniLDragPosLinkMode;menuIniLDragSliceLink:menuIniLDragSliceLinkDesig menuIniLDragSliceLinkMode;" +
+            "menuIniLDragSliceLinkDrag:menuIniLDragSliceLinkDragDesig menuIniLDragSliceLinkDragMode;" +
+            "menuIniLDragSliceLinkMini:menuIniLDragSliceLinkMiniDesig menuIniLDragSliceLinkMiniMode;" +
+            "menuIniLDragSliceInfDrag:menuIniLDragSliceInfDragDesig menuIniLDragSliceInfDragMode;" +
+            "menuIniLDragSliceDrawDrag:menuIniLDragSliceDrawDragDesig menuIniLDragSliceDrawDragMode;" +
+            "menuIniLDragSliceProgDrag:menuIniLDragSliceProgDragDesig menuIniLDragSliceProgDragMode;" +
+            "menuIniLDragSliceFuInfDrag:menuIniLDragSliceFuInfDragDesig menuIniLDragSliceFuInfDragMode;" +
+            "menuIniLDragWlwwLink:menuIniLDragWlwwLinkDesig menuIniLDragWlwwLinkMode;menuIniLDragWlwwKernel:menuIniLDragWlwwKernelDesig menuIniLDragWlwwKernelMode;" +
+            "menuIniLDragWlwwStudy:menuIniLDragWlwwStudyDesig menuIniLDragWlwwStudyMode;menuIniLDragMagLink:menuIniLDragMagLinkDesig menuIniLDragMagLinkMode;" +
+            "menuIniLDragMagDirec:menuIniLDragMagDirecDesig menuIniLDragMagDirecMode;menuIniLDragMagCenter:menuIniLDragMagCenterDesig menuIniLDragMagCenterMode;" +
+            "menuIniLDragLnkShift:menuIniLDragLnkShiftDesig menuIniLDragLnkShiftMode;menuIniLDragLnkScale:menuIniLDragLnkScaleDesig menuIniLDragLnkScaleMode;" +
+            "menuIniLDragLnkWlww:menuIniLDragLnkWlwwDesig menuIniLDragLnkWlwwMode;menuIniLDragLnkBold:menuIniLDragLnkBoldDesig menuIniLDragLnkBoldMode;" +
+            "menuIniLDragLnkDash:menuIniLDragLnkDashDesig menuIniLDragLnkDashMode;menuIniLDragDrawingBold:menuIniLDragDrawingBoldDesig menuIniLDragDrawingBoldMode;" +
+            "menuIniLDragDrawingDash:menuIniLDragDrawingDashDesig menuIniLDragDrawingDashMode;" +
             "menuIniLDragLoupeMag:menuIniLDragLoupeMagDesig menuIniLDragLoupeMagList;" +
             "menuIniLDragLoupeMagList:menuIniLDragLoupeMagList100 menuIniLDragLoupeMagList150 menuIniLDragLoupeMagList200 menuIniLDragLoupeMagList300 menuIniLDragLoupeMagList400;" +
             "menuIniLDragLoupeSize:menuIniLDragLoupeSizeDesig menuIniLDragLoupeSizeList;" +
@@ -172,7 +186,7 @@ namespace dcm_viewer
                     }
                     if (tsi is ToolStripMenuItem) ((ToolStripMenuItem)tsi).CheckOnClick = 0 <= STR_CHECK_ON_CLICK.IndexOf(" " + strChild + " ")
                         || strChild.EndsWith("Desig") || strChild.EndsWith("Mode") || strChild.EndsWith("OnOff") || strChild.StartsWith("menuLDragImgSliceOpt") || strChild.Contains("OptLink")
-                        || strChild.EndsWith("Kernel") || strChild.EndsWith("Study") || strChild.EndsWith("Direc") || strChild.EndsWith("Center") || strChild.StartsWith("menuLDragLnkOptS") || strChild.EndsWith("OptWlww");
+                        || strChild.StartsWith("menuLDragImgWlwwOpt") || strChild.StartsWith("menuLDragImgMagOpt") || strChild.StartsWith("menuLDragLnkOptS") || strChild.EndsWith("OptWlww");
                     items.Add(tsi);
                     string strHandler = strChild;
                     foreach (string str in STR_HANDLER_RENAME.Split(';'))

@@ -46,28 +46,20 @@ namespace dcm_viewer {
             }
         }
 
-        /// <summary>
-        /// This handler stores the Checked state of menuIniLDragWlwwKernelDesig into
-        /// isIniWlwwStudy, not the state of the item named in the handler.
-        /// </summary>
         private void menuIniLDragWlwwStudyDesig_Click(object sender, EventArgs e) {
             try {
-                this.appSetting.isIniWlwwStudy = this.menuIniLDragWlwwKernelDesig.Checked;
+                this.appSetting.isIniWlwwStudy = this.menuIniLDragWlwwStudyDesig.Checked;
                 this.appSetting.Save();
             } catch( Exception ex ) { // --- 20221204
                 misc.Share.errMsgBox( this, ex );
             }
         }
-        /// <summary>
-        /// This handler stores the Checked state of menuIniLDragWlwwKernelMode into
-        /// isIniWlwwStudyMode and copies it to menuLDragImgWlwwOptKernel, as the code stands.
-        /// </summary>
         private void menuIniLDragWlwwStudyMode_Click(object sender, EventArgs e) {
             try {
-                this.appSetting.isIniWlwwStudyMode = this.menuIniLDragWlwwKernelMode.Checked;
+                this.appSetting.isIniWlwwStudyMode = this.menuIniLDragWlwwStudyMode.Checked;
                 this.appSetting.Save();
                 if( this.checkApplyAtOnce() ) { return; }
-                this.menuLDragImgWlwwOptKernel.Checked = this.menuIniLDragWlwwKernelMode.Checked;
+                this.menuLDragImgWlwwOptStudy.Checked = this.menuIniLDragWlwwStudyMode.Checked;
             } catch( Exception ex ) { // --- 20221204
                 misc.Share.errMsgBox( this, ex );
             }
