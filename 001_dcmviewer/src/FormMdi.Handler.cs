@@ -666,7 +666,7 @@ namespace dcm_viewer
 		{
 			try
 			{
-				appSetting.isIniReadDcmFileDesig = menuIniReadStudyDirDesig.Checked;
+				appSetting.isIniReadStudyDirDesig = menuIniReadStudyDirDesig.Checked;
 				
 				if( false == menuIniReadStudyDirDesig.Checked ) return;
 				if( 0 < appSetting.strIniReadStudyDir.Length ) return;
