@@ -123,10 +123,10 @@ namespace dcm_viewer
         private const string STR_CHECK_ON_CLICK =
             " menuWndClock menuWndTop menuWndMemory menuWndPlay menuWndBarCustom menuWndTitleHide menuLogRecStatus menuLogPlayStatus menuLogPlayPause menuLogPlayLossless menuLogPlayWndSzPos" +
             " menuIniResi menuIniViewNoDrop menuIniViewDx menuIniViewDlgDll menuIniViewCacheMemoryDcm menuIniViewCacheMemoryImg menuIniViewCacheMemoryBmp menuIniViewCacheFile" +
-            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuIniViewMini menuLDragDrawPolygon menuLDragDrawOptComments ";
+            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuIniViewMini menuLDragDrawPolygon ";
 
         /// <summary>名前と違うハンドラの項目 ("項目の頭=ハンドラの頭")。</summary>
-        private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag";
+        private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag;menuReadCloseAll=menuWndCloseAll";
 
         /// <summary>左ドラッグの選択肢と、それを覚える設定。</summary>
         private const string STR_OPT_SETTING = "menuLDragImgPosOptLink=isPosLink;menuLDragImgSliceOptLink=isSliceLink;menuLDragImgSliceOptLinkDrag=isSliceLinkDrag;" +
@@ -228,6 +228,8 @@ namespace dcm_viewer
             menuLDragLnkOptCol.Click += delegate { showColorDlg("colLnk", (fv, c) => fv.setColCorrespond(c)); };
             menuLDragLnkOptBold.Click += delegate { setLnkBold(!menuLDragLnkOptBold.Checked); };
             menuLDragLnkOptDash.Click += delegate { setLnkDash(!menuLDragLnkOptDash.Checked); };
+            menuLDragDelAll.Click += delegate { if (fvActive != null) fvActive.delAllSh(); };
+            menuLDragDrawOptComments.Click += delegate { FormDrawDlgCfg frm = new FormDrawDlgCfg(); frm.ShowDialog(this); frm.Dispose(); appSetting.Save(); };
 
             menuLDrag.DropDown = conMenuLDrag;
             notifyIcon.ContextMenuStrip = conMenuNofity;

@@ -882,6 +882,18 @@ namespace dcm_viewer {
         misc.Share.errMsgBox(this, ex);
       }
     }
+    private void menuWndCascade_Click(object sender, EventArgs e) {
+      LayoutMdi(MdiLayout.Cascade);
+    }
+    private void menuWndTileVertical_Click(object sender, EventArgs e) {
+      LayoutMdi(MdiLayout.TileVertical);
+    }
+    private void menuWndTileHorizontal_Click(object sender, EventArgs e) {
+      LayoutMdi(MdiLayout.TileHorizontal);
+    }
+    private void menuWndIcon_Click(object sender, EventArgs e) {
+      LayoutMdi(MdiLayout.ArrangeIcons);
+    }
 
     /*==========================*/
     /*  ウインドウ管理_タイトルバー  */
