@@ -123,10 +123,12 @@ namespace dcm_viewer
         private const string STR_CHECK_ON_CLICK =
             " menuWndClock menuWndTop menuWndMemory menuWndPlay menuWndBarCustom menuWndTitleHide menuLogRecStatus menuLogPlayStatus menuLogPlayPause menuLogPlayLossless menuLogPlayWndSzPos" +
             " menuIniResi menuIniViewNoDrop menuIniViewDx menuIniViewDlgDll menuIniViewCacheMemoryDcm menuIniViewCacheMemoryImg menuIniViewCacheMemoryBmp menuIniViewCacheFile" +
-            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuIniViewMini menuLDragDrawPolygon ";
+            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuLDragDrawPolygon" +
+            " menuIniViewInfoShowHide menuIniViewDrawShowHide menuIniViewProgShow menuIniViewFuInfShow menuIniViewOriShow menuIniViewRulerShow ";
 
         /// <summary>名前と違うハンドラの項目 ("項目の頭=ハンドラの頭")。</summary>
-        private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag;menuReadCloseAll=menuWndCloseAll";
+        private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag;" +
+            "menuIniViewWlwwEdit=menuIniViewWlwwChange;menuIniViewGammaFusionDirOpen=menuIniViewGammaDirOpen;menuIniViewFusionClutDirOpen=menuIniViewClutDirOpen;menuReadCloseAll=menuWndCloseAll";
 
         /// <summary>左ドラッグの選択肢と、それを覚える設定。</summary>
         private const string STR_OPT_SETTING = "menuLDragImgPosOptLink=isPosLink;menuLDragImgSliceOptLink=isSliceLink;menuLDragImgSliceOptLinkDrag=isSliceLinkDrag;" +
@@ -230,6 +232,45 @@ namespace dcm_viewer
             menuLDragLnkOptDash.Click += delegate { setLnkDash(!menuLDragLnkOptDash.Checked); };
             menuLDragDelAll.Click += delegate { if (fvActive != null) fvActive.delAllSh(); };
             menuLDragDrawOptComments.Click += delegate { FormDrawDlgCfg frm = new FormDrawDlgCfg(); frm.ShowDialog(this); frm.Dispose(); appSetting.Save(); };
+
+            // 設定 > 表示: 全ビューの表示・文字・線
+            menuIniViewInfoShowHide.Click += delegate { saveCheck(menuIniViewInfoShowHide, "isOverlayShow", (fv, isShow) => fv.setInfoShow(isShow)); };
+            menuIniViewInfoItems.Click += delegate { presetInfo("", "default"); };
+            menuIniViewInfoFont.Click += delegate { showInfoFontDlg(); };
+            menuIniViewInfoColor.Click += delegate { showInfoColorDlg(); };
+            menuIniViewInfoWidth.Click += delegate { showInfoWidthDlg(); };
+            menuIniViewDrawShowHide.Click += delegate { saveCheck(menuIniViewDrawShowHide, "isDrawShow", (fv, isShow) => fv.setDrawShow(isShow)); };
+            menuIniViewDrawFont.Click += delegate { showDrawFontDlg(); };
+            menuIniViewDrawColor.Click += delegate { showDrawColDlg(); };
+            menuIniViewDrawBold.Click += delegate { setDrawBold(!menuIniViewDrawBold.Checked); };
+            menuIniViewDrawDash.Click += delegate { setDrawDash(!menuIniViewDrawDash.Checked); };
+            menuIniViewProgShow.Click += delegate { saveCheck(menuIniViewProgShow, "isProgShow", (fv, isShow) => fv.setProgShow(isShow)); };
+            menuIniViewProgFont.Click += delegate { showProgFontDlg(); };
+            menuIniViewProgCol.Click += delegate { showProgColorDlg(); };
+            menuIniViewFuInfShow.Click += delegate { saveCheck(menuIniViewFuInfShow, "isFuInfShow", (fv, isShow) => fv.setFuInfShow(isShow)); };
+            menuIniViewFuInfFont.Click += delegate { showFuInfFontDlg(); };
+            menuIniViewFuInfCol.Click += delegate { showFuInfColorDlg(); };
+            menuIniViewOriShow.Click += delegate { saveCheck(menuIniViewOriShow, "isOriShow", (fv, isShow) => { fv.setOriShow(isShow); fv.redraw(true); }); };
+            menuIniViewOriFont.Click += delegate { showFontDlg("fontOri", (fv, f) => fv.setOriFont(f)); };
+            menuIniViewOriCol.Click += delegate { showColorDlg("colOri", (fv, c) => fv.setOriCol(c)); };
+            menuIniViewRulerShow.Click += delegate { saveCheck(menuIniViewRulerShow, "isRulerShow", (fv, isShow) => fv.setRulerShow(isShow)); };
+            menuIniViewRulerCol.Click += delegate { showRulerColorDlg(); };
+            menuIniViewHeaderFont.Click += delegate { showHeaderFontDlg(); };
+            menuIniViewHeaderColFore.Click += delegate { showHeaderColForeDlg(); };
+            menuIniViewHeaderColBack.Click += delegate { showHeaderColBackDlg(); };
+            menuIniViewCross.Click += delegate { saveCheck(menuIniViewCross, "isIniViewCross", null); setCross(menuIniViewCross.Checked); };
+            menuIniViewCrossOptColFront.Click += delegate { showColorDlg("colCrossFront", (fv, c) => fv.setColCrossFront(c)); };
+            menuIniViewCrossOptBoldFront.Click += delegate { setCrossFrontBold(!menuIniViewCrossOptBoldFront.Checked); };
+            menuIniViewCrossOptDashFront.Click += delegate { setCrossFrontDash(!menuIniViewCrossOptDashFront.Checked); };
+            menuIniViewCrossOptColPlane.Click += delegate { showColorDlg("colCrossPlane", (fv, c) => fv.setColCrossPlane(c)); };
+            menuIniViewCrossOptBoldPlane.Click += delegate { setCrossPlaneBold(!menuIniViewCrossOptBoldPlane.Checked); };
+            menuIniViewCrossOptDashPlane.Click += delegate { setCrossPlaneDash(!menuIniViewCrossOptDashPlane.Checked); };
+            menuIniViewCrossOptColBack.Click += delegate { showColorDlg("colCrossBack", (fv, c) => fv.setColCrossBack(c)); };
+            menuIniViewCrossOptBoldBack.Click += delegate { setCrossBackBold(!menuIniViewCrossOptBoldBack.Checked); };
+            menuIniViewCrossOptDashBack.Click += delegate { setCrossBackDash(!menuIniViewCrossOptDashBack.Checked); };
+            menuIniViewTitle.Click += delegate { saveCheck(menuIniViewTitle, "isTitleShow", (fv, isShow) => fv.setTitleShowHide(isShow)); };
+            menuIniViewTitleShort.Click += delegate { saveCheck(menuIniViewTitleShort, "isTitleShort", (fv, isShow) => fv.updateTitle()); };
+            menuIniViewCine.Click += delegate { saveCheck(menuIniViewCine, "isNumCine", null); };
 
             menuLDrag.DropDown = conMenuLDrag;
             notifyIcon.ContextMenuStrip = conMenuNofity;

@@ -541,6 +541,7 @@ namespace dcm_viewer
                 // 情報の表示。
                 //
                 menuIniViewInfoShowHide.Checked = appSetting.isOverlayShow;
+                menuIniViewDrawShowHide.Checked = appSetting.isDrawShow;
                 menuIniViewProgShow.Checked = appSetting.isProgShow;
                 menuIniViewFuInfShow.Checked = appSetting.isFuInfShow;
                 menuIniViewOriShow.Checked = appSetting.isOriShow;
@@ -554,6 +555,7 @@ namespace dcm_viewer
                 // タイトルバー。
                 //
                 menuIniViewTitle.Checked = appSetting.isTitleShow;
+                menuIniViewTitleShort.Checked = appSetting.isTitleShort;
 
                 //
                 // reload
@@ -620,6 +622,10 @@ namespace dcm_viewer
                 setCrossFrontCol(appSetting.colCrossFront);
                 setCrossFrontDash(appSetting.isCrossFrontDash);
                 setCrossFrontBold(appSetting.isCrossFrontBold);
+                setCrossPlaneDash(appSetting.isCrossPlaneDash);
+                setCrossPlaneBold(appSetting.isCrossPlaneBold);
+                setCrossBackDash(appSetting.isCrossBackDash);
+                setCrossBackBold(appSetting.isCrossBackBold);
 
                 //
                 // シネの表示フレーム。

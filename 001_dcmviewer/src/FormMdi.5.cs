@@ -534,6 +534,52 @@ namespace dcm_viewer {
             if (strMsg != null)
                 MessageBox.Show(this, strMsg, FormMdi_str._VIEWER_NAME);
         }
+
+        private void menuIniViewFusionClutDefault_Click(object sender, EventArgs e) {
+            try {
+                this.applyFusionClutMdi(null);
+            } catch (Exception ec) {
+                Share.errMsgBox(this, ec);
+            }
+        }
+
+        private void menuIniViewFusionClutDirAll(object sender, EventArgs e) {
+            try {
+                Clut clutCur = MenuItemClut.getClut(sender as MenuItemClut, this);
+                if (clutCur == null) return;
+                this.applyFusionClutMdi(clutCur);
+            } catch (Exception ec) {
+                Share.errMsgBox(this, ec);
+            }
+        }
+
+        private void menuIniViewFusionClutDirMenu_DropDownOpening(object sender, EventArgs e) {
+            try {
+                if (this.m_isMenuIniViewFusionClutDirMenu_DropDownOpening) return;
+                this.m_isMenuIniViewFusionClutDirMenu_DropDownOpening = true;
+                if (!Directory.Exists(Conf.strDirClut)) return;
+                this.menuIniViewFusionClutDirMenu.DropDownItems.Clear();
+                this.menuIniViewFusionClutDirMenu.DropDownItems.AddRange(
+                    MenuItemClut.getAMenuClutFromDir(
+                        Conf.strDirClut, new EventHandler(menuIniViewFusionClutDirAll), this));
+            } catch (Exception ec) {
+                Share.errMsgBox(this, ec);
+            } finally {
+                this.m_isMenuIniViewFusionClutDirMenu_DropDownOpening = false;
+            }
+        }
+
+        private void menuIniViewFusionClutEdit_Click(object sender, EventArgs e) {
+            try {
+                Clut clutBeforeEdit = m_clutFuDefault;
+                Clut clutNext =
+                    this.clutEdit(m_clutFuDefault, this.applyFusionClutMdi,
+                    FormMdi_str.menuIniViewFusionClutEdit_Click_Msg);
+                this.applyFusionClutMdi(clutNext == null ? clutBeforeEdit : clutNext);
+            } catch (Exception ec) {
+                Share.errMsgBox(this, ec);
+            }
+        }
         #endregion
         
         #region fusion_gamma
@@ -597,6 +643,21 @@ namespace dcm_viewer {
                 this.appSetting.isMenuIniViewFusionGammaBase = false;
                 if (this.checkFvAndApplyAtOnce()) return;
                 foreach (FormView fv in this.aFv) fv.setFusionGammaCustom();
+            } catch (Exception ec) {
+                Share.errMsgBox(this, ec);
+            }
+        }
+
+        private void menuIniViewFusionGammaEdit_Click(object sender, EventArgs e) {
+            try {
+                Gamma gamBeforeEdit = m_gamFu;
+                gamma_editor.FormMain fmMain = new gamma_editor.FormMain(m_gamFu);
+                fmMain.strPathDirGam = Conf.strDirGamma;
+                fmMain.TopMost = this.TopMost;
+                fmMain.deVoidGammaApply = applyFusionGamMdi;
+                fmMain.Location = new Point(this.Left + (this.Width - fmMain.Width) / 2, this.Top + (this.Height - fmMain.Height) / 2);
+                this.applyFusionGamMdi(DialogResult.OK == fmMain.ShowDialog(this) ? fmMain.gamma : gamBeforeEdit);
+                fmMain.Dispose();
             } catch (Exception ec) {
                 Share.errMsgBox(this, ec);
             }

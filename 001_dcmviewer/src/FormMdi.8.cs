@@ -288,13 +288,17 @@ namespace dcm_viewer
             redrawAll();
         }
         private void setCrossFrontCol(Color colArg) { appSetting.colCrossFront = colArg; applyAll(fv => fv.setColCrossFront(colArg)); }
-        private void setCrossFrontDash(bool isArg) { appSetting.isCrossFrontDash = isArg; applyAll(fv => fv.setDashCrossFront(isArg)); }
-        private void setCrossFrontBold(bool isArg) { appSetting.isCrossFrontBold = isArg; applyAll(fv => fv.setBoldCrossFront(isArg)); }
+        private void setCrossFrontDash(bool isArg) { menuIniViewCrossOptDashFront.Checked = appSetting.isCrossFrontDash = isArg; applyAll(fv => fv.setDashCrossFront(isArg)); }
+        private void setCrossFrontBold(bool isArg) { menuIniViewCrossOptBoldFront.Checked = appSetting.isCrossFrontBold = isArg; applyAll(fv => fv.setBoldCrossFront(isArg)); }
+        private void setCrossPlaneDash(bool isArg) { menuIniViewCrossOptDashPlane.Checked = appSetting.isCrossPlaneDash = isArg; applyAll(fv => fv.setDashCrossPlane(isArg)); }
+        private void setCrossPlaneBold(bool isArg) { menuIniViewCrossOptBoldPlane.Checked = appSetting.isCrossPlaneBold = isArg; applyAll(fv => fv.setBoldCrossPlane(isArg)); }
+        private void setCrossBackDash(bool isArg) { menuIniViewCrossOptDashBack.Checked = appSetting.isCrossBackDash = isArg; applyAll(fv => fv.setDashCrossBack(isArg)); }
+        private void setCrossBackBold(bool isArg) { menuIniViewCrossOptBoldBack.Checked = appSetting.isCrossBackBold = isArg; applyAll(fv => fv.setBoldCrossBack(isArg)); }
 
         public void setDrawFont(Font fontArg) { appSetting.fontDraw = fontArg; applyAll(fv => fv.setFontDraw(fontArg)); }
         public void setDrawColCol(Color colArg) { appSetting.colDraw = colArg; applyAll(fv => fv.setColDraw(colArg)); }
-        public void setDrawBold(bool isArg) { menuLDragDrawOptBold.Checked = appSetting.isDrawBold = isArg; applyAll(fv => fv.setBoldDraw(isArg)); }
-        public void setDrawDash(bool isArg) { menuLDragDrawOptDash.Checked = appSetting.isDrawDash = isArg; applyAll(fv => fv.setDashDraw(isArg)); }
+        public void setDrawBold(bool isArg) { menuLDragDrawOptBold.Checked = menuIniViewDrawBold.Checked = appSetting.isDrawBold = isArg; applyAll(fv => fv.setBoldDraw(isArg)); }
+        public void setDrawDash(bool isArg) { menuLDragDrawOptDash.Checked = menuIniViewDrawDash.Checked = appSetting.isDrawDash = isArg; applyAll(fv => fv.setDashDraw(isArg)); }
         public void setLnkCol(Color colArg) { appSetting.colLnk = colArg; applyAll(fv => fv.setColCorrespond(colArg)); }
         public void setLnkBold(bool isArg) { menuLDragLnkOptBold.Checked = appSetting.isLnkBold = isArg; applyAll(fv => fv.setBoldCorrespond(isArg)); }
         public void setLnkDash(bool isArg) { menuLDragLnkOptDash.Checked = appSetting.isLnkDash = isArg; applyAll(fv => fv.setDashCorrespond(isArg)); }
@@ -318,10 +322,44 @@ namespace dcm_viewer
             appSetting.Save();
             if (deleArg != null) applyAll(fv => deleArg(fv, cd.Color));
         }
+        /// <summary>項目 tsmiArg のチェックを設定 strSettingArg に保存し、deleArg があれば聞いてから全ビューに適用します。</summary>
+        private void saveCheck(ToolStripMenuItem tsmiArg, string strSettingArg, Action<FormView, bool> deleArg)
+        {
+            appSetting[strSettingArg] = tsmiArg.Checked;
+            appSetting.Save();
+            if (deleArg == null || checkFvAndApplyAtOnce()) return;
+            applyAll(fv => deleArg(fv, tsmiArg.Checked));
+        }
+        /// <summary>設定 strSettingArg の文字列を FormInputBox で編集して保存します。OK なら true。</summary>
+        private bool showInputDlg(string strSettingArg, string strTitleArg)
+        {
+            FormInputBox frm = new FormInputBox();
+            frm.TopMost = TopMost;
+            frm.strTitle = frm.strPrompt = strTitleArg;
+            frm.strInput = (string)appSetting[strSettingArg];
+            if (DialogResult.OK != frm.ShowDialog(this)) { frm.Dispose(); return false; }
+            appSetting[strSettingArg] = frm.strInput;
+            frm.Dispose();
+            appSetting.Save();
+            return true;
+        }
         public void showDrawFontDlg() { showFontDlg("fontDraw", (fv, f) => fv.setFontDraw(f)); }
         public void showDrawColDlg() { showColorDlg("colDraw", (fv, c) => fv.setColDraw(c)); }
         public void showInfoFontDlg() { showFontDlg("fontOverlay", (fv, f) => fv.setInfoFont(f)); }
         public void showInfoColorDlg() { showColorDlg("colOverlay", (fv, c) => fv.setInfoCol(c)); }
+        public void showInfoWidthDlg()
+        {
+            FormOverArea fo = new FormOverArea();
+            fo.TopMost = TopMost;
+            fo.iWid = appSetting.iWidOverlay;
+            fo.isPix = appSetting.isPixOverlay;
+            if (DialogResult.OK != fo.ShowDialog(this)) { fo.Dispose(); return; }
+            appSetting.iWidOverlay = fo.iWid;
+            appSetting.isPixOverlay = fo.isPix;
+            fo.Dispose();
+            appSetting.Save();
+            applyAll(fv => fv.setInfoWidth(appSetting.iWidOverlay, appSetting.isPixOverlay));
+        }
         public void showProgFontDlg() { showFontDlg("fontProg", (fv, f) => fv.setProgFont(f)); }
         public void showProgColorDlg() { showColorDlg("colProg", (fv, c) => fv.setProgCol(c)); }
         public void showFuInfFontDlg() { showFontDlg("fontFuInf", (fv, f) => fv.setFuInfFont(f)); }
@@ -329,6 +367,7 @@ namespace dcm_viewer
         public void showRulerColorDlg() { showColorDlg("colRuler", (fv, c) => fv.setRulerCol(c)); }
         public void showHeaderFontDlg() { showFontDlg("fontHeader", null); }
         public void showHeaderColForeDlg() { showColorDlg("colHeaderFore", null); }
+        public void showHeaderColBackDlg() { showColorDlg("colHeaderBack", null); }
         #endregion
     }
 }

@@ -50,6 +50,54 @@ namespace dcm_viewer
 			}catch(Exception err){ misc.Share.errMsgBox(this, err); }
 		}
 
+		private void menuIniViewCap_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				// The folder and the text contents that FormView.capture reads.
+				FolderBrowserDialog foldBrowDlg = new FolderBrowserDialog();
+
+				foldBrowDlg.Description = menuIniViewCap.Text;
+				foldBrowDlg.SelectedPath = misc.MyPath.strPathDirExistUp( appSetting.strIniViewCapDir, false );
+
+				if( DialogResult.OK != foldBrowDlg.ShowDialog(this) ) { foldBrowDlg.Dispose(); return; }
+				appSetting.strIniViewCapDir = foldBrowDlg.SelectedPath;
+				appSetting.Save();
+				foldBrowDlg.Dispose();
+
+				showInputDlg( "strIniViewCapContents", menuIniViewCap.Text );
+			}catch(Exception err){ misc.Share.errMsgBox(this, err); }
+		}
+
+		private void menuIniViewMini_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				if( false == showInputDlg( "strInfMini", menuIniViewMini.Text ) ) return;
+
+				// As at start, a script that does not parse leaves no minimal-state commands.
+				System.Collections.Generic.List<path_scr.PathCmd> lstCmdMini = new System.Collections.Generic.List<path_scr.PathCmd>();
+				string strErrMini = path_scr.PathCmd.analizePathCmd( lstCmdMini, appSetting.strInfMini );
+				if( strErrMini != null ) MessageBox.Show( this, strErrMini, FormMdi_str._VIEWER_NAME );
+				m_lstCmdMini = ( strErrMini == null ) ? lstCmdMini : null;
+				// The views rebuild their info text on the next draw.
+				applyAll( fv => fv.setInfoShow( fv.isInfoShow ) );
+			}catch(Exception err){ misc.Share.errMsgBox(this, err); }
+		}
+
+		private void menuIniViewCineOpt_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				// FormNumPad writes the keypad cine settings into appSetting on OK.
+				FormNumPad frmNumPad = new FormNumPad();
+				frmNumPad.TopMost = this.TopMost;
+				frmNumPad.ShowDialog(this);
+				frmNumPad.Dispose();
+				appSetting.Save();
+			}catch(Exception err){ misc.Share.errMsgBox(this, err); }
+		}
+
 		private void menuIniViewCacheMemoryDcm_Click(object sender, System.EventArgs e)
 		{
 			try
