@@ -749,6 +749,17 @@ namespace dcm_viewer
                 Share.errMsgBox(this, x);
             }
         }
+        private void menuHeaderColBack_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                m_dv.frmMdi.showHeaderColBackDlg();
+            }
+            catch (Exception x)
+            {
+                Share.errMsgBox(this, x);
+            }
+        }
 
         /// <summary>
         /// This property mirrors the menu check. Setting it raises CheckedChanged and applies the

@@ -1447,16 +1447,19 @@ namespace dcm_viewer
       this.menuOriShow.CheckState = System.Windows.Forms.CheckState.Checked;
       this.menuOriShow.Name = "menuOriShow";
       resources.ApplyResources(this.menuOriShow, "menuOriShow");
+      this.menuOriShow.Click += new System.EventHandler(this.menuOriShow_Click);
       // 
       // menuOriFont
       // 
       resources.ApplyResources(this.menuOriFont, "menuOriFont");
       this.menuOriFont.Name = "menuOriFont";
+      this.menuOriFont.Click += new System.EventHandler(this.menuOriFont_Click);
       // 
       // menuOriCol
       // 
       resources.ApplyResources(this.menuOriCol, "menuOriCol");
       this.menuOriCol.Name = "menuOriCol";
+      this.menuOriCol.Click += new System.EventHandler(this.menuOriCol_Click);
       // 
       // menuRuler
       // 
@@ -1473,11 +1476,13 @@ namespace dcm_viewer
       this.menuRulerShow.CheckState = System.Windows.Forms.CheckState.Checked;
       this.menuRulerShow.Name = "menuRulerShow";
       resources.ApplyResources(this.menuRulerShow, "menuRulerShow");
+      this.menuRulerShow.Click += new System.EventHandler(this.menuRulerShow_Click);
       // 
       // menuRulerCol
       // 
       resources.ApplyResources(this.menuRulerCol, "menuRulerCol");
       this.menuRulerCol.Name = "menuRulerCol";
+      this.menuRulerCol.Click += new System.EventHandler(this.menuRulerCol_Click);
       // 
       // menuTitle
       // 
@@ -1520,6 +1525,7 @@ namespace dcm_viewer
       // 
       resources.ApplyResources(this.menuHeaderColBack, "menuHeaderColBack");
       this.menuHeaderColBack.Name = "menuHeaderColBack";
+      this.menuHeaderColBack.Click += new System.EventHandler(this.menuHeaderColBack_Click);
       // 
       // menuSep6
       // 
