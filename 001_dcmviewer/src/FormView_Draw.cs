@@ -145,8 +145,8 @@ namespace dcm_viewer
         }
 
         /// <summary>
-        /// The new bold value is the opposite of the check mark, which menuDraw_DropDownOpening
-        /// loads from appSetting.
+        /// The check mark, which menuDraw_DropDownOpening loads from appSetting, has already
+        /// flipped by the time the click arrives, so its new value is the wanted bold state.
         /// </summary>
         private void menuDrawBold_Click(object sender, EventArgs e)
         {
@@ -163,11 +163,11 @@ namespace dcm_viewer
                     MessageBoxDefaultButton.Button1))
                 {
                     case DialogResult.Yes:
-                        m_dv.frmMdi.setDrawBold(! menuDrawBold.Checked);
+                        m_dv.frmMdi.setDrawBold(menuDrawBold.Checked);
                         break;
 
                     case DialogResult.No:
-                        setBoldDraw(! menuDrawBold.Checked);
+                        setBoldDraw(menuDrawBold.Checked);
                         redraw();
                         break;
                 }
@@ -180,8 +180,7 @@ namespace dcm_viewer
         }
 
         /// <summary>
-        /// Like bold, the dash state flips from the check mark that was loaded when the menu
-        /// opened.
+        /// Like bold, the dash state is the check mark as the click has flipped it.
         /// </summary>
         private void menuDrawDash_Click(object sender, EventArgs e)
         {
@@ -197,11 +196,11 @@ namespace dcm_viewer
                     MessageBoxDefaultButton.Button1))
                 {
                     case DialogResult.Yes:
-                        m_dv.frmMdi.setDrawDash(! menuDrawDash.Checked);
+                        m_dv.frmMdi.setDrawDash(menuDrawDash.Checked);
                         break;
 
                     case DialogResult.No:
-                        setDashDraw(! menuDrawDash.Checked);
+                        setDashDraw(menuDrawDash.Checked);
                         redraw();
                         break;
                 }
