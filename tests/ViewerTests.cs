@@ -25,16 +25,9 @@ namespace tests
                 new TestDcm().Str(0x0010, 0x0010, "PN", "DOE^JOHN").Str(0x0020, 0x000d, "UI", "1.2.3").Str(0x0020, 0x000e, "UI", "1.2.3.4")
                     .Str(0x0008, 0x0018, "UI", "1.2.3.4." + i).Str(0x0020, 0x0013, "IS", i.ToString())
                     .Image(2, 2, 16, 1, false, new byte[8]).Save(Path.Combine(m_strDir, i + ".dcm"), TestDcm.EX_LIT);
-            // the start reads the test host's command line, which names no file: its message boxes are closed
-            Timer tm = new Timer { Interval = 50 };
-            tm.Tick += (s, e) => {
-                foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name == "MessageBoxForm") { f.BeginInvoke((Action)f.Close); break; }
-            };
-            tm.Start();
+            Timer tm = closeMessageBoxes();
             FormMdi frm = new FormMdi();
-            // as Program.Main: the idle handler runs the deferred start and the views' idle work
-            Action pump = () => { Application.DoEvents(); frm.onIdle(null, EventArgs.Empty); };
+            Action pump = () => pumpOnce(frm);
             try {
                 frm.Show();
                 pump();
@@ -52,5 +45,48 @@ namespace tests
                 frm.Dispose();
             }
         }
+
+        [Fact]
+        public void KeepsASettingChangedThroughItsMenuItemAfterTheFormIsMadeAgain()
+        {
+            Timer tm = closeMessageBoxes();
+            FormMdi frm = new FormMdi();
+            Func<string, ToolStripMenuItem> item = str => (ToolStripMenuItem)typeof(FormMdi).GetField(str, NP).GetValue(frm);
+            string[] astrClicked = { "menuIniReadStudyDirDesig", "menuIniLDragWlwwStudyDesig" };
+            try {
+                frm.Show();
+                pumpOnce(frm);
+                foreach (string str in astrClicked) { item(str).Checked = false; item(str).PerformClick(); }
+                frm.Close();
+                frm.Dispose();
+                // as a new start: the settings are read again from their file
+                ((System.Configuration.ApplicationSettingsBase)typeof(FormMdi).GetField("appSetting", NP).GetValue(frm)).Reload();
+                frm = new FormMdi();
+                frm.Show();
+                pumpOnce(frm);
+                foreach (string str in astrClicked) Assert.True(item(str).Checked, str);
+                Assert.False(item("menuIniReadDcmFileDesig").Checked);
+                Assert.False(item("menuIniLDragWlwwKernelDesig").Checked);
+            } finally {
+                tm.Dispose();
+                frm.Close();
+                frm.Dispose();
+            }
+        }
+
+        /// <summary>The start reads the test host's command line, which names no file: its message boxes (and the menus' questions) are closed.</summary>
+        static Timer closeMessageBoxes()
+        {
+            Timer tm = new Timer { Interval = 50 };
+            tm.Tick += (s, e) => {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == "MessageBoxForm") { f.BeginInvoke((Action)f.Close); break; }
+            };
+            tm.Start();
+            return tm;
+        }
+
+        /// <summary>As Program.Main: the idle handler runs the deferred start and the views' idle work.</summary>
+        static void pumpOnce(FormMdi frmArg) { Application.DoEvents(); frmArg.onIdle(null, EventArgs.Empty); }
     }
 }
