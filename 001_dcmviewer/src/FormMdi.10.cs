@@ -57,6 +57,20 @@ namespace dcm_viewer
             " - menuIniLDragWlwwLink menuIniLDragWlwwKernel menuIniLDragWlwwStudy - menuIniLDragMagLink menuIniLDragMagDirec menuIniLDragMagCenter - menuIniLDragLoupeMag menuIniLDragLoupeSize" +
             " - menuIniLDragLnkShift menuIniLDragLnkScale menuIniLDragLnkWlww menuIniLDragLnkColor menuIniLDragLnkBold menuIniLDragLnkDash" +
             " - menuIniLDragDrawingFont menuIniLDragDrawingColor menuIniLDragDrawingBold menuIniLDragDrawingDash;" +
+            "menuIniLDragPosLink:menuIniLDragPosLinkDesig menuIniLDragPosLinkMode;menuIniLDragSliceLink:menuIniLDragSliceLinkDesig menuIniLDragSliceLinkMode;" +
+            "menuIniLDragSliceLinkDrag:menuIniLDragSliceLinkDragDesig menuIniLDragSliceLinkDragMode;" +
+            "menuIniLDragSliceLinkMini:menuIniLDragSliceLinkMiniDesig menuIniLDragSliceLinkMiniMode;" +
+            "menuIniLDragSliceInfDrag:menuIniLDragSliceInfDragDesig menuIniLDragSliceInfDragMode;" +
+            "menuIniLDragSliceDrawDrag:menuIniLDragSliceDrawDragDesig menuIniLDragSliceDrawDragMode;" +
+            "menuIniLDragSliceProgDrag:menuIniLDragSliceProgDragDesig menuIniLDragSliceProgDragMode;" +
+            "menuIniLDragSliceFuInfDrag:menuIniLDragSliceFuInfDragDesig menuIniLDragSliceFuInfDragMode;" +
+            "menuIniLDragWlwwLink:menuIniLDragWlwwLinkDesig menuIniLDragWlwwLinkMode;menuIniLDragWlwwKernel:menuIniLDragWlwwKernelDesig menuIniLDragWlwwKernelMode;" +
+            "menuIniLDragWlwwStudy:menuIniLDragWlwwStudyDesig menuIniLDragWlwwStudyMode;menuIniLDragMagLink:menuIniLDragMagLinkDesig menuIniLDragMagLinkMode;" +
+            "menuIniLDragMagDirec:menuIniLDragMagDirecDesig menuIniLDragMagDirecMode;menuIniLDragMagCenter:menuIniLDragMagCenterDesig menuIniLDragMagCenterMode;" +
+            "menuIniLDragLnkShift:menuIniLDragLnkShiftDesig menuIniLDragLnkShiftMode;menuIniLDragLnkScale:menuIniLDragLnkScaleDesig menuIniLDragLnkScaleMode;" +
+            "menuIniLDragLnkWlww:menuIniLDragLnkWlwwDesig menuIniLDragLnkWlwwMode;menuIniLDragLnkBold:menuIniLDragLnkBoldDesig menuIniLDragLnkBoldMode;" +
+            "menuIniLDragLnkDash:menuIniLDragLnkDashDesig menuIniLDragLnkDashMode;menuIniLDragDrawingBold:menuIniLDragDrawingBoldDesig menuIniLDragDrawingBoldMode;" +
+            "menuIniLDragDrawingDash:menuIniLDragDrawingDashDesig menuIniLDragDrawingDashMode;" +
             "menuIniLDragLoupeMag:menuIniLDragLoupeMagDesig menuIniLDragLoupeMagList;" +
             "menuIniLDragLoupeMagList:menuIniLDragLoupeMagList100 menuIniLDragLoupeMagList150 menuIniLDragLoupeMagList200 menuIniLDragLoupeMagList300 menuIniLDragLoupeMagList400;" +
             "menuIniLDragLoupeSize:menuIniLDragLoupeSizeDesig menuIniLDragLoupeSizeList;" +
@@ -109,10 +123,12 @@ namespace dcm_viewer
         private const string STR_CHECK_ON_CLICK =
             " menuWndClock menuWndTop menuWndMemory menuWndPlay menuWndBarCustom menuWndTitleHide menuLogRecStatus menuLogPlayStatus menuLogPlayPause menuLogPlayLossless menuLogPlayWndSzPos" +
             " menuIniResi menuIniViewNoDrop menuIniViewDx menuIniViewDlgDll menuIniViewCacheMemoryDcm menuIniViewCacheMemoryImg menuIniViewCacheMemoryBmp menuIniViewCacheFile" +
-            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuIniViewMini menuLDragDrawPolygon menuLDragDrawOptComments ";
+            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuLDragDrawPolygon" +
+            " menuIniViewInfoShowHide menuIniViewDrawShowHide menuIniViewProgShow menuIniViewFuInfShow menuIniViewOriShow menuIniViewRulerShow ";
 
         /// <summary>名前と違うハンドラの項目 ("項目の頭=ハンドラの頭")。</summary>
-        private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag";
+        private const string STR_HANDLER_RENAME = "menuIniViewIpUp=menuIniViewIp;menuIniViewIpDn=menuIniViewIpDrag;menuIniViewCacheDir=menuIniViewCacheFolder;menuWndTitleHide=menuWndTitleTide;menuLDragSetting=menuIniViewDrag;" +
+            "menuIniViewWlwwEdit=menuIniViewWlwwChange;menuIniViewGammaFusionDirOpen=menuIniViewGammaDirOpen;menuIniViewFusionClutDirOpen=menuIniViewClutDirOpen;menuReadCloseAll=menuWndCloseAll";
 
         /// <summary>左ドラッグの選択肢と、それを覚える設定。</summary>
         private const string STR_OPT_SETTING = "menuLDragImgPosOptLink=isPosLink;menuLDragImgSliceOptLink=isSliceLink;menuLDragImgSliceOptLinkDrag=isSliceLinkDrag;" +
@@ -172,7 +188,7 @@ namespace dcm_viewer
                     }
                     if (tsi is ToolStripMenuItem) ((ToolStripMenuItem)tsi).CheckOnClick = 0 <= STR_CHECK_ON_CLICK.IndexOf(" " + strChild + " ")
                         || strChild.EndsWith("Desig") || strChild.EndsWith("Mode") || strChild.EndsWith("OnOff") || strChild.StartsWith("menuLDragImgSliceOpt") || strChild.Contains("OptLink")
-                        || strChild.EndsWith("Kernel") || strChild.EndsWith("Study") || strChild.EndsWith("Direc") || strChild.EndsWith("Center") || strChild.StartsWith("menuLDragLnkOptS") || strChild.EndsWith("OptWlww");
+                        || strChild.StartsWith("menuLDragImgWlwwOpt") || strChild.StartsWith("menuLDragImgMagOpt") || strChild.StartsWith("menuLDragLnkOptS") || strChild.EndsWith("OptWlww");
                     items.Add(tsi);
                     string strHandler = strChild;
                     foreach (string str in STR_HANDLER_RENAME.Split(';'))
@@ -214,6 +230,47 @@ namespace dcm_viewer
             menuLDragLnkOptCol.Click += delegate { showColorDlg("colLnk", (fv, c) => fv.setColCorrespond(c)); };
             menuLDragLnkOptBold.Click += delegate { setLnkBold(!menuLDragLnkOptBold.Checked); };
             menuLDragLnkOptDash.Click += delegate { setLnkDash(!menuLDragLnkOptDash.Checked); };
+            menuLDragDelAll.Click += delegate { if (fvActive != null) fvActive.delAllSh(); };
+            menuLDragDrawOptComments.Click += delegate { FormDrawDlgCfg frm = new FormDrawDlgCfg(); frm.ShowDialog(this); frm.Dispose(); appSetting.Save(); };
+
+            // 設定 > 表示: 全ビューの表示・文字・線
+            menuIniViewInfoShowHide.Click += delegate { saveCheck(menuIniViewInfoShowHide, "isOverlayShow", (fv, isShow) => fv.setInfoShow(isShow)); };
+            menuIniViewInfoItems.Click += delegate { presetInfo("", "default"); };
+            menuIniViewInfoFont.Click += delegate { showInfoFontDlg(); };
+            menuIniViewInfoColor.Click += delegate { showInfoColorDlg(); };
+            menuIniViewInfoWidth.Click += delegate { showInfoWidthDlg(); };
+            menuIniViewDrawShowHide.Click += delegate { saveCheck(menuIniViewDrawShowHide, "isDrawShow", (fv, isShow) => fv.setDrawShow(isShow)); };
+            menuIniViewDrawFont.Click += delegate { showDrawFontDlg(); };
+            menuIniViewDrawColor.Click += delegate { showDrawColDlg(); };
+            menuIniViewDrawBold.Click += delegate { setDrawBold(!menuIniViewDrawBold.Checked); };
+            menuIniViewDrawDash.Click += delegate { setDrawDash(!menuIniViewDrawDash.Checked); };
+            menuIniViewProgShow.Click += delegate { saveCheck(menuIniViewProgShow, "isProgShow", (fv, isShow) => fv.setProgShow(isShow)); };
+            menuIniViewProgFont.Click += delegate { showProgFontDlg(); };
+            menuIniViewProgCol.Click += delegate { showProgColorDlg(); };
+            menuIniViewFuInfShow.Click += delegate { saveCheck(menuIniViewFuInfShow, "isFuInfShow", (fv, isShow) => fv.setFuInfShow(isShow)); };
+            menuIniViewFuInfFont.Click += delegate { showFuInfFontDlg(); };
+            menuIniViewFuInfCol.Click += delegate { showFuInfColorDlg(); };
+            menuIniViewOriShow.Click += delegate { saveCheck(menuIniViewOriShow, "isOriShow", (fv, isShow) => { fv.setOriShow(isShow); fv.redraw(true); }); };
+            menuIniViewOriFont.Click += delegate { showFontDlg("fontOri", (fv, f) => fv.setOriFont(f)); };
+            menuIniViewOriCol.Click += delegate { showColorDlg("colOri", (fv, c) => fv.setOriCol(c)); };
+            menuIniViewRulerShow.Click += delegate { saveCheck(menuIniViewRulerShow, "isRulerShow", (fv, isShow) => fv.setRulerShow(isShow)); };
+            menuIniViewRulerCol.Click += delegate { showRulerColorDlg(); };
+            menuIniViewHeaderFont.Click += delegate { showHeaderFontDlg(); };
+            menuIniViewHeaderColFore.Click += delegate { showHeaderColForeDlg(); };
+            menuIniViewHeaderColBack.Click += delegate { showHeaderColBackDlg(); };
+            menuIniViewCross.Click += delegate { saveCheck(menuIniViewCross, "isIniViewCross", null); setCross(menuIniViewCross.Checked); };
+            menuIniViewCrossOptColFront.Click += delegate { showColorDlg("colCrossFront", (fv, c) => fv.setColCrossFront(c)); };
+            menuIniViewCrossOptBoldFront.Click += delegate { setCrossFrontBold(!menuIniViewCrossOptBoldFront.Checked); };
+            menuIniViewCrossOptDashFront.Click += delegate { setCrossFrontDash(!menuIniViewCrossOptDashFront.Checked); };
+            menuIniViewCrossOptColPlane.Click += delegate { showColorDlg("colCrossPlane", (fv, c) => fv.setColCrossPlane(c)); };
+            menuIniViewCrossOptBoldPlane.Click += delegate { setCrossPlaneBold(!menuIniViewCrossOptBoldPlane.Checked); };
+            menuIniViewCrossOptDashPlane.Click += delegate { setCrossPlaneDash(!menuIniViewCrossOptDashPlane.Checked); };
+            menuIniViewCrossOptColBack.Click += delegate { showColorDlg("colCrossBack", (fv, c) => fv.setColCrossBack(c)); };
+            menuIniViewCrossOptBoldBack.Click += delegate { setCrossBackBold(!menuIniViewCrossOptBoldBack.Checked); };
+            menuIniViewCrossOptDashBack.Click += delegate { setCrossBackDash(!menuIniViewCrossOptDashBack.Checked); };
+            menuIniViewTitle.Click += delegate { saveCheck(menuIniViewTitle, "isTitleShow", (fv, isShow) => fv.setTitleShowHide(isShow)); };
+            menuIniViewTitleShort.Click += delegate { saveCheck(menuIniViewTitleShort, "isTitleShort", (fv, isShow) => fv.updateTitle()); };
+            menuIniViewCine.Click += delegate { saveCheck(menuIniViewCine, "isNumCine", null); };
 
             menuLDrag.DropDown = conMenuLDrag;
             notifyIcon.ContextMenuStrip = conMenuNofity;
