@@ -123,7 +123,7 @@ namespace dcm_viewer
         private const string STR_CHECK_ON_CLICK =
             " menuWndClock menuWndTop menuWndMemory menuWndPlay menuWndBarCustom menuWndTitleHide menuLogRecStatus menuLogPlayStatus menuLogPlayPause menuLogPlayLossless menuLogPlayWndSzPos" +
             " menuIniResi menuIniViewNoDrop menuIniViewDx menuIniViewDlgDll menuIniViewCacheMemoryDcm menuIniViewCacheMemoryImg menuIniViewCacheMemoryBmp menuIniViewCacheFile" +
-            " menuIniViewCross menuIniViewTitle menuIniViewTitleShort menuIniViewCine menuLDragDrawPolygon" +
+            " menuIniViewTitleShort menuLDragDrawPolygon" +
             " menuIniViewInfoShowHide menuIniViewDrawShowHide menuIniViewProgShow menuIniViewFuInfShow menuIniViewOriShow menuIniViewRulerShow ";
 
         /// <summary>名前と違うハンドラの項目 ("項目の頭=ハンドラの頭")。</summary>
@@ -258,7 +258,8 @@ namespace dcm_viewer
             menuIniViewHeaderFont.Click += delegate { showHeaderFontDlg(); };
             menuIniViewHeaderColFore.Click += delegate { showHeaderColForeDlg(); };
             menuIniViewHeaderColBack.Click += delegate { showHeaderColBackDlg(); };
-            menuIniViewCross.Click += delegate { saveCheck(menuIniViewCross, "isIniViewCross", null); setCross(menuIniViewCross.Checked); };
+            // Cross, Title and Cine hold sub-menus: they check in their handler (Mono opens the sub-menu and does not check on click)
+            menuIniViewCross.Click += delegate { menuIniViewCross.Checked ^= true; saveCheck(menuIniViewCross, "isIniViewCross", null); setCross(menuIniViewCross.Checked); };
             menuIniViewCrossOptColFront.Click += delegate { showColorDlg("colCrossFront", (fv, c) => fv.setColCrossFront(c)); };
             menuIniViewCrossOptBoldFront.Click += delegate { setCrossFrontBold(!menuIniViewCrossOptBoldFront.Checked); };
             menuIniViewCrossOptDashFront.Click += delegate { setCrossFrontDash(!menuIniViewCrossOptDashFront.Checked); };
@@ -268,9 +269,9 @@ namespace dcm_viewer
             menuIniViewCrossOptColBack.Click += delegate { showColorDlg("colCrossBack", (fv, c) => fv.setColCrossBack(c)); };
             menuIniViewCrossOptBoldBack.Click += delegate { setCrossBackBold(!menuIniViewCrossOptBoldBack.Checked); };
             menuIniViewCrossOptDashBack.Click += delegate { setCrossBackDash(!menuIniViewCrossOptDashBack.Checked); };
-            menuIniViewTitle.Click += delegate { saveCheck(menuIniViewTitle, "isTitleShow", (fv, isShow) => fv.setTitleShowHide(isShow)); };
+            menuIniViewTitle.Click += delegate { menuIniViewTitle.Checked ^= true; saveCheck(menuIniViewTitle, "isTitleShow", (fv, isShow) => fv.setTitleShowHide(isShow)); };
             menuIniViewTitleShort.Click += delegate { saveCheck(menuIniViewTitleShort, "isTitleShort", (fv, isShow) => fv.updateTitle()); };
-            menuIniViewCine.Click += delegate { saveCheck(menuIniViewCine, "isNumCine", null); };
+            menuIniViewCine.Click += delegate { menuIniViewCine.Checked ^= true; saveCheck(menuIniViewCine, "isNumCine", null); };
 
             menuLDrag.DropDown = conMenuLDrag;
             notifyIcon.ContextMenuStrip = conMenuNofity;
