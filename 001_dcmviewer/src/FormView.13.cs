@@ -245,7 +245,7 @@ namespace dcm_viewer
                     MessageBox.Show(this, FormView_str._BMP_NULL, FormMdi_str._VIEWER_NAME);
                     return;
                 }
-                bmp.Save(strFile, fmt);
+                ConvBmp.saveBmp(bmp, strFile, fmt);
 
                 DialogResult res = MessageBox.Show(
 	                this,
@@ -312,7 +312,7 @@ namespace dcm_viewer
                     MessageBox.Show(this, FormView_str.menuDcmSave_Click_Failed, FormMdi_str._VIEWER_NAME);
                     return;
                 }
-                bmp.Save(strFile, fmt);
+                ConvBmp.saveBmp(bmp, strFile, fmt);
 
                 DialogResult res = MessageBox.Show(
                     this,

@@ -227,7 +227,7 @@ namespace dcm_viewer
                 // A bitmap that could not be rendered counts as a failure, but it shows no
                 // message.
                 if (bmp == null) return (true);
-                bmp.Save(filePath, m_fmt_Conv);
+                ConvBmp.saveBmp(bmp, filePath, m_fmt_Conv);
 
                 return (false);
             }
@@ -394,7 +394,7 @@ namespace dcm_viewer
                             else if (ImageFormat.Emf == m_fmt_Conv) filePath = filePathNon + ".emf";
                             else if (ImageFormat.Icon == m_fmt_Conv) filePath = filePathNon + ".ico";
                             else filePath = filePathNon + ".bmp";
-                            bmpOut.Save(filePath, m_fmt_Conv);
+                            ConvBmp.saveBmp(bmpOut, filePath, m_fmt_Conv);
                         }
                     }
                     ++m_dd.iIdxAllExport;
