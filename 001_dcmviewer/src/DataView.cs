@@ -243,7 +243,8 @@ namespace dcm_viewer
             return fvNew.open(isCleanStartArg);
         }
 
-        private static Point ptParse(string strArg)
+        /// <summary>ログの "x,y" を点にします (strPt の逆)．</summary>
+        public static Point ptParse(string strArg)
         {
             string[] astr = strArg.Split(',');
             return new Point(int.Parse(astr[0]), int.Parse(astr[1]));

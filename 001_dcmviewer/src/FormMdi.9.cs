@@ -151,7 +151,7 @@ namespace dcm_viewer
                         fv.changeInv(bool.Parse(astr[3]), false);
                         fv.changeSpin(int.Parse(astr[4]), false);
                         fv.changeMirror(bool.Parse(astr[5]), false, true);
-                        fv.changeImgPtMag(new Pt2d(ptParse(astr[6])), int.Parse(astr[7]) / 256.0, int.Parse(astr[7]) / 256.0, false, false);
+                        fv.changeImgPtMag(new Pt2d(DataView.ptParse(astr[6])), int.Parse(astr[7]) / 256.0, int.Parse(astr[7]) / 256.0, false, false);
                         return;
                     }
                     m_dicFvByLogNo[lineArg.iViewNo] = dv.frmView;
@@ -162,12 +162,12 @@ namespace dcm_viewer
             {
                 case DataView.Cmd.close: fv.Close(); break;
                 case DataView.Cmd.wndAct: fv.Activate(); break;
-                case DataView.Cmd.wndPt: fv.Location = ptParse(astr[0]); break;
-                case DataView.Cmd.wndSz: fv.Size = (Size)ptParse(astr[0]); break;
+                case DataView.Cmd.wndPt: fv.Location = DataView.ptParse(astr[0]); break;
+                case DataView.Cmd.wndSz: fv.Size = (Size)DataView.ptParse(astr[0]); break;
                 case DataView.Cmd.wndWs: fv.WindowState = (FormWindowState)Enum.Parse(typeof(FormWindowState), astr[0]); break;
                 case DataView.Cmd.wndAll:
-                    fv.Location = ptParse(astr[0]);
-                    fv.Size = (Size)ptParse(astr[1]);
+                    fv.Location = DataView.ptParse(astr[0]);
+                    fv.Size = (Size)DataView.ptParse(astr[1]);
                     fv.WindowState = (FormWindowState)Enum.Parse(typeof(FormWindowState), astr[2]);
                     if (bool.Parse(astr[3])) fv.Activate();
                     break;
@@ -181,16 +181,10 @@ namespace dcm_viewer
                         bool.Parse(astr[3]), double.Parse(astr[2]), double.Parse(astr[4]));
                     fv.redraw(true);
                     break;
-                case DataView.Cmd.imgPt: fv.changeImgPt(new Pt2d(ptParse(astr[0])), false, false); break;
+                case DataView.Cmd.imgPt: fv.changeImgPt(new Pt2d(DataView.ptParse(astr[0])), false, false); break;
                 case DataView.Cmd.imgMag2: fv.changeImgPtMag(fv.dv.pt2dImg, int.Parse(astr[0]) / 256.0, int.Parse(astr[1]) / 256.0, false, false); break;
-                case DataView.Cmd.imgPtMag2: fv.changeImgPtMag(new Pt2d(ptParse(astr[0])), int.Parse(astr[1]) / 256.0, int.Parse(astr[2]) / 256.0, false, false); break;
+                case DataView.Cmd.imgPtMag2: fv.changeImgPtMag(new Pt2d(DataView.ptParse(astr[0])), int.Parse(astr[1]) / 256.0, int.Parse(astr[2]) / 256.0, false, false); break;
             }
-        }
-
-        private static Point ptParse(string strArg)
-        {
-            string[] astr = strArg.Split(',');
-            return new Point(int.Parse(astr[0]), int.Parse(astr[1]));
         }
         #endregion
     }
