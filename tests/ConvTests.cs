@@ -160,6 +160,17 @@ namespace tests
         }
 
         [Fact]
+        public void ARelativeInputFolderIsRunAfterTheCurrentFolderChanges()
+        {
+            string strCwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(m_strDir);
+            try { call("commander", (object)new[] { "in" }); }
+            finally { Directory.SetCurrentDirectory(strCwd); }
+            run(Path.Combine(m_strDir, "out"));
+            Assert.Equal(3, Directory.GetFiles(Path.Combine(m_strDir, "out"), "*", SearchOption.AllDirectories).Length);
+        }
+
+        [Fact]
         public void InputListAndSettingsSaveAndLoadBack()
         {
             drop(Path.Combine(m_strDir, "in/sub"));

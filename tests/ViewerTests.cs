@@ -68,6 +68,16 @@ namespace tests
         }
 
         [Fact]
+        public void APictureOpenedAgainUnderAnotherFormOfItsPathKeepsItsOneView()
+        {
+            string strPng = Path.Combine(m_strDir, "pic.png");
+            withView((frm, fv, pump) => Assert.False(new DataView(frm) { isReal = true }.setOpenImg(strPng)), (frm, strIn) => {
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 4)) bmp.Save(strPng, System.Drawing.Imaging.ImageFormat.Png);
+                typeof(FormMdi).GetMethod("commander", NP).Invoke(frm, new object[] { new[] { strPng, Path.Combine(strIn, "..", "pic.png") } });
+            });
+        }
+
+        [Fact]
         public void SaveAsDicomInAnotherSyntaxWritesThatSyntax()
         {
             withView((frm, fv, pump) => {
@@ -107,7 +117,7 @@ namespace tests
             Timer tm = closeMessageBoxes();
             FormMdi frm = new FormMdi();
             Func<string, ToolStripMenuItem> item = str => (ToolStripMenuItem)typeof(FormMdi).GetField(str, NP).GetValue(frm);
-            string[] astrClicked = { "menuIniReadStudyDirDesig", "menuIniLDragWlwwStudyDesig" };
+            string[] astrClicked = { "menuIniReadStudyDirDesig", "menuIniLDragWlwwStudyDesig", "menuIniLDragSliceLinkMiniDesig", "menuIniLDragSliceLinkMiniMode" };
             try {
                 frm.Show();
                 pumpOnce(frm);
@@ -120,6 +130,7 @@ namespace tests
                 frm.Show();
                 pumpOnce(frm);
                 foreach (string str in astrClicked) Assert.True(item(str).Checked, str);
+                Assert.True(item("menuLDragImgSliceOptLinkMini").Checked);
                 Assert.False(item("menuIniReadDcmFileDesig").Checked);
                 Assert.False(item("menuIniLDragWlwwKernelDesig").Checked);
             } finally {

@@ -178,8 +178,8 @@ namespace dcm_viewer
         public bool setOpenRaw(string strDirArg, string strFileArg, RawParam rawParamArg)
         {
             src = Source.raw;
-            strDirPath = strDirArg;
-            strRawPath = strFileArg;
+            strRawPath = Path.GetFullPath(strFileArg);
+            strDirPath = misc.MyPath.strPathDirFromFile(strRawPath);
             rawParam = rawParamArg;
             return open(true);
         }
@@ -189,7 +189,7 @@ namespace dcm_viewer
         {
             src = Source.img;
             strDirPath = misc.MyPath.strPathDirFromFile(Path.GetFullPath(strFileArg));
-            strImgPath = strFileArg;
+            strImgPath = Path.GetFullPath(strFileArg);
             return open(true);
         }
 
@@ -224,7 +224,12 @@ namespace dcm_viewer
             foreach (FormView fv in frmMdi.aFv)
             {
                 if (fv != null && fv.strDirPath == strDirPath && (src == Source.folder || src == Source.files ||
-                    (fv.dv.strImgPath == strImgPath && fv.dv.strRawPath == strRawPath))) return true;
+                    (fv.dv.strImgPath == strImgPath && fv.dv.strRawPath == strRawPath)))
+                {
+                    // 開いている画像・RAW ファイルはそのビューを前に出して成功とする
+                    if (src == Source.img || src == Source.raw) { fv.Activate(); return false; }
+                    return true;
+                }
             }
             FormView fvNew = new FormView(this);
             if (astrAllArg != null)

@@ -689,15 +689,9 @@ namespace dcm_viewer
                 menuIniLDragSliceLinkMiniDesig.Checked = appSetting.isIniSliceLinkMiniDesig;
                 bool isSliceLinkMini = appSetting.isIniSliceLinkMiniMode;
                 menuIniLDragSliceLinkMiniMode.Checked = isSliceLinkMini;
-                // This block checks the Drag designation, which is not set until the next block.
-                // The result of setSliceLinkDrag here is always overwritten below.
-                if (menuIniLDragSliceLinkDragDesig.Checked)
+                if (menuIniLDragSliceLinkMiniDesig.Checked)
                 {
-                    setSliceLinkDrag(isSliceLinkMini);
-                }
-                else
-                {
-                    setSliceLinkDrag(appSetting.isSliceLinkDrag);
+                    menuLDragImgSliceOptLinkMini.Checked = isSliceLinkMini;
                 }
 
                 //

@@ -209,10 +209,11 @@ namespace dcm_conv
                     MessageBox.Show(this, String.Format(FormMain_str.commander_NotFound, strArg), FormMain_str._CONV_NAME);
                 else
                 {
-                    bool isDir = Directory.Exists(strArg);
-                    String strDir = isDir ? strArg : MyPath.strPathDirFromFile(strArg);
+                    String strPath = Path.GetFullPath(strArg);
+                    bool isDir = Directory.Exists(strPath);
+                    String strDir = isDir ? strPath : MyPath.strPathDirFromFile(strPath);
                     if (listBInputFiles.Items.Count < 1 && null == strRelPath(m_strIDir, strDir) && updateIDir(strDir, true)) return;
-                    if (isDir ? addFilesFromDir(strArg, true) : addFile(strArg, true)) return;
+                    if (isDir ? addFilesFromDir(strPath, true) : addFile(strPath, true)) return;
                 }
             }
             if (0 < listBInputFiles.Items.Count && listBInputFiles.SelectedIndex < 0) listBInputFiles.SelectedIndex = 0;
@@ -246,6 +247,8 @@ namespace dcm_conv
                 if (isGuiArg) MessageBox.Show(this, String.Format(FormMain_str.updateIDir_NotFound, strDir), FormMain_str._CONV_NAME);
                 return true;
             }
+            // 相対パスのままでは後で \ で繋いだパスが MONO_IOMAP で読めないのでフルパスにする
+            strDir = Path.GetFullPath(strDir);
             if (checkBySetting(appSetting.iInputSetting, appSetting.strInputDirSetting, strDir, isGuiArg)) return true;
             m_strIDir = strDir;
             txtBIDir.Text = strDir;
