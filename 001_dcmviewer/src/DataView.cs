@@ -188,8 +188,8 @@ namespace dcm_viewer
         public bool setOpenImg(string strFileArg)
         {
             src = Source.img;
-            strDirPath = misc.MyPath.strPathDirFromFile(Path.GetFullPath(strFileArg));
             strImgPath = Path.GetFullPath(strFileArg);
+            strDirPath = misc.MyPath.strPathDirFromFile(strImgPath);
             return open(true);
         }
 
