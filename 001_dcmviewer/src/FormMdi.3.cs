@@ -433,6 +433,9 @@ namespace dcm_viewer
                 if (!isErr) {
                     rawParam = new RawParam();
                     nifAna.saveAsRParam(rawParam);
+                } else {
+                    rawParam = new RawParam();
+                    rawParam.lByLenFile = length;
                 }
             } else {
                 rawParam = new RawParam();
