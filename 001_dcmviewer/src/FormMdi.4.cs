@@ -142,7 +142,7 @@ namespace dcm_viewer {
         //以前の状態が最大表示ならば
         if (isWasMax) {
           //ウインドウ位置の復元
-          if (iMaxOld < m_lstFv.Count && m_lstFv[iMaxOld].state == FormView.State.min) {
+          if (iMaxOld < m_lstFv.Count && m_lstFv[iMaxOld] != null && m_lstFv[iMaxOld].state == FormView.State.min) {
             while (m_lstFv.Count < iXLayout * iYLayout) m_lstFv.Add(null);
             // The window that was maximized and is now an icon is moved past the grid, so its grid
             // index is free. The list is padded with nulls first so the appended entry lands in
