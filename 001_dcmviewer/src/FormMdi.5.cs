@@ -467,9 +467,9 @@ namespace dcm_viewer {
                 Combi combiAfterEdit = this.combiEdit(this.m_wlwwDefault, false, this.m_gam, this.m_clutDefault, null,
                     FormMdi_str.menuIniViewCombiEdit_Click_Msg);
                 if (combiAfterEdit == null) return;
-                this.m_wlwwDefault = combiAfterEdit.wlww;
-                this.m_gam = combiAfterEdit.gamma;
-                this.m_clutDefault = combiAfterEdit.clut;
+                this.applyWlwwMdi(combiAfterEdit.wlww);
+                this.applyGamMdi(combiAfterEdit.gamma);
+                this.applyClutMdi(combiAfterEdit.clut);
             } catch (Exception ec) {
                 Share.errMsgBox(this, ec);
             }
