@@ -117,11 +117,11 @@ namespace dcm_viewer
             RectangleF rectFu = getRectfMatch(sliceFu, sliceArg, new Pt2d(0.0, 0.0), 1.0/sliceArg.sz2dPix.Width, 1.0/sliceArg.sz2dPix.Height);
             Plane plFu = m_fvFu.getPlSaveFromSlice(sliceFu);
             if (plFu == null) return (bmpOrgOr24(bmp, isForce24Arg));
-            Bitmap bmpFu = m_fvFu.getBmpSaveFromPlane(plFu, m_clutFu, m_dv.wlwwFu, m_dv.isInvFu);
+            Bitmap bmpFu = m_fvFu.getBmpSaveFromPlane(plFu, m_clutFu, m_dv.wlwwFu, m_dv.isInvFu ^ m_fvFu.m_slice.isMono1);
             if (bmpFu == null) return (bmpOrgOr24(bmp, isForce24Arg));
-            // The blended image is redrawn at its own size through the matched rectangle. The
-            // result keeps the blended bitmap's dimensions, not the base's.
-            Bitmap bmpFuResize = ConvBmp.calcBmpDraw(bmpFu, rectFu, bmpFu.Size, PixelFormat.Format24bppRgb, m_ipUp);
+            // The blended image is redrawn at the base image's size through the matched
+            // rectangle. The result keeps the base bitmap's dimensions.
+            Bitmap bmpFuResize = ConvBmp.calcBmpDraw(bmpFu, rectFu, bmp.Size, PixelFormat.Format24bppRgb, m_ipUp);
             if (bmpFuResize == null) return (bmpOrgOr24(bmp, isForce24Arg));
             // The mix step is given two 24bpp bitmaps, so the base is converted when it is not
             // already in that format.
@@ -278,7 +278,7 @@ namespace dcm_viewer
                         {
                             foreach (dcmSlice2 sliceSlabExport in m_dd.lstSliceSlabExport)
                             {
-                                slice.loadImg();
+                                sliceSlabExport.loadImg();
                             }
                         }
 
@@ -293,7 +293,7 @@ namespace dcm_viewer
                         // Frames whose size differs from the movie size are redrawn to exactly
                         // m_iWid_Movie by m_iHei_Movie, because the writer was opened at that
                         // size.
-                        if ((bmp.Width != m_iWid_Movie) || (bmp.Height != m_iHei_Movie))
+                        if ((bmp != null) && ((bmp.Width != m_iWid_Movie) || (bmp.Height != m_iHei_Movie)))
                         {
                             bmp = ConvBmp.calcBmpDraw(
                                 bmp, 
@@ -355,7 +355,7 @@ namespace dcm_viewer
                         {
                             foreach (dcmSlice2 sliceSlabExport in m_dd.lstSliceSlabExport)
                             {
-                                slice.loadImg();
+                                sliceSlabExport.loadImg();
                             }
                         }
 
@@ -442,7 +442,7 @@ namespace dcm_viewer
                         {
                             foreach (dcmSlice2 sliceSlabExport in m_dd.lstSliceSlabExport)
                             {
-                                slice.loadImg();
+                                sliceSlabExport.loadImg();
                             }
                         }
 
@@ -454,7 +454,7 @@ namespace dcm_viewer
                         // Movie frames from the shown view are always 24bpp with the shown
                         // contrast window, then scaled to the movie size.
                         Bitmap bmp = getBmpFromSliceRectSize(slice, this.pbox.ClientSize, true, true);
-                        if ((bmp.Width != m_iWid_Movie) || (bmp.Height != m_iHei_Movie))
+                        if ((bmp != null) && ((bmp.Width != m_iWid_Movie) || (bmp.Height != m_iHei_Movie)))
                         {
                             bmp = ConvBmp.calcBmpDraw(
                                 bmp, 
