@@ -61,14 +61,12 @@ namespace dcm_viewer
           // shared func groups.
           List<dcmElement> lst = new List<dcmElement>();
           foreach (dcmElement ele in df.lstElement) {
-            // Only the first element that matches either tag is removed, because the loop breaks
-            // after the first hit.
+            // Every element that matches either tag is removed.
             if (ele.lTag == 0x3004000C
                 || ele.lTag == 0x00280008  // number of frames.
             )
             {
               lst.Add(ele);
-              break;
             }
           }
           // Removal runs over a separate list, because changing lstElement while enumerating it
