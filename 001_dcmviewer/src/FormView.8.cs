@@ -633,11 +633,14 @@ namespace dcm_viewer
                 DateTime dtNow = DateTime.Now;
                 dtNow = dtNow.AddMilliseconds((double)m_iLat * -1);
                 List<GuiEvent> lstGem = new List<GuiEvent>();
-                foreach (GuiEvent em in m_lstEvQue)
+                lock (m_lstEvQue)
                 {
-                    if (em.dt <= dtNow)
+                    foreach (GuiEvent em in m_lstEvQue)
                     {
-                        lstGem.Add(em);
+                        if (em.dt <= dtNow)
+                        {
+                            lstGem.Add(em);
+                        }
                     }
                 }
                 GuiEvent emPrev = null;
@@ -648,7 +651,7 @@ namespace dcm_viewer
                 for (int i = 0; i < lstGem.Count; i++)
                 {
                     em2 = lstGem[i];
-                    m_lstEvQue.Remove(em2);
+                    lock (m_lstEvQue) m_lstEvQue.Remove(em2);
                     if (emPrev == null)
                     {
                         emPrev = em2;
@@ -1051,7 +1054,7 @@ namespace dcm_viewer
                 // handled later by the tick worker; otherwise it is handled at once.
                 if (m_isLat)
                 {
-                    m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseWheel, DateTime.Now, sender, e, Control.ModifierKeys));
+                    lock (m_lstEvQue) m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseWheel, DateTime.Now, sender, e, Control.ModifierKeys));
                 }
                 else
                 {

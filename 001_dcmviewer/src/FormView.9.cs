@@ -238,7 +238,7 @@ namespace dcm_viewer
 				// When m_isLat is set, events are queued with their time and modifiers instead of
 				// being handled at once. The overloads below do the real work.
 				if (m_isLat)
-					m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseDown, DateTime.Now, sender, e, Control.ModifierKeys));
+					lock (m_lstEvQue) m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseDown, DateTime.Now, sender, e, Control.ModifierKeys));
 				else
 					pbox_MouseDown(e.Location, e.Button, Control.ModifierKeys);
 			}
@@ -407,7 +407,7 @@ namespace dcm_viewer
 				this.ContextMenuStrip	= null;
 				
 				if (m_isLat)
-					m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseMove, DateTime.Now, sender, e, Control.ModifierKeys, iDiffX, iDiffY, m_isStartingDrag));
+					lock (m_lstEvQue) m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseMove, DateTime.Now, sender, e, Control.ModifierKeys, iDiffX, iDiffY, m_isStartingDrag));
 				else
 					pbox_MouseMove(e.Location, e.Button, Control.ModifierKeys, iDiffX, iDiffY, m_isStartingDrag);
 				
@@ -515,7 +515,7 @@ namespace dcm_viewer
 				}
 				
 				if (m_isLat)
-					m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseUp, DateTime.Now, sender, e, Control.ModifierKeys));
+					lock (m_lstEvQue) m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.MouseUp, DateTime.Now, sender, e, Control.ModifierKeys));
 				else
 					pbox_MouseUp(e.Location, e.Button, Control.ModifierKeys);
 			}
@@ -605,7 +605,7 @@ namespace dcm_viewer
 					// instead of them moving the focus.
 					e.IsInputKey	= true;
 					if (m_isLat)
-						m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.PrevKeyDown, DateTime.Now, sender, e));
+						lock (m_lstEvQue) m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.PrevKeyDown, DateTime.Now, sender, e));
 					else
 						FormView_PreviewKeyDown(e.KeyData);
 				}
@@ -656,7 +656,7 @@ namespace dcm_viewer
 				if (Keys.M == keyCode || Keys.RWin == keyCode || Keys.Apps == keyCode)
 					conMenuView.Show(this, new System.Drawing.Point(this.Width / 2, this.Height / 2));
 				else if (m_isLat)
-					m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.KeyDown, DateTime.Now, sender, e));
+					lock (m_lstEvQue) m_lstEvQue.Add(new GuiEvent(GuiEvent.Kind.KeyDown, DateTime.Now, sender, e));
 				else
 					FormView_KeyDown(e.KeyData);
 			}
