@@ -46,8 +46,9 @@ namespace dcm_viewer
          }
          else
          {
+            double dXPrev = dX;
             dX = dY * m_slice.sz2dPix.Width;
-            dY = dX * m_slice.sz2dPix.Height;
+            dY = dXPrev * m_slice.sz2dPix.Height;
          }
          // The drag runs from the centre to the rim, so it is a radius and doubling it gives the
          // diameter. For example, offsets of 3 mm and 4 mm give a radius of 5 and a diameter of
