@@ -27,6 +27,7 @@ namespace dcm_viewer
             bool isUpdateOri = false;
             bool isUpdateStrInf = false;
             bool isUpdateVerBmp = false;
+            bool isNewSpinMirror = m_dv.isNewSpin || m_dv.isNewMirror;
 
             if (m_slice == null)
                 return;
@@ -183,7 +184,7 @@ namespace dcm_viewer
                     {
                         bool isNewFu = isNewBmpArg;
                         bool isNew3dFu = m_dv.isNewWlwwFu || m_dv.isNewInvFu;
-                        isNew3dFu |= m_dv.isNewSpin || m_dv.isNewMirror;
+                        isNew3dFu |= isNewSpinMirror;
                         isNew3dFu |= !m_isPlusFuPrev;
 
                         if (isNew3dFu)
