@@ -1268,9 +1268,21 @@ namespace clut_editor
             {
                 XmlNode  root = m_xDoc.DocumentElement;
                 XmlNodeList  nl = root.ChildNodes;
-                if (nl.Count <= iArg)
+                XmlNode  child = null;
+                int  iLut = 0;
+                foreach (XmlNode nBuff in nl)
+                {
+                    if (nBuff.Name != "lutTable")
+                        continue;
+                    if (iLut == iArg)
+                    {
+                        child = nBuff;
+                        break;
+                    }
+                    iLut++;
+                }
+                if (child == null)
                     return null;
-                XmlNode  child = nl [iArg];
 
                 List<Color>  lsBuff = new List<Color> ();
                 foreach (XmlNode cc in child.ChildNodes)
