@@ -553,6 +553,7 @@ namespace dcm_conv
 
                                     // strDをDateTimeに変換
                                     int year, month, day;
+                                    DateTime date;
                                     try
                                     {
                                         // Non-numeric parts are emptied the same way. A DT value
@@ -561,13 +562,13 @@ namespace dcm_conv
                                         year = Convert.ToInt32(strD.Substring(0, 4));
                                         month = Convert.ToInt32(strD.Substring(4, 2));
                                         day = Convert.ToInt32(strD.Substring(6, 2));
+                                        date = new DateTime(year, month, day, new GregorianCalendar());
                                     }
                                     catch
                                     {
                                         dcmIn.lstElement[i].emptify();
                                         continue;
                                     }
-                                    DateTime date = new DateTime(year, month, day, new GregorianCalendar());
 
                                     Calendar calendar = System.Globalization.CultureInfo.InvariantCulture.Calendar;
                                     // Adding days goes across month and year ends. For example,
