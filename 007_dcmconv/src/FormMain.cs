@@ -1100,7 +1100,7 @@ namespace dcm_conv
                     }
                     if (m_FrmOpt.isProtoName)
                     {
-                        if (overwriteTag(dcmIn, 0x0018, 0x0030, m_FrmOpt.strProtoName, strIPathArg, swArg, isGuiArg))
+                        if (overwriteTag(dcmIn, 0x0018, 0x1030, m_FrmOpt.strProtoName, strIPathArg, swArg, isGuiArg))
                             return true;
                     }
                 }

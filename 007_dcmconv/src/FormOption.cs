@@ -685,7 +685,7 @@ namespace dcm_conv
 
 			// ----- 0x0018 -----
 			txtBSeNameCur.Text	=     m_dcmFile.getStrDataOfTag(0x0018, 0x0024);
-			txtBProtoNameCur.Text	=     m_dcmFile.getStrDataOfTag(0x0018, 0x0030);
+			txtBProtoNameCur.Text	=     m_dcmFile.getStrDataOfTag(0x0018, 0x1030);
 		}
 
 
