@@ -23,9 +23,9 @@ namespace dcm_conv {
                 if (2 <= astrCmds.Length)
                     for (int i = 1; i < astrCmds.Length; i++) {
                         if (1 < i) strCmd += " ";
-                        // Once the built string starts with a quote, every later argument is
-                        // appended without its own quotes.
-                        if (strCmd.StartsWith("\"")) strCmd += astrCmds[i];
+                        // An argument that already starts with a quote is appended as it is;
+                        // every other argument is wrapped in its own quotes.
+                        if (astrCmds[i].StartsWith("\"")) strCmd += astrCmds[i];
                         else strCmd += "\"" + astrCmds[i] + "\"";
                     }
                 String strCmdPerEsc;
