@@ -221,7 +221,20 @@ namespace dcm_counter
 
 
           // Files of the current folder are used up, so try to descend.
-          string[] astrDir = System.IO.Directory.GetDirectories(getStrCurDir());
+          // A folder that cannot be read is treated as having no deeper dir, so the walk moves on.
+          string[] astrDir;
+          try
+          {
+            astrDir = System.IO.Directory.GetDirectories(getStrCurDir());
+          }
+          catch (UnauthorizedAccessException)
+          {
+            astrDir = null;
+          }
+          catch (IOException)
+          {
+            astrDir = null;
+          }
 
           //if found deeper dir,
           if (astrDir != null && 0 < astrDir.Length)
