@@ -260,8 +260,8 @@ namespace dcm_lib
 		}
 
 		/// <summary>
-		/// Bytes per sample. d64 is not listed, so it falls to the default and reports 1, not 8.
-		/// Unknown types also give 1.
+		/// Bytes per sample.
+		/// Unknown types give 1.
 		/// </summary>
 		public static int iDepByTyp(TypData typArg)
 		{
@@ -275,6 +275,7 @@ namespace dcm_lib
 				case TypData.u32:   
 				case TypData.f32:	   return 4;
 				case TypData.s64:
+				case TypData.d64:
 				case TypData.u64:	   return 8;
 				default:            return 1;
 			}
