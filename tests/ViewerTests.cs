@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -118,10 +119,16 @@ namespace tests
             FormMdi frm = new FormMdi();
             Func<string, ToolStripMenuItem> item = str => (ToolStripMenuItem)typeof(FormMdi).GetField(str, NP).GetValue(frm);
             string[] astrClicked = { "menuIniReadStudyDirDesig", "menuIniLDragWlwwStudyDesig", "menuIniLDragSliceLinkMiniDesig", "menuIniLDragSliceLinkMiniMode" };
+            CultureInfo ciPrev = CultureInfo.CurrentCulture;
             try {
                 frm.Show();
                 pumpOnce(frm);
                 foreach (string str in astrClicked) { item(str).Checked = false; item(str).PerformClick(); }
+                // a combination confirmed in its editor keeps its WL/WW, also where a comma is the decimal separator
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                typeof(FormMdi).GetField("m_wlwwDefault", NP).SetValue(frm, new Wlww(40.5, 400));
+                tm.Tick += (s, e) => { foreach (Form f in Application.OpenForms) if (f is combi_editor.FormMain) { ((Button)f.AcceptButton).PerformClick(); break; } };
+                item("menuIniViewCombiEdit").PerformClick();
                 frm.Close();
                 frm.Dispose();
                 // as a new start: the settings are read again from their file
@@ -133,7 +140,9 @@ namespace tests
                 Assert.True(item("menuLDragImgSliceOptLinkMini").Checked);
                 Assert.False(item("menuIniReadDcmFileDesig").Checked);
                 Assert.False(item("menuIniLDragWlwwKernelDesig").Checked);
+                Assert.Equal(new[] { 40.5, 400 }, new[] { frm.wlwwDefault.dWl, frm.wlwwDefault.dWw });
             } finally {
+                System.Threading.Thread.CurrentThread.CurrentCulture = ciPrev;
                 tm.Dispose();
                 frm.Close();
                 frm.Dispose();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace dcm_lib {
 	/// <summary>
@@ -46,8 +47,8 @@ namespace dcm_lib {
 			char[] achIn = { ',' };
 			string[] astr = strArg.Split(achIn);
 			if(astr.Length < 2) return;
-			double.TryParse(astr[0], out m_dWl);
-			double.TryParse(astr[1], out m_dWw);
+			double.TryParse(astr[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_dWl);
+			double.TryParse(astr[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_dWw);
 		}
 		#endregion
 
@@ -156,7 +157,7 @@ namespace dcm_lib {
 		}
 
 		public override string ToString() {
-			return m_dWl.ToString() + "," + m_dWw.ToString();
+			return m_dWl.ToString(CultureInfo.InvariantCulture) + "," + m_dWw.ToString(CultureInfo.InvariantCulture);
 		}
 	}
 }
