@@ -377,7 +377,7 @@ namespace dcm_lib {
                                 default: iPos = iY * iStride + iX; break;
                             }
                             
-                            iOffR = plArg.m_aiOffByRgb[(iOffRGB++)%3] + plArg.m_iSmp * (iX + plArg.m_iStride * iY);
+                            iOffR = plArg.m_aiOffByRgb[0] + plArg.m_iSmp * (iX + plArg.m_iStride * iY);
 
                             switch (plArg.m_typData) {
                                 case TypData.u8:
@@ -413,6 +413,13 @@ namespace dcm_lib {
                                 default:
                                     iPixVal = 0;
                                     break;
+                            }
+                            if (3 <= plArg.iSmp) {
+                                iPixVal = 0;
+                                for (int iC = 0; iC < 3; iC++) {
+                                    iPixVal += (Int64)plArg.getD64Val(iOffR - plArg.m_aiOffByRgb[0] + plArg.m_aiOffByRgb[iC]);
+                                }
+                                iPixVal /= 3;
                             }
 
                             if (iPixVal <= i64Wl) {
@@ -716,8 +723,8 @@ namespace dcm_lib {
                                 default: iPos = iY * iStride + iX; break;
                             }
 
-                            iTmp = plArg.m_aiOffByRgb[iSum++ % 3] + plArg.m_iSmp * iX * 2 + plArg.m_iSmp * plArg.m_iStride * iY * 2;
-                            iTmp2 = plArg.m_aiOffByRgb[iSum++ % 3] + plArg.m_iSmp * (iX * 2 + 1) + plArg.m_iSmp * plArg.m_iStride * (iY * 2 + 1);
+                            iTmp = plArg.m_aiOffByRgb[0] + plArg.m_iSmp * iX * 2 + plArg.m_iSmp * plArg.m_iStride * iY * 2;
+                            iTmp2 = plArg.m_aiOffByRgb[0] + plArg.m_iSmp * (iX * 2 + 1) + plArg.m_iSmp * plArg.m_iStride * (iY * 2 + 1);
                             switch (plArg.m_typData) {
                                 case TypData.u8:
                                     iPixVal = (Int64)plArg.m_aui8Img[iTmp];
@@ -762,6 +769,14 @@ namespace dcm_lib {
                                 default:
                                     iPixVal = 0;
                                     break;
+                            }
+                            if (3 <= plArg.iSmp) {
+                                iPixVal = 0;
+                                for (int iC = 0; iC < 3; iC++) {
+                                    iPixVal += (Int64)plArg.getD64Val(iTmp - plArg.m_aiOffByRgb[0] + plArg.m_aiOffByRgb[iC]);
+                                    iPixVal += (Int64)plArg.getD64Val(iTmp2 - plArg.m_aiOffByRgb[0] + plArg.m_aiOffByRgb[iC]);
+                                }
+                                iPixVal /= 3;
                             }
 
                             iPixVal++;

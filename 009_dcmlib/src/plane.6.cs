@@ -296,7 +296,7 @@ namespace dcm_lib {
 							0 > iYnew2 || plArg.iHei <= iYnew2 ) {
 								l64Value2 = i32Rmin;
 						} else {
-							iOff2 = plArg.m_aiOffByRgb[iRgb2++%3] + plArg.m_iSmp * iXnew2 + plArg.m_iSmp * plArg.m_iStride * iYnew2;
+							iOff2 = plArg.m_aiOffByRgb[0] + plArg.m_iSmp * iXnew2 + plArg.m_iSmp * plArg.m_iStride * iYnew2;
 							switch( plArg.m_typData ) {
 								case TypData.u8: l64Value2 = plArg.m_aui8Img[iOff2]; break;
 								case TypData.s8: l64Value2 = plArg.m_ai8Img[iOff2]; break;
@@ -309,6 +309,13 @@ namespace dcm_lib {
 								case TypData.f32: l64Value2 = (Int64)plArg.m_af32Img[iOff2]; break;
 								case TypData.d64: l64Value2 = (Int64)plArg.m_ad64Img[iOff2]; break;
 								default: l64Value2 = 0; break;
+							}
+							if( 3 <= plArg.iSmp ) {
+								l64Value2 = 0;
+								for( iRgb2 = 0; iRgb2 < 3; iRgb2++ ) {
+									l64Value2 += (Int64)plArg.getD64Val( iOff2 - plArg.m_aiOffByRgb[0] + plArg.m_aiOffByRgb[iRgb2] );
+								}
+								l64Value2 /= 3;
 							}
 						}
 						if( l64Value2 <= l64Min ) {
