@@ -140,7 +140,7 @@ namespace dcm_lib {
             // Without a caller gamma table, one is built to match the palette length, so its
             // outputs can index the palette or fit a byte. The table is indexed by the 16-bit
             // level (iVal ^ iInv), so a caller table needs 0x10000 entries.
-            int[] aiGamma = aiGammaArg == null ? dcmSlice2.aiGamma(aColPalArg.Length) : aiGammaArg;
+            int[] aiGamma = aiGammaArg == null ? dcmSlice2.aiGamma((aColPalArg == null ? clut.Clut.acol8Gray : aColPalArg).Length) : aiGammaArg;
 
             try {
                 if (3 <= plArg.iSmp) { // RGB
@@ -490,7 +490,7 @@ namespace dcm_lib {
             int iRGBIndex;
             Color val;
             int iSum = 0;
-            int[] aiGamma = aiGammaArg == null ? dcmSlice2.aiGamma(aColPalArg.Length) : aiGammaArg;
+            int[] aiGamma = aiGammaArg == null ? dcmSlice2.aiGamma((aColPalArg == null ? clut.Clut.acol8Gray : aColPalArg).Length) : aiGammaArg;
 
             int iTmp = 0, iTmp2 = 0;
 

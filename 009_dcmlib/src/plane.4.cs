@@ -49,7 +49,7 @@ namespace dcm_lib
             // A missing gamma table is built from the palette length. This line dereferences
             // aColPalArg, so a null palette throws here whenever aiGammaArg is also null, and that
             // throw sits outside the try below.
-            int[] aiGamma = aiGammaArg == null ? dcmSlice2.aiGamma(aColPalArg.Length) : aiGammaArg;
+            int[] aiGamma = aiGammaArg == null ? dcmSlice2.aiGamma((aColPalArg == null ? clut.Clut.acol8Gray : aColPalArg).Length) : aiGammaArg;
             try
             {
                 Bitmap bmp;

@@ -67,7 +67,7 @@ namespace dcm_lib
       Int64 l64;
       // When no gamma table is given, one is built from the palette length. Every table used here
       // is indexed by a level from 0 to 65535, so it needs at least 65536 entries.
-      Int32[] aiGamma = (aiGammaArg == null) ? dcmSlice2.aiGamma(aColPalArg.Length) : aiGammaArg;
+      Int32[] aiGamma = (aiGammaArg == null) ? dcmSlice2.aiGamma((aColPalArg == null ? clut.Clut.acol8Gray : aColPalArg).Length) : aiGammaArg;
       #endregion
       try
       {
