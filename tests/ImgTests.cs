@@ -82,6 +82,37 @@ namespace tests
         }
 
         [Fact]
+        public void AnRgbPlaneThroughAPaletteAndALongPaletteInvertedDrawWhole()
+        {
+            string strErr;
+            Wlww wlww = new Wlww(128, 256);
+            // every RGB pixel is (0, 120, 240): each one takes the palette colour of the mean 120
+            byte[] aby = new byte[6 * 2 * 3];
+            for (int i = 0; i < aby.Length; i++) aby[i] = (byte)(120 * (i % 3));
+            plane plRgb = new plane(aby, 2, 6, 6, 3);
+            foreach (Bitmap b in new[] { plane.calcBmpFromPlane(plRgb, 0, false, false, wlww, clut.Clut.acol8Red, null, out strErr),
+                plane.calcBmpFromPlane4(plRgb, 0, false, false, wlww, clut.Clut.acol8Red, null, out strErr),
+                plane.calcBmpFromPlanePart(plRgb, new Rectangle(0, 0, 6, 2), 0, false, false, wlww, false, clut.Clut.acol8Red, null, out strErr) })
+            {
+                Assert.InRange(b.GetPixel(0, 0).R, 118, 122);
+                for (int x = 1; x < b.Width; x++) Assert.Equal(b.GetPixel(0, 0), b.GetPixel(x, 0));
+            }
+
+            // 512 colours from blue to red over a grey ramp 0, 17 .. 255: inverted, level 0 takes the last colour
+            Color[] acolLong = Enumerable.Range(0, 512).Select(i => Color.FromArgb(i / 2, 0, 255 - i / 2)).ToArray();
+            byte[] abyGrey = new byte[16 * 2];
+            for (int i = 0; i < abyGrey.Length; i++) abyGrey[i] = (byte)(17 * (i % 16));
+            plane plGrey = new plane(abyGrey, 2, 16, 16, 1);
+            Assert.Equal(acolLong[511], plane.calcBmpFromPlane(plGrey, 0, false, true, wlww, acolLong, null, out strErr).GetPixel(0, 0));
+            Assert.InRange(plane.calcBmpFromPlane4(plGrey, 0, false, true, wlww, acolLong, null, out strErr).GetPixel(0, 0).R, 240, 255);
+            // a part reaching past the left edge is padded there, not dropped
+            Bitmap bmpPart = plane.calcBmpFromPlanePart(plGrey, new Rectangle(-2, 0, 4, 2), 0, false, true, wlww, false, acolLong, null, out strErr);
+            Assert.Null(strErr);
+            Assert.Equal(acolLong[511], bmpPart.GetPixel(0, 0));
+            Assert.Equal(acolLong[511], bmpPart.GetPixel(2, 0));
+        }
+
+        [Fact]
         public void DecodedRangeGivesTheWindowAndRescaleCanBeSet()
         {
             Plane pl = newPlane16();

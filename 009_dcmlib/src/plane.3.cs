@@ -264,8 +264,8 @@ namespace dcm_lib {
                     if (plArg.iSmp < 3)
                         iOffRGB = plArg.iSmp;
 
-                    // With a long palette, the inversion mask is the last palette index, not
-                    // 0xffff.
+                    // With a long palette, inversion flips the index against the last palette
+                    // entry rather than against 0xffff.
                     iInv = (isInvArg ? (aColPalArg.Length - 1) : 0);
 
                     for (iY = 0; iY < plArg.iHei; iY++) {
@@ -332,7 +332,7 @@ namespace dcm_lib {
 
                             // The gamma table output is used as a palette index, so it must stay
                             // below aColPalArg.Length.
-                            iRGBIndex = aiGamma[iVal ^ iInv];
+                            iRGBIndex = isInvArg ? iInv - aiGamma[iVal] : aiGamma[iVal];
                             val = aColPalArg[iRGBIndex];
                             
                             arru8Tmp[iPos + 2] = val.R;
@@ -682,7 +682,7 @@ namespace dcm_lib {
                                 iVal = (int)(((iPixVal - i64Wl) * i64BitRsh24 + 0x80) >> 8);
                             }
 
-                            iRGBIndex = aiGamma[iVal ^ iInv];
+                            iRGBIndex = isInvArg ? iInv - aiGamma[iVal] : aiGamma[iVal];
                             val = aColPalArg[iRGBIndex];
                             arru8Tmp[iPos + 2] = val.R;
                             arru8Tmp[iPos + 1] = val.G;

@@ -71,7 +71,7 @@ namespace dcm_lib {
 			// XOR with 0xffff turns level v into 0xffff-v. A MONOCHROME1 plane is already
 			// dark-high, so asking to invert it cancels out and no flip is done.
 			int iInv = ( isInvArg != isMono1Arg ) ? 0xffff : 0;
-			int[] aiGammaUse = ( null == aiGammaArg ) ? dcmSlice2.aiGamma( aColPalArg.Length ) : aiGammaArg;
+			int[] aiGammaUse = ( null == aiGammaArg ) ? dcmSlice2.aiGamma( ( null == aColPalArg ? clut.Clut.acol8Gray : aColPalArg ).Length ) : aiGammaArg;
 			bool isEvenSpin = 0 == ( iSpinArg % 2 );
 
 			try {
@@ -210,6 +210,11 @@ namespace dcm_lib {
 							l64Value = 0;
 
 							for( iRgb = 0; iRgb < iRgbMax; iRgb++ ) {
+								if( 0 > iXnew || plArg.iWid <= iXnew ||
+									0 > iYnew || plArg.iHei <= iYnew ) {
+										l64Value += i32Rmin;
+										continue;
+								}
 								iOver = ( iXnew + plArg.m_iStride * iYnew );
 								iOff = plArg.m_aiOffByRgb[iRgb] + plArg.m_iSmp * iOver;
 								switch( plArg.m_typData ) {
@@ -237,7 +242,7 @@ namespace dcm_lib {
 							}
 							// The gamma table output is used as the palette index here, so its
 							// values must stay below the palette length.
-							iColAve = aiGammaUse[(int)l64Value ^ iInv];
+							iColAve = isInvArg ? iInv - aiGammaUse[(int)l64Value] : aiGammaUse[(int)l64Value];
 
 							col = aColPalArg[iColAve];
 							aui8Img[iOfs + 2] = col.R;
