@@ -369,6 +369,10 @@ namespace dcm_lib {
                 else pl2 = plArg;
             }
 
+            if( pl2 == null ) {
+                strErrOut = "calcAbyFromPlaneByCharLs(plane plArg, int iErrArg): sample count not supported.";
+                return null;
+            }
             CharLsW cls = new CharLsW();
             // The parameters are set from pl2, the possibly reordered copy, so width, stride and
             // sample count match the array handed over below.
