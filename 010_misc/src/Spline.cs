@@ -56,14 +56,19 @@ namespace misc {
  	     	}			
 		
 			af[0] = 0;
+			double[] aw = new double[nN];
 			for ( n = 1; n < nN-1 ; n++)
       		{
- 	       		// af holds the second derivative divided by 6 as in a natural spline, without
- 	       		// solving the tridiagonal system; for evenly spaced x it is a divided difference
- 	       		// of slopes over two intervals.
- 	       		af[n]=(ag[n+1]-ag[n])/(m_adX[n+1]-m_adX[n-1]);
+ 	       		// af holds the second derivative at each knot of a natural spline; this loop is the
+ 	       		// forward elimination of the tridiagonal system and aw holds the reduced diagonal.
+ 	       		aw[n] = 2*(ah[n]+ah[n+1]) - ( n>1 ? ah[n]*ah[n]/aw[n-1] : 0 );
+ 	       		af[n] = 6*(ag[n+1]-ag[n]) - ( n>1 ? ah[n]*af[n-1]/aw[n-1] : 0 );
       		}
       		af[nN-1] = 0;
+      		for ( n = nN-2; n >= 1 ; n--)
+      		{
+      			af[n] = (af[n] - ah[n+1]*af[n+1])/aw[n];
+      		}
 
 			
 			// Arrays have nN+1 entries so index n covers the interval from x[n-1] to x[n] for
