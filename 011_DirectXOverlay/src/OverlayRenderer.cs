@@ -55,6 +55,7 @@ namespace DirectXOverlay {
 
 
     public bool isOkDwmFlush { get {return m_isOkDwmFlush;} } bool m_isOkDwmFlush = false;
+    bool m_isLost = false;
 
 
     Form m_frmView = null;
@@ -188,7 +189,7 @@ namespace DirectXOverlay {
               m_iArea1Buf = value;
               m_isNewArea1Draw = true; }
       } int m_iArea1Buf = 100;
-    bool m_isNewArea1Draw = false;
+    bool m_isNewArea1Draw = true;
     Rectangle m_rectArea1Draw;
     public string strTextTopLeft {
         get {return m_strText1Buf;}
@@ -593,7 +594,7 @@ namespace DirectXOverlay {
               m_isNewDxShRulerDraw = true;
               if(!m_isRedrawManual) redraw(); }
       } float m_fDpmYBuf = 1F;
-    bool m_isNewDxShRulerDraw = false;
+    bool m_isNewDxShRulerDraw = true;
     DxShape m_dxShRulerDraw = null;
 
 
@@ -740,6 +741,8 @@ namespace DirectXOverlay {
           m_dxTxrImgDraw = null;
           if(m_dxTxrLoupeDraw != null) m_dxTxrLoupeDraw.Dispose();
           m_dxTxrLoupeDraw = null;
+          if(m_dxTxrFusionDraw != null) m_dxTxrFusionDraw.Dispose();
+          m_dxTxrFusionDraw = null;
           if(m_dxSprite != null) m_dxSprite.Dispose();
           m_dxSprite = null;
           if(m_dxDev != null) m_dxDev.Dispose();
@@ -774,6 +777,8 @@ namespace DirectXOverlay {
         m_isNewTxrLoupeDraw = true;
         m_isNewRectLoupeDraw = true;
         m_isNewDxShRulerDraw = true;
+        m_isNewBmpFusionDraw = true;
+        m_isNewIp = true;
 
         m_isNewXScrDraw = true;
         m_isNewYSCrDraw = true;
@@ -791,6 +796,7 @@ namespace DirectXOverlay {
         catch {
           }
         Dispose();
+        m_isLost = true;
       }
 
 
@@ -1083,11 +1089,15 @@ namespace DirectXOverlay {
     /// <summary>
     /// Copies each changed "Buf" value into its "Draw" counterpart and rebuilds only the device
     /// resources whose dirty flag is set, then draws one frame. It does nothing unless the state is
-    /// loaded. While it runs the state is drawing, so a setter that calls redraw from inside
-    /// returns at once. Any exception ends the frame silently and the state goes back to loaded.
+    /// loaded, or unloaded after a lost device, when it initializes again first. While it runs the
+    /// state is drawing, so a setter that calls redraw from inside returns at once. Any exception
+    /// ends the scene, its message goes into strError if that is empty, and the state goes back to
+    /// loaded.
     /// </summary>
     public void redraw() {
+        if(m_isLost && m_state == state.unloaded) initialize(m_frmView, m_ctrlView);
         if(m_state != state.loaded) return;
+        m_isLost = false;
 
         // If the device is missing or no longer cooperative, everything is released and created
         // again. Dispose sets every dirty flag, so all textures, fonts and shapes are rebuilt
@@ -1546,7 +1556,13 @@ namespace DirectXOverlay {
             // A 1 ms pause after each frame while isNoDrop is set.
             if(m_isNoDrop) System.Threading.Thread.Sleep(1);
           }
-        catch {
+        catch(Exception ex) {
+          if(m_strError == null) m_strError = "failed at redraw\nerror message: " + ex.Message + "\n" + ex.StackTrace;
+          try {
+            if(m_dxDev != null) m_dxDev.EndScene();
+            }
+          catch {
+            }
           }
         
         m_state = state.loaded;
