@@ -4,7 +4,7 @@ using Xunit;
 
 namespace tests
 {
-    public class VcoreTests
+    public class TxtConvTests
     {
         public class TxtSettings : ApplicationSettingsBase
         {
