@@ -69,7 +69,7 @@ namespace dcm_conv
         public FormMain()
         {
             InitializeComponent();
-            // 描画は FormView.4.cs loadDx と同じく選ぶ
+            // 描画は FormView_ConvCine.cs の loadDx と同じく選ぶ
             if (appSetting.isDx && IntPtr.Size == 4) m_dx = new my_dx.dx();
             else m_dx = new dmy_dx.dx();
             m_FrmOpt = new FormOption();
