@@ -69,7 +69,7 @@ namespace tests
             string strPath = Path.Combine(m_strDir, strRel);
             Directory.CreateDirectory(Path.GetDirectoryName(strPath));
             new TestDcm().Str(0x0002, 0x0003, "UI", strIns).Str(0x0008, 0x0018, "UI", strIns).Str(0x0008, 0x0020, "DA", "20200102")
-                .Str(0x0008, 0x0023, "DA", "20201301").Str(0x0018, 0x1030, "LO", "PROTO")
+                .Str(0x0008, 0x0030, "TM", "123456.500000").Str(0x0008, 0x0023, "DA", "20201301").Str(0x0018, 0x1030, "LO", "PROTO")
                 .Str(0x0008, 0x0090, "PN", "REF^DOC").Str(0x0009, 0x0010, "LO", "ACME").Str(0x0009, 0x1001, "LO", "SECRET")
                 .Str(0x0010, 0x0010, "PN", "DOE^JOHN").Str(0x0010, 0x0020, "LO", "PID1").Str(0x0012, 0x0010, "LO", "SPONSOR")
                 .Str(0x0020, 0x000d, "UI", "1.2.3").Str(0x0020, 0x000e, "UI", strSe).Str(0x0020, 0x0010, "SH", "5")
@@ -123,7 +123,8 @@ namespace tests
             FormOption fo = ctl<FormOption>(frm, "m_FrmOpt");
             string strCur = null;
             m_actDlg = () => {
-                strCur = ctl<TextBox>(fo, "txtBNameCur").Text + "|" + ctl<TextBox>(fo, "txtBStIdCur").Text.Trim() + "|" + ctl<TextBox>(fo, "txtBProtoNameCur").Text.Trim();
+                strCur = ctl<TextBox>(fo, "txtBNameCur").Text + "|" + ctl<TextBox>(fo, "txtBStIdCur").Text.Trim() + "|" + ctl<TextBox>(fo, "txtBProtoNameCur").Text.Trim()
+                    + "|" + ctl<TextBox>(fo, "txtBStTimeCur").Text;
                 foreach (string strChk in new[] { "chkBVrPn", "chkBPrivate", "chkBDate", "rBtnDateAll", "chkBStId", "rBtnStIdAdd", "chkBSeNum", "chkBInNum", "rBtnInNumSubtr", "chkBProtoName" })
                     ctl<ButtonBase>(fo, strChk).GetType().GetProperty("Checked").SetValue(ctl<ButtonBase>(fo, strChk), true);
                 Assert.True(ctl<NumericUpDown>(fo, "numStId").Enabled);
@@ -137,7 +138,7 @@ namespace tests
             click(frm, "btnOptDlg_Click");
             Assert.Null(m_excDlg);
             Assert.Equal("", string.Join("|", m_lstMsg));
-            Assert.Equal("DOE^JOHN|5|PROTO", strCur);
+            Assert.Equal("DOE^JOHN|5|PROTO|" + new DateTime(1970, 1, 1, 12, 34, 56).ToLongTimeString(), strCur);
 
             Dictionary<string, dcmFile> dic = run(frm, "out");
             Assert.Equal(new[] { "s1/a.dcm", "s1/b.dcm", "s2/c.dcm" }, dic.Keys.OrderBy(s => s));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using path_scr;
@@ -115,7 +116,7 @@ namespace tests
         }
 
         [Fact]
-        public void EncryptTextIsHexAndDecryptsBack()
+        public void TagRulesEncryptTextToHexAndBackAndAppendAfterTheNulPadding()
         {
             dcmFile df = load(new TestDcm().Str(0x0010, 0x0020, "LO", "ID12345").Save(path("e.dcm"), TestDcm.EX_LIT));
 
@@ -124,6 +125,34 @@ namespace tests
             Assert.Matches("^[0-9A-F]{32}$", strEnc);
             Assert.False(df.convEle("TAG 0010 0020", "decrypt_text k1"));
             Assert.Equal("ID12345 ", df.findOneEleOfTag(0x0010, 0x0020).bstrData.toStringAscii());
+            // a value with more NUL padding than the text appended
+            df = load(new TestDcm().Raw(0x0010, 0x1000, "LO", Encoding.ASCII.GetBytes("AB\0\0\0\0")).Save(path("r.dcm"), TestDcm.EX_LIT));
+            Assert.False(df.convEle("TAG 0010 1000", "ins_rt X"));
+            Assert.Equal("ABX ", df.findOneEleOfTag(0x0010, 0x1000).bstrData.toStringAscii());
+        }
+
+        [Fact]
+        public void ACopyOfAMultiFrameMonochrome1FileKeepsItsFramesAndReloads()
+        {
+            dcmFile df = load(new TestDcm().Str(0x0028, 0x0008, "IS", "2").Image(1, 2, 8, 1, false, new byte[] { 1, 2, 3, 4 })
+                .Str(0x0028, 0x0004, "CS", "MONOCHROME1").Save(path("m.dcm"), TestDcm.EX_LIT));
+            dcmFile dfCopy = df.duplicateData();
+            Assert.Equal(2, dfCopy.iImgNoCount);
+            Assert.True(dfCopy.isMono1);
+            Assert.Equal(4, dfCopy.plImgNo(1).getI64Val(0, 1, 0));
+            dfCopy.saveMemDcm(false);
+            Assert.False(dfCopy.reloadDcm());
+        }
+
+        [Fact]
+        public void TimesReadTheFractionOfASecondAsMilliseconds()
+        {
+            dcmFile df = load(new TestDcm().Str(0x0008, 0x0020, "DA", "20200102").Str(0x0008, 0x0030, "TM", "123456.5")
+                .Str(0x0008, 0x002A, "DT", "20200102123456.250000").Save(path("t.dcm"), TestDcm.EX_LIT));
+            DateTime dt = df.getDtOfTags(0x0008, 0x0020, 0x0030);
+            Assert.Equal(new DateTime(2020, 1, 2, 12, 34, 56, 500), dt);
+            Assert.Equal(250, df.getDtOfTag(0x0008, 0x002A, dcmFile.DateTimeType.datetime).Millisecond);
+            Assert.Equal("123456.500000", dcmFile.convDt2StrTm(dt));
         }
 
         [Fact]
@@ -175,6 +204,8 @@ namespace tests
             df = new dcmFile();
             Assert.True(df.loadFile(path("short.dcm")));
             Assert.Equal(dcmFile.state.unreadable, df.status);
+            // the refused file is closed again
+            new FileStream(path("short.dcm"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
             df = new dcmFile();
             Assert.True(df.loadFile(path("text.dcm")));
             Assert.Equal(dcmFile.state.nonDicom, df.status);
@@ -201,6 +232,28 @@ namespace tests
             }
             Color colA = bmp.GetPixel(0, 0), colB = bmp.GetPixel(1, 0);
             Assert.True(Math.Abs(colA.R - 200) < 3 && Math.Abs(colA.G - 100) < 3 && colA.B < 3 && Math.Abs(colB.B - 60) < 3, colA + " " + colB);
+            // 32-bit RGB and 8-, 4- and 1-bit indexed pictures, 40 pixels wide: row 0 black, row 1 orange, every pixel read
+            foreach (PixelFormat pf in new[] { PixelFormat.Format32bppRgb, PixelFormat.Format8bppIndexed, PixelFormat.Format4bppIndexed, PixelFormat.Format1bppIndexed }) {
+                using (Bitmap bmpIn = new Bitmap(40, 2, pf)) {
+                    BitmapData bd = bmpIn.LockBits(new Rectangle(0, 0, 40, 2), ImageLockMode.WriteOnly, pf);
+                    byte[] aby = new byte[bd.Stride * 2];
+                    int iBits = Image.GetPixelFormatSize(pf);
+                    for (int i = 0; i < 40 * iBits / 8; i++) aby[bd.Stride + i] = (byte)(iBits == 32 ? new byte[] { 0, 100, 200, 255 }[i % 4] : iBits == 8 ? 1 : iBits == 4 ? 0x11 : 0xff);
+                    System.Runtime.InteropServices.Marshal.Copy(aby, 0, bd.Scan0, aby.Length);
+                    bmpIn.UnlockBits(bd);
+                    if (iBits < 32) {
+                        ColorPalette pal = bmpIn.Palette;
+                        pal.Entries[0] = Color.Black;
+                        pal.Entries[1] = Color.FromArgb(200, 100, 0);
+                        bmpIn.Palette = pal;
+                    }
+                    bmp = plane.calcBmpFromPlane(new plane(bmpIn), 0, false, false, new Wlww(128, 256), out strErr);
+                }
+                foreach (Point pt in new[] { new Point(0, 1), new Point(39, 1), new Point(39, 0) }) {
+                    Color col = bmp.GetPixel(pt.X, pt.Y);
+                    Assert.True(pt.Y == 0 ? col.R < 3 : Math.Abs(col.R - 200) < 3 && Math.Abs(col.G - 100) < 3 && col.B < 3, pf + " " + pt + " " + col);
+                }
+            }
         }
 
         [Fact]

@@ -120,6 +120,8 @@ namespace tests
             Assert.Equal(2 * 2500 - 1024, pl.dValDecodeMax);
             Assert.Equal(2 * 1000 - 1024, pl.dValDecodeMin);
             Assert.Equal(2 * 1100 - 1024, pl.getValAt(1, 5));
+            // packed for a file of slope 1 and intercept 0, a sample keeps its value
+            Assert.Equal(2 * 1000 - 1024, BitConverter.ToInt16(pl.bufData(plane.TypData.s16, false, false, 0.0, 1.0).abyData, 0));
             Assert.True(pl.setDRsDRi(0, 5));
             Assert.Equal(2.0, pl.dRS);
             Wlww wlww = Wlww.wlwwMaxMin(pl.dValDecodeMax, pl.dValDecodeMin);

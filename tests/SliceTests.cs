@@ -217,6 +217,17 @@ namespace tests
             Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0 }, rpNif.adVxVy);
             Assert.Equal(-10, sl.pt3dTopLeft.dX, 5);
             Assert.Equal(32, sl.pt3dTopLeft.dZ, 5);
+            // big endian with 4 bytes over: a frame dropped from memory reads back the same, the partial third frame is refused
+            byte[] abyBig = new byte[28];
+            for (int i = 0; i < 24; i++) abyBig[i] = abyData[i ^ 1];
+            File.WriteAllBytes(path("b.raw"), abyBig);
+            RawFile raw = new RawFile(path("b.raw"), new RawParam { isBigEndian = true, iWidth = 3, iHeight = 2 });
+            Assert.False(raw.loadFile(path("b.raw")));
+            Assert.Equal(112, raw.plImgFrame(1).getValAt(2, 1));
+            Assert.False(raw.saveMemImgFrame(1, false, false));
+            Assert.Equal(112, raw.plImgFrame(1).getValAt(2, 1));
+            Assert.Equal(3, raw.iFrameCount);
+            Assert.Null(raw.plImgFrame(2));
         }
 
         // the second of the two slices

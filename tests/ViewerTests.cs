@@ -149,6 +149,30 @@ namespace tests
             }
         }
 
+        [Fact]
+        public void CommentSettingsDiscardBringsBackTheSavedRange()
+        {
+            FormDrawDlgCfg frm = new FormDrawDlgCfg();
+            System.Configuration.ApplicationSettingsBase set = (System.Configuration.ApplicationSettingsBase)typeof(FormDrawDlgCfg).GetField("appSetting", NP).GetValue(frm);
+            object objMin = set["decDrawCommentSlideMin"], objMax = set["decDrawCommentSlideMax"];
+            Func<string, NumericUpDown> num = str => (NumericUpDown)typeof(FormDrawDlgCfg).GetField(str, NP).GetValue(frm);
+            try {
+                set["decDrawCommentSlideMin"] = 5m;
+                set["decDrawCommentSlideMax"] = 10m;
+                frm.Show();
+                Application.DoEvents();
+                // the maximum lowered below the saved minimum, then Discard
+                num("numSlideMin").Value = 2;
+                num("numSlideMax").Value = 3;
+                ((Button)typeof(FormDrawDlgCfg).GetField("btnDiscard", NP).GetValue(frm)).PerformClick();
+                Assert.Equal(new[] { 5m, 10m }, new[] { num("numSlideMin").Value, num("numSlideMax").Value });
+            } finally {
+                set["decDrawCommentSlideMin"] = objMin;
+                set["decDrawCommentSlideMax"] = objMax;
+                frm.Dispose();
+            }
+        }
+
         /// <summary>The start reads the test host's command line, which names no file: its message boxes (and the menus' questions) are closed.</summary>
         static Timer closeMessageBoxes()
         {

@@ -75,11 +75,10 @@ namespace dcm_lib
                         m_typData = TypData.u8;
                         m_aiOffByRgb = aiOffByRgb012;
 
-                        // shift right by 1, step by 5
+                        // step by 5
                         for (int iPix = 0; iPix < iSam; iPix++)
                         {
                             int i2 = a[iPix];
-                            i2 >>= 1;
                             // Channels are written from the low bits up: the low 5 bits go to
                             // offset 2 and the highest 5 go to offset 0. Values stay in 0..31 and
                             // are not widened to 0..255.
@@ -160,7 +159,7 @@ namespace dcm_lib
                     isCached = false;
                     break;
                 // Four bytes per pixel are kept as they are, and the fourth byte stays in the
-                // plane as an extra sample.
+                // plane as an extra sample. GDI+ stores them as blue, green, red, unused.
                 case PixelFormat.Format32bppRgb:
                 case PixelFormat.Canonical:
                     {
@@ -171,7 +170,7 @@ namespace dcm_lib
                         m_aui8Img = a;
                         m_arImg = m_aui8Img;
                         m_typData = TypData.u8;
-                        m_aiOffByRgb = aiOffByRgb012;
+                        m_aiOffByRgb = aiOffByRgb210;
                     }
                     isCached = false;
                     break;
@@ -245,16 +244,15 @@ namespace dcm_lib
                 // byte therefore fills 24 output bytes.
                 case PixelFormat.Format1bppIndexed:
                     {
-                        // This is rounded up so that a partial final byte is still read.
-                        int iSam = (int)Math.Ceiling(iRest / 8.0);
+                        // Every byte of the locked buffer is read.
+                        int iSam = iRest;
                         Byte[] a = new Byte[iSam];
                         System.Runtime.InteropServices.Marshal.Copy(scan0, a, 0, iSam);
 
                         m_iSmp = 3;
-                        // The output is sized at 3 bytes per byte of the locked buffer. The final
-                        // source byte may reach past that size, which is why it is handled
-                        // separately below.
-                        m_aui8Img = new Byte[3 * iRest];
+                        // The output is sized at 3 bytes per pixel, 24 per byte of the locked
+                        // buffer. The final source byte is handled separately below.
+                        m_aui8Img = new Byte[24 * iRest];
                         m_arImg = m_aui8Img;
                         m_typData = TypData.u8;
                         m_aiOffByRgb = aiOffByRgb012;
@@ -338,7 +336,7 @@ namespace dcm_lib
 
                         // The guard tests the highest index of the triple. If that index fits, the
                         // two lower ones fit as well.
-                        if (24 * iByt1 + 23 < 3 * iRest)
+                        if (24 * iByt1 + 23 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 23] = col.B;
@@ -348,7 +346,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 20 < 3 * iRest)
+                        if (24 * iByt1 + 20 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 20] = col.B;
@@ -358,7 +356,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 17 < 3 * iRest)
+                        if (24 * iByt1 + 17 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 17] = col.B;
@@ -368,7 +366,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 14 < 3 * iRest)
+                        if (24 * iByt1 + 14 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 14] = col.B;
@@ -378,7 +376,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 11 < 3 * iRest)
+                        if (24 * iByt1 + 11 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 11] = col.B;
@@ -388,7 +386,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 8 < 3 * iRest)
+                        if (24 * iByt1 + 8 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 8] = col.B;
@@ -398,7 +396,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 5 < 3 * iRest)
+                        if (24 * iByt1 + 5 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 5] = col.B;
@@ -408,7 +406,7 @@ namespace dcm_lib
                         i21 >>= 1;
                         iIdx1 = i21 & 1;
 
-                        if (24 * iByt1 + 2 < 3 * iRest)
+                        if (24 * iByt1 + 2 < 24 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[24 * iByt1 + 2] = col.B;
@@ -421,13 +419,13 @@ namespace dcm_lib
                 // Each source byte holds two 4-bit palette indices. One byte fills 6 output bytes.
                 case PixelFormat.Format4bppIndexed:
                     {
-                        // This is rounded up so that an odd trailing nibble is still read.
-                        int iSam = (int)Math.Ceiling(iRest / 2.0);
+                        // Every byte of the locked buffer is read.
+                        int iSam = iRest;
                         Byte[] a = new Byte[iSam];
                         System.Runtime.InteropServices.Marshal.Copy(scan0, a, 0, iSam);
 
                         m_iSmp = 3;
-                        m_aui8Img = new Byte[3 * iRest];
+                        m_aui8Img = new Byte[6 * iRest];
                         m_arImg = m_aui8Img;
                         m_typData = TypData.u8;
                         m_aiOffByRgb = aiOffByRgb012;
@@ -460,7 +458,7 @@ namespace dcm_lib
                         int i21 = a[iByt1];
                         int iIdx1 = i21 & 15;
 
-                        if (6 * iByt1 + 5 < 3 * iRest)
+                        if (6 * iByt1 + 5 < 6 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[6 * iByt1 + 5] = col.B;
@@ -470,7 +468,7 @@ namespace dcm_lib
                         i21 >>= 4;
                         iIdx1 = i21 & 15;
 
-                        if (6 * iByt1 + 2 < 3 * iRest)
+                        if (6 * iByt1 + 2 < 6 * iRest)
                         {
                             Color col = bmpArg.Palette.Entries[iIdx1];
                             m_aui8Img[6 * iByt1 + 2] = col.B;
@@ -515,8 +513,8 @@ namespace dcm_lib
             }
 
             // Stride is stored in pixels, not bytes. For example, a 24-bit row with a stride of
-            // 1200 bytes gives 400.
-            m_iStride = bmpDt.Stride / m_iSmp;
+            // 1200 bytes gives 400, and a 1-bit row of 4 bytes gives 32.
+            m_iStride = bmpDt.Stride * 8 / System.Drawing.Image.GetPixelFormatSize(pf);
 
             // The pixels were copied into managed arrays above, so the bitmap can be released
             // before the plane is used.

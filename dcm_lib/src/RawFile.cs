@@ -256,8 +256,8 @@ namespace dcm_lib {
 			m_lOffset = (0 < m_rParam.lByLenFile && m_rParam.lByLenFile < m_bufAll.lLen) ? m_bufAll.lLen - m_rParam.lByLenFile : 0;
 			dSize = (m_bufAll.lLen - m_lOffset) / (double)m_lFrameSize;
 			m_iFrameCount = (int)Math.Ceiling(dSize);
-			// A negative value is how many bytes the last frame lacks; decoding that frame reads
-			// past the buffer end.
+			// A negative value is how many bytes the last frame lacks; loadImgFrame refuses that
+			// frame.
 			m_lRemainder = m_bufAll.lLen - m_lOffset - m_lFrameSize * m_iFrameCount;
 			return false;
 		}
@@ -289,11 +289,22 @@ namespace dcm_lib {
 			// Byte offset of the frame start. Example: frame 2 of 512x512 s16 starts at 2 *
 			// 524,288 = 1,048,576.
 			long lBegin = m_lOffset + m_lFrameSize * iFrameArg;
+			// A trailing partial frame lacks bytes and cannot be decoded.
+			if (m_bufAll.lLen < lBegin + m_lFrameSize)
+				return true;
+			// A big-endian frame is swapped in a copy of its bytes, so the raw buffer keeps the
+			// file's order for a later decode of the same frame.
+			byte[] abyData = m_bufAll.abyData;
+			if (m_rParam.isBigEndian) {
+				abyData = new byte[m_lFrameSize];
+				Array.Copy(m_bufAll.abyData, lBegin, abyData, 0, m_lFrameSize);
+				lBegin = 0;
+			}
 
 			switch(m_rParam.numType) {
 				case NumType.u8:
 					byte[] abBuf = new byte[m_lFrameLen];
-					Array.Copy(m_bufAll.abyData, lBegin, abBuf, 0, m_lFrameLen);
+					Array.Copy(abyData, lBegin, abBuf, 0, m_lFrameLen);
 					pl = new plane(abBuf,
 						m_rParam.iHeight, m_rParam.iWidth,
 						m_rParam.iWidth, m_rParam.iSamples);
@@ -302,13 +313,10 @@ namespace dcm_lib {
 					short[] asBuf2 = new short[m_lFrameLen];
 					for (int i = 0; i < m_lFrameLen; i++) {
 						if (m_rParam.isBigEndian) {
-							// The swap is done in place on the shared raw buffer, so loading the
-							// same big-endian frame a second time reverses the bytes back. The
-							// frame cache check above keeps a loaded frame from being decoded
-							// again while its plane is kept.
-							Array.Reverse(m_bufAll.abyData, (int)(lBegin + 2 * i), 2);
+							// The swap is done in the frame's copy, not in the raw buffer.
+							Array.Reverse(abyData, (int)(lBegin + 2 * i), 2);
 						}
-						asBuf2[i] = BitConverter.ToInt16(m_bufAll.abyData, (int)(lBegin + 2 * i));
+						asBuf2[i] = BitConverter.ToInt16(abyData, (int)(lBegin + 2 * i));
 					}
 					pl = new plane(asBuf2,
 						m_rParam.iHeight, m_rParam.iWidth,
@@ -318,9 +326,9 @@ namespace dcm_lib {
 					ushort[] asBuf3 = new ushort[m_lFrameLen];
 					for (int i = 0; i < m_lFrameLen; i++) {
 						if (m_rParam.isBigEndian) {
-							Array.Reverse(m_bufAll.abyData, (int)(lBegin + 2 * i), 2);
+							Array.Reverse(abyData, (int)(lBegin + 2 * i), 2);
 						}
-						asBuf3[i] = BitConverter.ToUInt16(m_bufAll.abyData, (int)(lBegin + 2 * i));
+						asBuf3[i] = BitConverter.ToUInt16(abyData, (int)(lBegin + 2 * i));
 					}
 					pl = new plane(asBuf3,
 						m_rParam.iHeight, m_rParam.iWidth,
@@ -330,9 +338,9 @@ namespace dcm_lib {
 					int[] asBuf4 = new int[m_lFrameLen];
 					for (int i = 0; i < m_lFrameLen; i++) {
 						if (m_rParam.isBigEndian) {
-							Array.Reverse(m_bufAll.abyData, (int)(lBegin + 4 * i), 4);
+							Array.Reverse(abyData, (int)(lBegin + 4 * i), 4);
 						}
-						asBuf4[i] = BitConverter.ToInt32(m_bufAll.abyData, (int)(lBegin + 4 * i));
+						asBuf4[i] = BitConverter.ToInt32(abyData, (int)(lBegin + 4 * i));
 					}
 					pl = new plane(asBuf4,
 						m_rParam.iHeight, m_rParam.iWidth,
@@ -342,9 +350,9 @@ namespace dcm_lib {
 					uint[] auBuf5 = new uint[m_lFrameLen];
 					for (int i = 0; i < m_lFrameLen; i++) {
 						if (m_rParam.isBigEndian) {
-							Array.Reverse(m_bufAll.abyData, (int)(lBegin + 4 * i), 4);
+							Array.Reverse(abyData, (int)(lBegin + 4 * i), 4);
 						}
-						auBuf5[i] = BitConverter.ToUInt32(m_bufAll.abyData, (int)(lBegin + 4 * i));
+						auBuf5[i] = BitConverter.ToUInt32(abyData, (int)(lBegin + 4 * i));
 					}
 					pl = new plane(auBuf5,
 						m_rParam.iHeight, m_rParam.iWidth,
@@ -354,9 +362,9 @@ namespace dcm_lib {
 					long[] alBuf6 = new long[m_lFrameLen];
 					for (int i = 0; i < m_lFrameLen; i++) {
 						if (m_rParam.isBigEndian) {
-							Array.Reverse(m_bufAll.abyData, (int)(lBegin + 8 * i), 8);
+							Array.Reverse(abyData, (int)(lBegin + 8 * i), 8);
 						}
-						alBuf6[i] = BitConverter.ToInt64(m_bufAll.abyData, (int)(lBegin + 8 * i));
+						alBuf6[i] = BitConverter.ToInt64(abyData, (int)(lBegin + 8 * i));
 					}
 					pl = new plane(alBuf6,
 						m_rParam.iHeight, m_rParam.iWidth,
@@ -366,9 +374,9 @@ namespace dcm_lib {
 					ulong[] alBuf7 = new ulong[m_lFrameLen];
 					for (int i = 0; i < m_lFrameLen; i++) {
 						if (m_rParam.isBigEndian) {
-							Array.Reverse(m_bufAll.abyData, (int)(lBegin + 8 * i), 8);
+							Array.Reverse(abyData, (int)(lBegin + 8 * i), 8);
 						}
-						alBuf7[i] = BitConverter.ToUInt64(m_bufAll.abyData, (int)(lBegin + 8 * i));
+						alBuf7[i] = BitConverter.ToUInt64(abyData, (int)(lBegin + 8 * i));
 					}
 					pl = new plane(alBuf7,
 						m_rParam.iHeight, m_rParam.iWidth,
@@ -589,6 +597,7 @@ namespace dcm_lib {
 				FileStream fStream = new FileStream(str, FileMode.Open);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bnFrm =
 					new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				bnFrm.Binder = new plane.CacheBinder();
 				plane pl = (plane)bnFrm.Deserialize(fStream);
 				fStream.Close();
 				if (pl == null) {

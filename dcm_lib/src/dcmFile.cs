@@ -257,9 +257,11 @@ namespace dcm_lib {
                 dfNew.m_lstElement.Add(eleNew);
             }
             dfNew.m_strPath = this.m_strPath;
+            dfNew.m_dtFile = this.m_dtFile;
             dfNew.m_fmtDcm = this.m_fmtDcm;
             dfNew.m_isBigEndian = this.m_isBigEndian;
             dfNew.m_isImgOw = this.m_isImgOw;
+            dfNew.m_isEncapslated = this.m_isEncapslated;
             dfNew.m_strModality = this.m_strModality;
             dfNew.m_strConvKernel = this.m_strConvKernel;
             dfNew.m_iStudy = this.m_iStudy;
@@ -285,6 +287,11 @@ namespace dcm_lib {
             dfNew.m_dRI = this.m_dRI;
             dfNew.m_dRS = this.m_dRS;
             dfNew.m_isRI0RS1 = this.m_isRI0RS1;
+            dfNew.m_isMono1 = this.m_isMono1;
+            dfNew.m_isSmpByPlane = this.m_isSmpByPlane;
+            dfNew.m_iFrameCount = this.m_iFrameCount;
+            dfNew.m_isInvImgEndian = this.m_isInvImgEndian;
+            dfNew.m_adOffset = this.m_adOffset;
             if (this.m_adSzPix != null) {
                 // m_adSzPix is shared by reference with the copy, while m_adPtTopLeft and m_adVxVy
                 // are cloned below. Writing into the pixel size array changes both objects.
@@ -1291,6 +1298,7 @@ namespace dcm_lib {
             try {
                 FileStream fs = new System.IO.FileStream(strPath, FileMode.Open);
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new plane.CacheBinder();
                 plane plNew = (plane) bf.Deserialize(fs);
                 fs.Close();
 
@@ -1514,7 +1522,7 @@ namespace dcm_lib {
             string str = dtArg.Hour.ToString("00")
                 + dtArg.Minute.ToString("00")
                 + dtArg.Second.ToString("00") + "."
-                + dtArg.Millisecond.ToString("000000");
+                + (dtArg.Millisecond * 1000).ToString("000000");
             return str;
         }
         public static string convDt2StrDt(DateTime dtArg) {
@@ -1522,7 +1530,7 @@ namespace dcm_lib {
                 + dtArg.Month.ToString("00") + dtArg.Day.ToString("00")
                 + dtArg.Hour.ToString("00")
                 + dtArg.Minute.ToString("00") + dtArg.Second.ToString("00") + "."
-                + dtArg.Millisecond.ToString("000000");
+                + (dtArg.Millisecond * 1000).ToString("000000");
             return str;
         }
 
@@ -1569,11 +1577,11 @@ namespace dcm_lib {
                     isParseSuccessfully &= int.TryParse(str2.Substring(4, 2), out iS);
                 }
             }
-            // Digits after index 7, past "HHMMSS.", are parsed as one integer and passed as
-            // milliseconds.
+            // Digits after index 7, past "HHMMSS.", are the fraction of a second; its first three
+            // give the milliseconds (".5" and ".500000" give 500).
             if (7 <= str2.Length) {
                 if (isParseSuccessfully) {
-                    isParseSuccessfully &= int.TryParse(str2.Substring(7), out iMs);
+                    isParseSuccessfully &= int.TryParse(str2.Substring(7).Trim().PadRight(3, '0').Substring(0, 3), out iMs);
                 }
             }
             if (isParseSuccessfully) {
@@ -1632,7 +1640,7 @@ namespace dcm_lib {
                     }
 
                     if (isParseSuccessfully) {
-                        isParseSuccessfully &= int.TryParse(str.Substring(7), out iMils);
+                        isParseSuccessfully &= int.TryParse(str.Substring(7).Trim().PadRight(3, '0').Substring(0, 3), out iMils);
                     }
                     if (isParseSuccessfully) {
                         // A time is placed on the fixed day 1970-01-01 so results can still be
@@ -1643,7 +1651,7 @@ namespace dcm_lib {
                     break;
                 case DateTimeType.datetime:
                     // The datetime form needs at least 16 characters: "YYYYMMDDHHMMSS." plus at
-                    // least one more. The part from index 15 onward is parsed as milliseconds.
+                    // least one more. The first three digits from index 15 on give the milliseconds.
                     if (str.Length < 16) {
                         return dt;
                     }
@@ -1672,7 +1680,7 @@ namespace dcm_lib {
                     }
 
                     if (isParseSuccessfully) {
-                        isParseSuccessfully &= int.TryParse(str.Substring(15), out iMils);
+                        isParseSuccessfully &= int.TryParse(str.Substring(15).Trim().PadRight(3, '0').Substring(0, 3), out iMils);
                     }
 
                     if (isParseSuccessfully) {
@@ -2205,6 +2213,7 @@ namespace dcm_lib {
                 //132byte+DICMマジックナンバー以上でないとdicom失格
                 this.addError(dcmFile_str.loadFile_FileLenTooShort + "\n"
                     + string.Format(dcmFile_str._FILE, strFileArg) + "\n");
+                fs.Close();
                 this.m_isDcmLoading = false;
                 return true;
             }
@@ -2222,6 +2231,7 @@ namespace dcm_lib {
                         + string.Format(dcmFile_str._FILE, strFileArg) + "\n"
                         + string.Format(dcmFile_str._EX_MSG, e.Message) + "\n"
                         + e.StackTrace + "\n");
+                    fs.Close();
                     this.m_isDcmLoading = false;
                     return true;
                 }
@@ -2229,6 +2239,7 @@ namespace dcm_lib {
                 if (this.checkIsDcm(aby134, strFileArg)) {
                     this.addError(dcmFile_str.loadFile_File132Invalid + "\n"
                         + string.Format(dcmFile_str._FILE, strFileArg) + "\n");
+                    fs.Close();
                     this.m_isDcmLoading = false;
                     return true;
                 }
@@ -2248,6 +2259,7 @@ namespace dcm_lib {
                     + string.Format(dcmFile_str._FILE, strFileArg) + "\n"
                     + string.Format(dcmFile_str._EX_MSG, e.Message) + "\n"
                     + e.StackTrace + "\n");
+                if (fs != null) fs.Close();
                 this.m_isDcmLoading = false;
                 return true;
             }
@@ -3556,7 +3568,7 @@ namespace dcm_lib {
                             // Appends the literal after the last non-NUL byte. Example: "AB" with
                             // "XY" gives "ABXY".
                             byte[] abyNw = new byte[abyAdd.Length + lEnd];
-                            Array.Copy(aby, bs.lStart, abyNw, 0, bs.lLen);
+                            Array.Copy(aby, bs.lStart, abyNw, 0, lEnd);
                             Array.Copy(abyAdd, 0, abyNw, lEnd, abyAdd.Length);
                             ele.overwrite(abyNw, byPadding(ele.strVrActSafe));
                         } else {

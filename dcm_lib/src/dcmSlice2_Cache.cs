@@ -158,7 +158,7 @@ namespace dcm_lib
         {
             try {
                 using (FileStream fs = new FileStream(strFiltCachePath, FileMode.Open, FileAccess.Read)) {
-                    m_plFilt = new Plane((plane)new BinaryFormatter().Deserialize(fs));
+                    m_plFilt = new Plane((plane)new BinaryFormatter { Binder = new plane.CacheBinder() }.Deserialize(fs));
                 }
             } catch (Exception) {
                 m_isFiltCachedOnFile = false;

@@ -50,6 +50,15 @@ namespace dcm_lib {
 
         private plane() { }
 
+        /// <summary>binds only the plane's own types when a cache file is read back</summary>
+        public class CacheBinder : System.Runtime.Serialization.SerializationBinder {
+            public override Type BindToType(string strAsmArg, string strTypArg) {
+                if (strTypArg == typeof(plane).FullName) return typeof(plane);
+                if (strTypArg == typeof(TypData).FullName) return typeof(TypData);
+                throw new System.Runtime.Serialization.SerializationException(strTypArg);
+            }
+        }
+
         public enum TypData {
             undefined = 0,
             s8,

@@ -442,10 +442,10 @@ namespace dcm_lib {
 				for( iX = 0; iX < iWnow; iX++ ) {
 					for( iC = 0; iC < iSmp; iC++ ) {
 						dValue = getD64Val( iY, iX, m_aiOffByRgb[iC] );
-						// Values are decoded to doubles, re-encoded with this plane's RI/RS
-						// handling, and then cast to the target type. The casts truncate toward
-						// zero.
-						dValue = dEncodeRiRs( dValue );
+						// Values are decoded with this plane's RI/RS, re-encoded with the
+						// requested ones, and then cast to the target type. The casts truncate
+						// toward zero.
+						dValue = dEncodeRiRs( dRiArg, dRsArg, dDecodeRiRs( dValue ) );
 
 						int iOfsOut;
 						if( isSmpByPlaneArg ) {

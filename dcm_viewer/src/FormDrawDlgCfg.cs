@@ -274,8 +274,11 @@ namespace dcm_viewer
 			try
 			{
 				// Reloading fires the same change events as user edits and marks the dialog
-				// changed, so the flag is cleared afterwards.
+				// changed, so the flag is cleared afterwards. The range checks stay inert
+				// meanwhile, as at load, so the stored values come back as they were.
+				m_isLoaded=false;
 				loadConfToForm();
+				m_isLoaded=true;
 				m_isTainted=false;
 			}
 			catch(Exception ex)
