@@ -1534,6 +1534,12 @@ namespace dcm_lib {
             return str;
         }
 
+        // The milliseconds of a fraction of a second, its first three digits: ".5" and ".500000"
+        // give "500".
+        private static string strMsOfFraction(string strFracArg) {
+            return strFracArg.Trim().PadRight(3, '0').Substring(0, 3);
+        }
+
         public DateTime getDtOfTags(int iGrpArg, int iTag1Arg, int iTag2Arg) {
             string str1 = getStrDataOfTag(iGrpArg, iTag1Arg);
             string str2 = getStrDataOfTag(iGrpArg, iTag2Arg);
@@ -1577,11 +1583,10 @@ namespace dcm_lib {
                     isParseSuccessfully &= int.TryParse(str2.Substring(4, 2), out iS);
                 }
             }
-            // Digits after index 7, past "HHMMSS.", are the fraction of a second; its first three
-            // give the milliseconds (".5" and ".500000" give 500).
+            // Digits after index 7, past "HHMMSS.", are the fraction of a second.
             if (7 <= str2.Length) {
                 if (isParseSuccessfully) {
-                    isParseSuccessfully &= int.TryParse(str2.Substring(7).Trim().PadRight(3, '0').Substring(0, 3), out iMs);
+                    isParseSuccessfully &= int.TryParse(strMsOfFraction(str2.Substring(7)), out iMs);
                 }
             }
             if (isParseSuccessfully) {
@@ -1640,7 +1645,7 @@ namespace dcm_lib {
                     }
 
                     if (isParseSuccessfully) {
-                        isParseSuccessfully &= int.TryParse(str.Substring(7).Trim().PadRight(3, '0').Substring(0, 3), out iMils);
+                        isParseSuccessfully &= int.TryParse(strMsOfFraction(str.Substring(7)), out iMils);
                     }
                     if (isParseSuccessfully) {
                         // A time is placed on the fixed day 1970-01-01 so results can still be
@@ -1680,7 +1685,7 @@ namespace dcm_lib {
                     }
 
                     if (isParseSuccessfully) {
-                        isParseSuccessfully &= int.TryParse(str.Substring(15).Trim().PadRight(3, '0').Substring(0, 3), out iMils);
+                        isParseSuccessfully &= int.TryParse(strMsOfFraction(str.Substring(15)), out iMils);
                     }
 
                     if (isParseSuccessfully) {
